@@ -1,0 +1,10 @@
+namespace ZENRIREN.Domain.Model.Tools
+{
+    /// <summary>
+    /// Has no state or members beyond a public parameterless constructor.
+    /// </summary>
+    public class Tool
+    {
+        public Tool() { }
+    }
+}

@@ -1,0 +1,41 @@
+namespace ZENRIREN.DoMain.Model.douyin
+{
+    /// <summary>
+    /// Check code and sub_code before reading data, which may be null when the call fails.
+    /// </summary>
+    public class DouyinProductListResponse
+    {
+        public DouyinProductListData data { get; set; }
+        /// <summary>
+        /// subcode为10148时,err_no不为0也表示成功
+        /// </summary>
+        public int err_no { get; set; }
+
+        /// <summary>
+        /// 当业务错误码非0时，表示接口调用失败
+        /// </summary>
+        public string message { get; set; }
+
+        /// <summary>
+        /// 当业务错误码非0时，表示接口调用失败
+        /// </summary>
+        public string msg { get; set; }
+
+        /// <summary>
+        /// 主错误码
+        /// </summary>
+        public int code { get; set; }
+
+        /// <summary>
+        /// 子错误码，当子错误码非0时，表示接口调用失败
+        /// </summary>
+        public string sub_code { get; set; }
+
+        /// <summary>
+        /// 子业务错误描述
+        /// </summary>
+        public string sub_msg { get; set; }
+
+    }
+
+}
