@@ -7,7 +7,7 @@ using System.Data.Common;
 using MySql.Data.MySqlClient;
 
 using ZENRIREN.IDBUtility;
-using PPService.Domain.Utility;
+using ZENRIREN.Utility;
 
 namespace ZENRIREN.MySqlDBUtility
 {

@@ -1,0 +1,271 @@
+// Stand-in for the JD open platform SDK (JdSdk), written from the project's calls; not the vendor's code.
+using System.Collections.Generic;
+using JdSdk.domain.order;
+using JdSdk.Domain.Order;
+using JdSdk.response.order;
+
+namespace JdSdk.request.order
+{
+    public class JdPopOrderSearchRequest : JdRequest<JdPopOrderSearchResponse>
+    {
+        public JdPopOrderSearchRequest() : base("jingdong.pop.order.search") { }
+
+        public string StartDate { get; set; }
+
+        public string EndDate { get; set; }
+
+        public string OrderState { get; set; }
+
+        public string OptionalFields { get; set; }
+
+        public string Page { get; set; }
+
+        public string PageSize { get; set; }
+
+        public string DateType { get; set; }
+    }
+
+    public class JdPopOrderGetRequest : JdRequest<JdPopOrderGetResponse>
+    {
+        public JdPopOrderGetRequest() : base("jingdong.pop.order.get") { }
+
+        public string OrderId { get; set; }
+
+        public string OptionalFields { get; set; }
+    }
+
+    public class PopOrderPrintDataGetRequest : JdRequest<PopOrderPrintDataGetResponse>
+    {
+        public PopOrderPrintDataGetRequest() : base("jingdong.pop.order.printData.get") { }
+
+        public string OrderId { get; set; }
+    }
+
+    public class PopOrderShipmentRequest : JdRequest<PopOrderShipmentResponse>
+    {
+        public PopOrderShipmentRequest() : base("jingdong.pop.order.shipment") { }
+
+        public string OrderId { get; set; }
+
+        public string LogisticsId { get; set; }
+
+        public string Waybill { get; set; }
+    }
+
+    public class PopOrderModifyVenderRemarkRequest : JdRequest<PopOrderModifyVenderRemarkResponse>
+    {
+        public PopOrderModifyVenderRemarkRequest() : base("jingdong.pop.order.modifyVenderRemark") { }
+
+        public string OrderId { get; set; }
+
+        public string Remark { get; set; }
+
+        public int Flag { get; set; }
+
+        public long VenderId { get; set; }
+
+        public int Param { get; set; }
+    }
+
+    public class PopOrderModifyOrderAddrRequest : JdRequest<PopOrderModifyOrderAddrResponse>
+    {
+        public PopOrderModifyOrderAddrRequest() : base("jingdong.pop.order.modifyOrderAddr") { }
+
+        public string OrderId { get; set; }
+
+        public string CustomerName { get; set; }
+
+        public string CustomerPhone { get; set; }
+
+        public string ProvinceId { get; set; }
+
+        public string CityId { get; set; }
+
+        public string CountyId { get; set; }
+
+        public string TownId { get; set; }
+
+        public string DetailAddr { get; set; }
+    }
+
+    public class PopOrderGetmobilelistRequest : JdRequest<PopOrderGetmobilelistResponse>
+    {
+        public PopOrderGetmobilelistRequest() : base("jingdong.pop.order.getmobilelist") { }
+
+        public string AppName { get; set; }
+
+        public List<long> OrderId { get; set; }
+    }
+
+    public class JingdongOrderOaidDecryptRequest : JdRequest<JingdongOrderOaidDecryptResponse>
+    {
+        public JingdongOrderOaidDecryptRequest() : base("jingdong.jos.order.oaid.decrypt") { }
+
+        public Getreceiverinfolistreqvo Getreceiverinfolistreqvo { get; set; }
+    }
+
+    public class Getreceiverinfolistreqvo
+    {
+        public string scenesType { get; set; }
+
+        public string orderType { get; set; }
+
+        public string appName { get; set; }
+
+        public List<Orderinfo> orderInfos { get; set; }
+    }
+
+    public class Orderinfo
+    {
+        public string orderId { get; set; }
+
+        public string oaid { get; set; }
+    }
+}
+
+namespace JdSdk.response.order
+{
+    public class JdPopOrderSearchResponse : JdResponse
+    {
+        public OrderListResult OrderListResult { get; set; }
+    }
+
+    public class JdPopOrderGetResponse : JdResponse
+    {
+        public OrderDetailInfo OrderResult { get; set; }
+    }
+
+    public class PopOrderPrintDataGetResponse : JdResponse
+    {
+        public OrderPrintDataResult GetOrderPrintDataResult { get; set; }
+    }
+
+    public class PopOrderShipmentResponse : JdResponse
+    {
+        public SopJosShipmentResult SopJosShipmentResult { get; set; }
+    }
+
+    public class PopOrderModifyVenderRemarkResponse : JdResponse
+    {
+    }
+
+    public class PopOrderModifyOrderAddrResponse : JdResponse
+    {
+        public bool Success { get; set; }
+    }
+
+    public class PopOrderGetmobilelistResponse : JdResponse
+    {
+        public GetmobilelistResponce jingdong_pop_order_getmobilelist_responce { get; set; }
+
+        public class GetmobilelistResponce
+        {
+            public GetmobilelistResult result { get; set; }
+        }
+
+        public class GetmobilelistResult
+        {
+            public int code { get; set; }
+
+            public string message { get; set; }
+
+            public Dictionary<string, value> data { get; set; }
+        }
+    }
+
+    /// <summary>The receiver of one order as getmobilelist returns it; handed to the caller as received.</summary>
+    public class value
+    {
+    }
+
+    public class JingdongOrderOaidDecryptResponse : JdResponse
+    {
+        public OaidDecryptResponce jingdong_jos_order_oaid_decrypt_responce { get; set; }
+
+        public class OaidDecryptResponce
+        {
+            public OaidDecryptReturnType returnType { get; set; }
+        }
+
+        public class OaidDecryptReturnType
+        {
+            public int code { get; set; }
+
+            public string message { get; set; }
+
+            public List<Datum> data { get; set; }
+        }
+    }
+
+    /// <summary>One decrypted receiver; its fields still carry TDE cipher text.</summary>
+    public class Datum
+    {
+        public string customerName { get; set; }
+
+        public string consMobilePhone { get; set; }
+
+        public string address { get; set; }
+    }
+}
+
+namespace JdSdk.domain.order
+{
+    public class OrderListResult
+    {
+        public List<JdPopOrderSearchInfo> OrderInfoList { get; set; }
+    }
+
+    public class OrderDetailInfo
+    {
+        public JdPopOrderSearchInfo OrderSearchInfo { get; set; }
+    }
+
+    public class JdPopOrderSearchInfo
+    {
+        public UserInfo ConsigneeInfo { get; set; }
+    }
+
+    /// <summary>The consignee of an order; JD sends these fields as TDE cipher text.</summary>
+    public class UserInfo
+    {
+        public string Fullname { get; set; }
+
+        public string Telephone { get; set; }
+
+        public string Mobile { get; set; }
+
+        public string FullAddress { get; set; }
+    }
+
+    public class SopJosShipmentResult
+    {
+        public bool Success { get; set; }
+
+        public string ChineseErrCode { get; set; }
+    }
+}
+
+namespace JdSdk.Domain.Order
+{
+    public class OrderPrintDataResult
+    {
+        public OrderPrintData ApiOrderPrintData { get; set; }
+    }
+
+    public class OrderPrintData
+    {
+        public Csnee Csnee { get; set; }
+    }
+
+    /// <summary>The consignee on an order's print data; JD sends these fields as TDE cipher text.</summary>
+    public class Csnee
+    {
+        public string ConsName { get; set; }
+
+        public string ConsAddress { get; set; }
+
+        public string ConsHandset { get; set; }
+
+        public string ConsPhone { get; set; }
+    }
+}
