@@ -13,7 +13,12 @@ namespace ZENRIREN.Utility
         /// <summary>
         /// 压缩128的auto模式（数字）
         /// </summary>
-        Code128C
+        Code128C,
+
+        /// <summary>
+        /// 普通128
+        /// </summary>
+        Code128
     }
 
     /// <summary>

@@ -356,15 +356,14 @@ namespace ZENRIREN.UpdateDB
                IniAccessHelper.WriteString(System.IO.Path.Combine(ZENRIREN.Utility.SystemPathHelper.RootPath, "pp\\settings.ini"), "appSetting", "version", "5.0.2301115.0");
                Logger.InfoFormat("==结束更新版本==：5.0.2301115.0");
            }
-           // This step has no version guard and runs on every start. After the first time, its
-           // ALTER fails as a duplicate column, and ExecuteSql only logs that. Because its version
-           // write also runs on every start, the stored value is 5.0.2400115.0 whenever the block
-           // below does not run.
+           if (curVer < new Version("5.0.2400115.0"))
+           {
            Logger.InfoFormat("==开始更新版本==：5.0.2400115.0");
            Up502400115();
 
            IniAccessHelper.WriteString(System.IO.Path.Combine(ZENRIREN.Utility.SystemPathHelper.RootPath, "pp\\settings.ini"), "appSetting", "version", "5.0.2400115.0");
            Logger.InfoFormat("==结束更新版本==：5.0.2400115.0");
+           }
 
            // The two steps run in this order under a single version, so both count as applied or
            // neither is recorded. Both add columns through AddColumnIfMissing and create the table
