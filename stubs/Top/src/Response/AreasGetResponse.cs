@@ -1,0 +1,14 @@
+// Stand-in for the Taobao open platform (TOP) SDK, written from this project's calls; not the vendor's code.
+using System.Collections.Generic;
+using Top.Api.Domain;
+
+namespace Top.Api.Response
+{
+    /// <summary>
+    /// Reply of taobao.areas.get.
+    /// </summary>
+    public class AreasGetResponse : TopResponse
+    {
+        public List<Area> Areas { get; set; }
+    }
+}

@@ -1,0 +1,11 @@
+// Stand-in for the Taobao open platform (TOP) SDK, written from this project's calls; not the vendor's code.
+namespace Top.Api.Response
+{
+    /// <summary>
+    /// Reply of taobao.qimen.event.produce.
+    /// </summary>
+    public class QimenEventProduceResponse : TopResponse
+    {
+        public bool IsSuccess { get; set; }
+    }
+}

@@ -1,0 +1,10 @@
+// Stand-in for the Taobao open platform (TOP) SDK, written from this project's calls; not the vendor's code.
+namespace Top.Api.Response
+{
+    /// <summary>
+    /// Reply of tmall.reshipping.agree.
+    /// </summary>
+    public class TmallReshippingAgreeResponse : TopResponse
+    {
+    }
+}
