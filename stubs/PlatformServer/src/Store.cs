@@ -12,7 +12,7 @@ namespace PlatformServer
     /// the field names of the wire shapes the program's clients read, so the same names are used
     /// in the data files and in the replies.
     /// </summary>
-    public class Store
+    public partial class Store
     {
         public string DataDir { get; private set; }
 
