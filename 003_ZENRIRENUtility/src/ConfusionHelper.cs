@@ -9,7 +9,7 @@ namespace ZENRIREN.Utility
     /// <summary>
     /// 混淆帮助类
     /// </summary>
-    public class ConfusionHelper
+    public static class ConfusionHelper
     {
         /// <summary>
         /// Json 序列化操作
@@ -65,7 +65,7 @@ namespace ZENRIREN.Utility
         /// <typeparam name="T"></typeparam>
         /// <param name="source"></param>
         /// <returns></returns>
-        public static T UnConfusion<T>(string source)
+        public static T UnConfusion<T>(this string source)
         {
             var json = UnConfusion(source);
             return JsonConvert.DeserializeObject<T>(json);
@@ -76,7 +76,7 @@ namespace ZENRIREN.Utility
         /// </summary>
         /// <param name="source"></param>
         /// <returns></returns>
-        public static string UnConfusion(string source)
+        public static string UnConfusion(this string source)
         {
             try
             {

@@ -11,7 +11,7 @@ namespace ZENRIREN.Utility
         /// Returns the message of the innermost exception, following at most four InnerException
         /// levels; anything deeper is ignored. Throws if aex is null.
         /// </summary>
-        public static string GetErrorMsg(Exception aex)
+        public static string GetErrorMsg(this Exception aex)
         {
             if (aex.InnerException == null)
                 return aex.Message;

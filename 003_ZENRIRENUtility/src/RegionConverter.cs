@@ -162,7 +162,7 @@ namespace ZENRIREN.Utility
         /// The inverse direction from the JD conversion: a short name gains its full suffix, and
         /// municipalities gain 市. Unlisted input is returned unchanged.
         /// </summary>
-        public static string ConvertTaobaoStateToPdd(string state)
+        public static string ConvertTaobaoStateToPdd(this string state)
         {
             string rstate = state;
             switch (state)

@@ -12,7 +12,7 @@ namespace ZENRIREN.Utility
         /// <param name="len"></param>
         /// <param name="addTail"></param>
         /// <returns></returns>
-        public static string Clip(string str, int len, bool addTail)
+        public static string Clip(this string str, int len, bool addTail)
         {
             if (str == null)
             {
@@ -32,7 +32,7 @@ namespace ZENRIREN.Utility
             }
             return str;
         }
-        public static string ReverseString(string str)
+        public static string ReverseString(this string str)
         {
             // Reverses UTF-16 code units, so surrogate pairs come out split. A null str throws.
             var s = str.ToCharArray();
@@ -45,7 +45,7 @@ namespace ZENRIREN.Utility
         /// </summary>
         /// <param name="str"></param>
         /// <returns></returns>
-        public static string StringUniCode(string str)
+        public static string StringUniCode(this string str)
         {
             try
             {

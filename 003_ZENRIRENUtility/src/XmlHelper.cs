@@ -9,7 +9,7 @@ namespace ZENRIREN.Utility
     /// <summary>
     /// 扩展的Xml助手类
     /// </summary>
-    public class XmlHelper
+    public static class XmlHelper
     {
         /// <summary>
         /// 获取Http请求内容
@@ -128,7 +128,7 @@ namespace ZENRIREN.Utility
         /// </summary>
         /// <param name="node"></param>
         /// <returns></returns>
-        public static int GetInt(XmlNode node, int defValue)
+        public static int GetInt(this XmlNode node, int defValue)
         {
             // Empty, non-numeric or out-of-range text gives defValue. Conversion uses the current
             // culture.
@@ -146,7 +146,7 @@ namespace ZENRIREN.Utility
         /// <summary>
         /// defValue is an int, so the fallback cannot go beyond the int range.
         /// </summary>
-        public static long GetLong(XmlNode node, int defValue)
+        public static long GetLong(this XmlNode node, int defValue)
         {
             string val = GetString(node);
             try
@@ -218,7 +218,7 @@ namespace ZENRIREN.Utility
         /// </summary>
         /// <param name="node"></param>
         /// <returns></returns>
-        public static string GetString(XmlNode node)
+        public static string GetString(this XmlNode node)
         {
             // A null node gives "". Attributes and text nodes have a Value. Elements do not, so
             // their trimmed InnerText, which covers all descendants, is used.
@@ -245,7 +245,7 @@ namespace ZENRIREN.Utility
         /// </summary>
         /// <param name="node"></param>
         /// <returns></returns>
-        public static string GetString(XmlNode node, string defValue)
+        public static string GetString(this XmlNode node, string defValue)
         {
             string val = GetString(node);
             // Whitespace-only text counts as empty, because GetString trims.

@@ -12,7 +12,7 @@ namespace ZENRIREN.DoMain.Model.Enum
     /// Maps shop platforms to display names and to the differing codes that each outside service
     /// expects.
     /// </summary>
-    public class ShopHelper
+    public static class ShopHelper
     {
         private static ObservableCollection<ShopTypeModel> _shopTypes;
 
@@ -90,7 +90,7 @@ namespace ZENRIREN.DoMain.Model.Enum
         /// </summary>
         /// <param name="shopType"></param>
         /// <returns></returns>
-        public static string ConvertShopTypeCode(ShopType shopType)
+        public static string ConvertShopTypeCode(this ShopType shopType)
         {
             // TB and MGJ send their enum names as the code, 1688 sends a literal because an
             // identifier cannot start with a digit, and everything else is sent as "OTHERS".
@@ -156,7 +156,7 @@ namespace ZENRIREN.DoMain.Model.Enum
         /// </summary>
         /// <param name="shopType"></param>
         /// <returns></returns>
-        public static int ConvertShopType(ShopType shopType)
+        public static int ConvertShopType(this ShopType shopType)
         {
             // General platform codes; each listed type has its own number and anything unlisted
             // becomes 100.

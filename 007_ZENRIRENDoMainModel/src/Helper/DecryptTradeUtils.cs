@@ -1,4 +1,3 @@
-using ZENRIREN.DoMain.Model.Taobao;
 using System;
 using Top.Api.Domain;
 using Top.Api.Util;

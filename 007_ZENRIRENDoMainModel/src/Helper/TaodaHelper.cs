@@ -9,7 +9,7 @@ using System.Web.Security;
 
 namespace ZENRIREN.DoMain.Model.Helper
 {
-    public class TaodaHelper
+    public static class TaodaHelper
     {
         public const string Key_Certificate_Id = "certi_id";
         public const string Key_Token= "token";
@@ -50,7 +50,7 @@ namespace ZENRIREN.DoMain.Model.Helper
         /// <param name="token"></param>
         /// <param name="parmExclude"></param>
         /// <returns></returns>
-        public static string MakeShopexAc(Dictionary<string, string> parms, string token, string parmExclude, bool isMd5Token,bool isContainKey)
+        public static string MakeShopexAc(Dictionary<string, string> parms, string token, string parmExclude, bool isMd5Token,bool isContainKey = false)
         {
             List<string> list = new List<string>();
             foreach (string key in parms.Keys)
@@ -202,7 +202,7 @@ namespace ZENRIREN.DoMain.Model.Helper
 
             return str1.ToString().Substring(1);
         }
-        public static string DESDeCode(string pToDecrypt)
+        public static string DESDeCode(this string pToDecrypt)
         {
             string key = MakeKey(TaodaHelper.key);
             DESCryptoServiceProvider des = new DESCryptoServiceProvider();

@@ -1,7 +1,5 @@
 using System;
 using System.Text;
-using ZENRIREN.DoMain.Model.allot;
-using ZENRIREN.DoMain.Infrastructure.Enums;
 using System.Xml.Serialization;
 using ZENRIREN.Utility;
 

@@ -2,9 +2,6 @@ using System;
 using System.Text;
 using ZENRIREN.Utility;
 using System.Xml.Serialization;
-using ZENRIREN.DoMain.Model.allot;
-using ZENRIREN.DoMain.Infrastructure.Enums;
-using ZENRIREN.DoMain.Infrastructure.SF;
 namespace ZENRIREN.DoMain.Model.SF
 {
     /// <summary>

@@ -1,8 +1,6 @@
 using System;
 using System.Text;
 using System.Xml.Serialization;
-using ZENRIREN.DoMain.Model.allot;
-using ZENRIREN.DoMain.Infrastructure.Enums;
 using ZENRIREN.Utility;
 
 namespace ZENRIREN.DoMain.Model.SF

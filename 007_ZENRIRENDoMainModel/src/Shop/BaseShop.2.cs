@@ -7,7 +7,7 @@ namespace ZENRIREN.DoMain.Model.Shop
     /// <summary>
     /// 基础店铺
     /// </summary>
-    public class BaseShop:BaseModel
+    public partial class BaseShop:BaseModel
     {
         /// <summary>
         /// Shops with the same group name can be gathered into a ShopGroup.

@@ -1,25 +1,13 @@
-using JdSdk.Request.Order;
-using JdSdk.Response.Order;
 using Newtonsoft.Json;
-using ZENRIREN.DoMain.Infrastructure.Config;
-using ZENRIREN.DoMain.Infrastructure.Domain.Repository;
 using ZENRIREN.DoMain.Infrastructure.JdClient;
-using ZENRIREN.DoMain.Infrastructure.Packet;
-using ZENRIREN.DoMain.Infrastructure.Packet.JdClient;
-using ZENRIREN.DoMain.Infrastructure.Packet.Request;
 using log4net;
 using Newtonsoft.Json.Linq;
 using ZENRIREN.DoMain.Infrastructure.Response;
 using ZENRIREN.DoMain.Infrastructure.Services;
 using ZENRIREN.DoMain.Model.Enum;
 using ZENRIREN.DoMain.Model.HttpClientService;
-using ZENRIREN.DoMain.Model.Setting;
-using ZENRIREN.DoMain.Model.SqlManager;
 using ZENRIREN.DoMain.Model.Utility;
-using ZENRIREN.Networks.Clients.Dy;
 using ZENRIREN.Networks.Clients.TdlApi;
-using ZENRIREN.Networks.Tdl.Responses;
-using ZENRIREN.Utility.Logger;
 using StructureMap;
 using System;
 using System.Linq;
@@ -29,16 +17,9 @@ using ZENRIREN.Utility;
 using DevExpress.Mvvm;
 using JdSdk.Request.Vender;
 using System.Web;
-using ZENRIREN.DoMain.Infrastructure.Domain.Repository.RelationDatabase;
-using ZENRIREN.DoMain.Infrastructure.Domain.Repository.RelationDatabaseContext;
 using JdSdk.Response.Vender;
 using JdSdk.Request.Address;
-using ZENRIREN.DoMain.Model.Proxy.Jd;
 using ZENRIREN.DoMain.Infrastructure.Domain;
-using ZENRIREN.DoMain.Model.SqlManager.JdEFAdapter;
-using ZENRIREN.DoMain.Model.RQuery.Jd.Sql;
-using ZENRIREN.DoMain.Infrastructure.Config.Contract;
-using ZENRIREN.DoMain.Infrastructure.Request;
 
 namespace ZENRIREN.DoMain.Model.Shop
 {
@@ -48,7 +29,7 @@ namespace ZENRIREN.DoMain.Model.Shop
     /// through to offline, false and "未知".
     /// </summary>
     [System.Serializable]
-    public class BaseShop : BaseModel, IEquatable<BaseShop>, ICloneable, ICopyValue<BaseShop>
+    public partial class BaseShop : BaseModel, IEquatable<BaseShop>, ICloneable, ICopyValue<BaseShop>
     {
         public bool IsLinstening { get; set; }
         /// <summary>

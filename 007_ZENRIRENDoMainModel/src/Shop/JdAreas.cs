@@ -1,6 +1,5 @@
 using ZENRIREN.DoMain.Infrastructure.Services;
 using ZENRIREN.DoMain.Infrastructure.JdClient;
-using ZENRIREN.DoMain.Model.SqlManager;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -9,7 +8,6 @@ using ZENRIREN.DoMain.Infrastructure.Response;
 using JdSdk.Response.Address;
 using JdSdk.Request.Address;
 using ZENRIREN.DoMain.Model.Utility;
-using ZENRIREN.DoMain.Infrastructure.Domain.Repository;
 using ZENRIREN.DoMain.Infrastructure.Domain;
 
 namespace ZENRIREN.DoMain.Model.Shop

@@ -1,11 +1,7 @@
 using Newtonsoft.Json;
-using ZENRIREN.DoMain.Infrastructure.Config;
-using ZENRIREN.DoMain.Infrastructure.Domain.Repository;
 using ZENRIREN.DoMain.Infrastructure.JdClient;
-using ZENRIREN.DoMain.Infrastructure.JdClient.Responses;
 using ZENRIREN.DoMain.Infrastructure.Response;
 using ZENRIREN.DoMain.Infrastructure.Services;
-using ZENRIREN.DoMain.Model.SqlManager;
 using ZENRIREN.Utility;
 using System;
 using System.Security.Cryptography;

@@ -3,12 +3,10 @@ using Newtonsoft.Json.Linq;
 using log4net;
 using ZENRIREN.DoMain.Infrastructure.Response;
 using ZENRIREN.DoMain.Infrastructure.Services;
-using ZENRIREN.DoMain.Model.SqlManager;
 using ZENRIREN.Utility;
 using System;
 using System.Collections.Generic;
 using System.Reflection;
-using ZENRIREN.DoMain.Infrastructure.Domain.Repository;
 
 namespace ZENRIREN.DoMain.Model.Shop
 {

@@ -1,14 +1,9 @@
 using Newtonsoft.Json;
-using ZENRIREN.DoMain.Infrastructure.Config;
 using ZENRIREN.DoMain.Infrastructure.JdClient;
-using ZENRIREN.DoMain.Infrastructure.JdClient.Responses;
-using ZENRIREN.DoMain.Infrastructure.Request;
 using log4net;
 using ZENRIREN.DoMain.Infrastructure.Response;
 using ZENRIREN.DoMain.Infrastructure.SelectBase;
 using ZENRIREN.DoMain.Model.Enum;
-using ZENRIREN.DoMain.Model.SqlManager;
-using ZENRIREN.DoMain.Model.SQWrite.Tm.Sql;
 using ZENRIREN.DoMain.Model.Utility;
 using System;
 using System.Windows.Threading;

@@ -1,12 +1,8 @@
 using Newtonsoft.Json;
-using ZENRIREN.DoMain.Infrastructure.Config;
 using ZENRIREN.DoMain.Infrastructure.Domain;
-using ZENRIREN.DoMain.Infrastructure.Packet;
 using ZENRIREN.DoMain.Infrastructure.Response;
 using ZENRIREN.DoMain.Infrastructure.SelectBase;
 using ZENRIREN.DoMain.Infrastructure.Services;
-using ZENRIREN.DoMain.Model.Setting;
-using ZENRIREN.DoMain.Model.SqlManager;
 using ZENRIREN.DoMain.Model.Utility;
 using System;
 using System.Security.Policy;

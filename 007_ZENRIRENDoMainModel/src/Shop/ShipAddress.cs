@@ -1,6 +1,4 @@
-using ZENRIREN.DoMain.Infrastructure.Attribute;
 using ZENRIREN.DoMain.Infrastructure.Domain;
-using ZENRIREN.DoMain.Model.Order;
 
 namespace ZENRIREN.DoMain.Model.Shop
 {

@@ -11,7 +11,7 @@ using ZENRIREN.DoMain.Model.douyin;
 using ZENRIREN.DoMain.Model.Enum;
 using ZENRIREN.DoMain.Model.Helper;
 using ZENRIREN.DoMain.Model.HttpClientService;
-using ZENRIREN.DoMain.Model.HttpClientService.TBApi;
+using static ZENRIREN.DoMain.Model.HttpClientService.TBApi;
 using ZENRIREN.DoMain.Model.Models;
 using ZENRIREN.DoMain.Model.mall;
 using ZENRIREN.DoMain.Model.SF;

@@ -8,7 +8,6 @@ using ZENRIREN.DoMain.Infrastructure.Services;
 using ZENRIREN.DoMain.Model.Enum;
 using ZENRIREN.DoMain.Model.Helper;
 using ZENRIREN.DoMain.Model.HttpClientService;
-using ZENRIREN.DoMain.Model.HttpClientService.TBApi;
 using ZENRIREN.DoMain.Model.Models;
 using ZENRIREN.Utility;
 using Top.Api.Request;

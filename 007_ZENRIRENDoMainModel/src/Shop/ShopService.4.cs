@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using log4net;
 using ZENRIREN.DoMain.Infrastructure.Services;
-using ZENRIREN.DoMain.Infrastructure.Core.Enum;
 using Top.Api.Response;
 using Top.Api.Request;
 using ZENRIREN.DoMain.Infrastructure.Response;
@@ -292,7 +291,7 @@ namespace ZENRIREN.DoMain.Model.Shop
                 };
                 var topApi = new CainiaoPickupBusinessCouponsGetRequest
                 {
-                    UserType = (baseShop.ShopType == ShopType.TAOBAO || baseShop.ShopType == ShopType.TBFX) ? 0 : 1,
+                    UserType = (baseShop.ShopType == ShopType.TB || baseShop.ShopType == ShopType.TBFX) ? 0 : 1,
                     UserId = baseShop.SellerId,
                     PageSize = pageSize,
                     PageIndex = page,

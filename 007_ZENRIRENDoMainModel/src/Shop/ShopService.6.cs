@@ -7,11 +7,8 @@ using Newtonsoft.Json;
 using ZENRIREN.DoMain.Infrastructure.Domain;
 using ZENRIREN.DoMain.Infrastructure.JdClient;
 using ZENRIREN.DoMain.Infrastructure.JingDongClient;
-using ZENRIREN.DoMain.Infrastructure.JingDongClient.Net.Response;
-using ZENRIREN.DoMain.Infrastructure.MessageBus;
 using ZENRIREN.DoMain.Infrastructure.Response;
 using ZENRIREN.DoMain.Infrastructure.Services;
-using ZENRIREN.DoMain.Infrastructure.TopClient;
 using ZENRIREN.DoMain.Model.Enum;
 using ZENRIREN.DoMain.Model.Extension;
 using ZENRIREN.DoMain.Model.Helper;
@@ -20,25 +17,13 @@ using JdSdk.domain.ldop;
 using JdSdk.request.ldop;
 using JdSdk.response.ldop;
 using Pac.Api;
-using Pac.Api.Common;
-using Pac.Api.Dataobject.Response.LPC_PACK_ORDER;
 using Pac.Api.Dataobject.Response.LPC_PACK_SUB;
-using Pac.Api.Dataobject.Request.LPC_PACK_ORDER;
 using Pac.Api.Dataobject.Request.LPC_PACK_PUB_QUERY;
 using Pac.Api.Dataobject.Request.LPC_PACK_SUB;
 using Pac.Api.Dataobject.Response;
 using ZENRIREN.DoMain.Model.HttpClientService;
 using ZENRIREN.DoMain.Model.Utility;
 using ZENRIREN.Utility;
-using ZENRIREN.Utility.Extension;
-using TopSdk.Logistics;
-using TopSdk.Request;
-using TopSdk.Response;
-using TopSdk.Response.JingDong;
-using MailInfo = TopSdk.Logistics.MailInfo;
-using Template = ZENRIREN.DoMain.Model.Models.Template;
-using Pac.Api.Dataobject.Request.LPC_PACK_CANCEL;
-using Pac.Api.Dataobject.Response.LPC_PACK_CANCEL;
 
 namespace ZENRIREN.DoMain.Model.Shop
 {
@@ -555,7 +540,7 @@ namespace ZENRIREN.DoMain.Model.Shop
         /// <param name="template"></param>
         /// <param name="sessionKey"></param>
         /// <returns></returns>
-        public Response LpcPackSub(ZENRIREN.DoMain.Model.Models.Trade trade, Model.Models.Template template, string sessionKey)
+        public Response LpcPackSub(Trade trade, Template template, string sessionKey)
         {
             try
             {

@@ -1,25 +1,17 @@
 using Newtonsoft.Json;
 using Pac.Api;
-using Pac.Api.Common;
 using Pac.Api.Dataobject.Request.TMS_WAYBILL_DISCARD;
 using Pac.Api.Dataobject.Request.TMS_WAYBILL_GET;
 using Pac.Api.Dataobject.Request.TMS_WAYBILL_SUBSCRIPTION_QUERY;
-using Pac.Api.Dataobject.Response.TMS_PICKUP_SERVICE_AREA;
 using Pac.Api.Dataobject.Response.TMS_WAYBILL_DISCARD;
 using Pac.Api.Dataobject.Response.TMS_WAYBILL_GET;
 using Pac.Api.Dataobject.Response.TMS_WAYBILL_SUBSCRIPTION_QUERY;
 using Pac.Api.Dataobject.Response.TMS_WAYBILL_UPDATE;
-using ZENRIREN.DoMain.Infrastructure.Extension;
 using ZENRIREN.DoMain.Infrastructure.Services;
-using ZENRIREN.DoMain.Model.Common;
-using ZENRIREN.DoMain.Model.ESS;
 using ZENRIREN.DoMain.Model.Enum;
 using ZENRIREN.DoMain.Model.Models;
-using ZENRIREN.Springdoor.Pdd.Sdk.Request;
-using ZENRIREN.Springdoor.TB.Sdk.Response;
 using ZENRIREN.Utility;
 using System;
-using Address = ZENRIREN.DoMain.Model.ESS.Address;
 using ZENRIREN.DoMain.Model.HttpClientService;
 using ZENRIREN.DoMain.Infrastructure.Response;
 using System.Collections.ObjectModel;
@@ -93,10 +85,10 @@ namespace ZENRIREN.DoMain.Model.Shop
                             t.TemplateName = trade.TemplateName;
                             t.Logistics = trade.Logistics;
                             t.PrintNo = trade.PrintNo;
-                            var response = UpdateDlyBillNoTrade(t);
-                            if (!response.IsSuccess)
+                            var updateResponse = UpdateDlyBillNoTrade(t);
+                            if (!updateResponse.IsSuccess)
                             {
-                                Logger.ErrorFormat("[保存订单失败]{0}", response.Message);
+                                Logger.ErrorFormat("[保存订单失败]{0}", updateResponse.Message);
                             }
                         }
                         return CreateResponse(true, "");
@@ -571,6 +563,55 @@ namespace ZENRIREN.DoMain.Model.Shop
             catch (Exception e)
             {
                 Logger.ErrorFormat("[UpdateTradeDetail]{0}", e);
+                return CreateResponse(false, e.Message);
+            }
+        }
+
+        /// <summary>
+        /// Saves the whole trade row, waybill number included. The result is the repository's
+        /// boolean; an exception becomes a failed response with the exception message.
+        /// </summary>
+        public Response UpdateTrade(Trade trade)
+        {
+            try
+            {
+                return CreateResponse(_tradeRepository.Save(trade), "");
+            }
+            catch (Exception e)
+            {
+                Logger.ErrorFormat("[UpdateTrade]{0}", e);
+                return CreateResponse(false, e.Message);
+            }
+        }
+
+        /// <summary>
+        /// Saves the waybill fields of the trade (waybill number, carrier, template, routing).
+        /// </summary>
+        public Response UpdateDlyBillNoTrade(Trade trade)
+        {
+            try
+            {
+                return CreateResponse(_tradeRepository.UpdateDlyBillNoTrade(trade), "");
+            }
+            catch (Exception e)
+            {
+                Logger.ErrorFormat("[UpdateDlyBillNoTrade]{0}", e);
+                return CreateResponse(false, e.Message);
+            }
+        }
+
+        /// <summary>
+        /// Saves the order line, waybill number and template name included.
+        /// </summary>
+        public Response UpdateOrder(Order order)
+        {
+            try
+            {
+                return CreateResponse(_orderRepository.Save(order), "");
+            }
+            catch (Exception e)
+            {
+                Logger.ErrorFormat("[UpdateOrder]{0}", e);
                 return CreateResponse(false, e.Message);
             }
         }

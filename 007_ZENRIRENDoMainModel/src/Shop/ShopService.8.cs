@@ -6,7 +6,6 @@ using System.Linq;
 using log4net;
 using Newtonsoft.Json;
 using ZENRIREN.DoMain.Infrastructure.Domain;
-using ZENRIREN.DoMain.Infrastructure.Repositories;
 using ZENRIREN.DoMain.Infrastructure.Response;
 using ZENRIREN.DoMain.Infrastructure.Services;
 using ZENRIREN.DoMain.Model.Enum;
@@ -390,7 +389,7 @@ namespace ZENRIREN.DoMain.Model.Shop
                 //定义包裹
                 var packageInfo = new PddPackageInfo();
                 //包裹里商品明细列表
-                List<PddItem> items = trade.Orders.Select(order => new { order, name = TextHandle.Clip(order.ItemName, 40, IsCut: true) })
+                List<PddItem> items = trade.Orders.Select(order => new { order, name = TextHandle.Clip(order.ItemName, 40, true) })
                     .Select(c => new { c, c.order.DealCount })
                     .Select(c => new PddItem
                     {

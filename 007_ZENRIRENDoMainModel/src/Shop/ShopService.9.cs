@@ -1,25 +1,19 @@
 using DevExpress.Mvvm;
-using DevExpress.Mvvm.Native;
 using JdSdk.domain;
 using JdSdk.request.vas;
 using JdSdk.response.vas;
 using Newtonsoft.Json;
-using PacSdk;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Globalization;
 using System.Linq;
 using ZENRIREN.DoMain.Infrastructure.Domain;
-using ZENRIREN.DoMain.Model.Cainiao;
 using ZENRIREN.DoMain.Model.Enum;
-using ZENRIREN.DoMain.Model.EventDefines;
 using ZENRIREN.DoMain.Model.Helper;
 using ZENRIREN.DoMain.Model.HttpClientService;
 using ZENRIREN.DoMain.Model.Models;
-using ZENRIREN.DoMain.Model.JdService.Service;
 using ZENRIREN.DoMain.Model.SF;
-using ZENRIREN.DoMain.Infrastructure.Requests.Jd;
 using ZENRIREN.DoMain.Model.Utility;
 using ZENRIREN.DoMain.Infrastructure.JdClient;
 using ZENRIREN.Utility;
@@ -60,7 +54,7 @@ namespace ZENRIREN.DoMain.Model.Shop
                 {
                     Status =status.ToString(),
                     Tid = tid,
-                    Ext = Json.Serialize(ext),
+                    Ext = JsonConvert.SerializeObject(ext),
                     Platform = platform.ToString(),
                     Create = create,
                     Nick = nick

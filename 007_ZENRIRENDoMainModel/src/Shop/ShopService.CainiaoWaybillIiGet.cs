@@ -597,7 +597,7 @@ namespace ZENRIREN.DoMain.Model.Shop
                 };
 
                 //订单相关字段
-                if ((int)trade.ShopType == (int)ShopType.Taobao)
+                if ((int)trade.ShopType == (int)ShopType.TB)
                 {
                     recipientinfo.Oaid = trade.TradeMemo;
                     var tradeCode = trade.TradeNo.Split(',');

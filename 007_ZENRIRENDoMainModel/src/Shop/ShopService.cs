@@ -3,7 +3,7 @@ using Newtonsoft.Json;
 using ZENRIREN.DoMain.Infrastructure.Services;
 using ZENRIREN.DoMain.Infrastructure.Response;
 using ZENRIREN.DoMain.Model.HttpClientService;
-using ZENRIREN.DoMain.Model.HttpClientService.TBApi;
+using static ZENRIREN.DoMain.Model.HttpClientService.TBApi;
 using ZENRIREN.DoMain.Model.Models;
 using ZENRIREN.Utility;
 using System;

@@ -46,7 +46,7 @@ namespace ZENRIREN.DoMain.Model.Shop
                 // other case returns ReceiverName unchanged. The getter recomputes and overwrites
                 // the backing field on every read, so a value set through the setter is not
                 // returned for those shops.
-                if (ShopType == ShopType.TAOBAO || ShopType == ShopType.TBFX)
+                if (ShopType == ShopType.TB || ShopType == ShopType.TBFX)
                 {
                     if (TradeMemo == "")
                     {
@@ -94,7 +94,7 @@ namespace ZENRIREN.DoMain.Model.Shop
         public string TempReceiverAddress
         {
             get {
-                if (ShopType == ShopType.TAOBAO || ShopType == ShopType.TBFX)
+                if (ShopType == ShopType.TB || ShopType == ShopType.TBFX)
                 {
                     if (TradeMemo == "")
                     {
@@ -152,7 +152,7 @@ namespace ZENRIREN.DoMain.Model.Shop
         {
             get
             {
-                if (ShopType == ShopType.TAOBAO || ShopType == ShopType.TBFX)
+                if (ShopType == ShopType.TB || ShopType == ShopType.TBFX)
                 {
                     if (TradeMemo == "")
                     {
@@ -413,7 +413,7 @@ namespace ZENRIREN.DoMain.Model.Shop
         {
             get
             {
-                if (ShopType == ShopType.TAOBAO || ShopType == ShopType.TBFX)
+                if (ShopType == ShopType.TB || ShopType == ShopType.TBFX)
                 {
                     // TAOBAO and TBFX shops show the masked address but the raw name and mobile.
                     // Other shops fall back to ReceiverPhone when ReceiverMobile is blank.

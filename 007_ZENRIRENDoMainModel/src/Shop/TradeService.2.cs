@@ -3,7 +3,6 @@ using System.Linq;
 using ZENRIREN.DoMain.Infrastructure.Response;
 using ZENRIREN.DoMain.Infrastructure.Services;
 using ZENRIREN.DoMain.Model.HttpClientService;
-using ZENRIREN.DoMain.Model.HttpClientService.TBApi;
 using ZENRIREN.Utility;
 using log4net;
 

@@ -4,23 +4,15 @@ using System.Data.SqlClient;
 using System.Linq;
 using System.Text;
 using System.Text.RegularExpressions;
-using DevExpress.Data.Filtering;
 using log4net;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using ZENRIREN.DoMain.Infrastructure.Response;
 using ZENRIREN.DoMain.Infrastructure.Services;
-using ZENRIREN.DoMain.Model.DeliveryService;
-using ZENRIREN.DoMain.Model.Entity;
 using ZENRIREN.DoMain.Model.Enum;
-using ZENRIREN.DoMain.Model.Factories;
 using ZENRIREN.DoMain.Model.HttpClientService;
 using ZENRIREN.DoMain.Model.Models;
-using ZENRIREN.DoMain.Model.Receive;
-using ZENRIREN.DoMain.Model.Storages;
-using ZENRIREN.DoMain.Model.ViewModel;
 using ZENRIREN.Utility;
-using Order = ZENRIREN.DoMain.Model.Entity.Order;
 using System.Globalization;
 using ZENRIREN.DoMain.Infrastructure.Domain;
 
@@ -65,7 +57,7 @@ namespace ZENRIREN.DoMain.Model.Shop
                 }
 
                 // 1688 shops bypass the WuliuId parse and send the stored numeric TradeId.
-                if (baseShop.ShopType == ShopType.TB1688)
+                if (baseShop.ShopType == ShopType.A1688)
                 {
                     topTradeId = trade.TradeId;
                 }

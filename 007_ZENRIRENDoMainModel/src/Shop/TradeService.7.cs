@@ -6,6 +6,7 @@ using ZENRIREN.DoMain.Infrastructure.Services;
 using ZENRIREN.DoMain.Model.HttpClientService;
 using ZENRIREN.DoMain.Model.Models;
 using ZENRIREN.DoMain.Model.mall;
+using Data = ZENRIREN.DoMain.Model.mall.Data;
 using ZENRIREN.DoMain.Model.pdd;
 using ZENRIREN.Utility;
 using System;

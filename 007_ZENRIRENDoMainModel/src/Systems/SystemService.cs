@@ -74,7 +74,7 @@ namespace ZENRIREN.DoMain.Model.Systems
                 }
 
                 var data = ConfusionHelper.UnConfusion<string>(response.Data);
-                var model = CreateResponse(true, data);
+                var model = CreateResponse(true, data, "");
                 return model;
             }
             catch (Exception ex)
