@@ -172,7 +172,7 @@ namespace ZENRIREN.DoMain.Repository
             /// The caller must dispose the returned reader: CloseConnection ties the connection's
             /// lifetime to it, and nothing else closes it on success.
             /// </summary>
-            public DbDataReader ExcuteReader(string cmdText, CommandType cmdType, params DbParameter[] cmdParms)
+            public DbDataReader ExcuteReader(string cmdText, CommandType cmdType = CommandType.Text, params DbParameter[] cmdParms)
             {
                 MySqlConnection conn = new MySqlConnection(ConnectionString);
                 try

@@ -41,7 +41,7 @@ namespace ZENRIREN.DoMain.Repository
         /// <summary>
         /// 字符串处理
         /// </summary>
-        public static string GetString(DbDataReader rdr, string field)
+        public static string GetString(this DbDataReader rdr, string field)
         {
             // Reading an absent column through the reader indexer throws before the null test is
             // reached, so only a NULL value maps to the default.
@@ -71,7 +71,7 @@ namespace ZENRIREN.DoMain.Repository
         /// <summary>
         /// 整数处理
         /// </summary>
-        public static int GetInt(DbDataReader rdr, string field)
+        public static int GetInt(this DbDataReader rdr, string field)
         {
             // Convert.ToInt32 throws OverflowException for values outside the Int32 range, such as
             // large BIGINT ids.
@@ -128,7 +128,7 @@ namespace ZENRIREN.DoMain.Repository
         /// <summary>
         /// 浮点处理
         /// </summary>
-        public static double GetDouble(DbDataReader rdr, string field)
+        public static double GetDouble(this DbDataReader rdr, string field)
         {
             // Goes through ToString, so the parse uses the current culture; under a culture with a
             // decimal comma, "1.5" would not read as 1.5.
@@ -143,7 +143,7 @@ namespace ZENRIREN.DoMain.Repository
         /// <summary>
         /// 浮点处理
         /// </summary>
-        public static float GetFloat(DbDataReader rdr, string field)
+        public static float GetFloat(this DbDataReader rdr, string field)
         {
             // float.Parse is culture-sensitive in the same way and throws on text that is not a
             // number.
@@ -171,7 +171,7 @@ namespace ZENRIREN.DoMain.Repository
         /// <summary>
         /// 日期处理
         /// </summary>
-        public static DateTime GetDateTime(DbDataReader rdr, string field, DateTime defValue)
+        public static DateTime GetDateTime(this DbDataReader rdr, string field, DateTime defValue)
         {
             // Only NULL yields defValue; a value that cannot be converted throws.
             if (rdr[field] != DBNull.Value)
@@ -186,7 +186,7 @@ namespace ZENRIREN.DoMain.Repository
         /// <summary>
         /// 布尔处理
         /// </summary>
-        public static bool GetBoolean(DbDataReader rdr, string field, bool defValue)
+        public static bool GetBoolean(this DbDataReader rdr, string field, bool defValue = false)
         {
 
             // Convert.ToBoolean accepts numeric values (0 is false, any other number is true) and
@@ -254,7 +254,7 @@ namespace ZENRIREN.DoMain.Repository
         }
 
 
-        public static long GetInt64(DbDataReader row, string field)
+        public static long GetInt64(this DbDataReader row, string field)
         {
             if (row[field] != DBNull.Value)
             {
@@ -320,7 +320,7 @@ namespace ZENRIREN.DoMain.Repository
         /// <summary>
         /// 布尔处理
         /// </summary>
-        public static bool GetBoolean(DataRow row, string field, bool defValue)
+        public static bool GetBoolean(DataRow row, string field, bool defValue = false)
         {
             if (row.Table.Columns.Contains(field) && row[field] != DBNull.Value)
             {

@@ -73,7 +73,7 @@ namespace ZENRIREN.Tests
             UpdateHelper.Start();
         }
 
-        static void ResetDatabase()
+        internal static void ResetDatabase()
         {
             MySqlHelper.ExecuteNonQuery(Server, "DROP DATABASE IF EXISTS ppserver; CREATE DATABASE ppserver DEFAULT CHARACTER SET utf8;");
             MySqlHelper.ExecuteNonQuery(Db, File.ReadAllText(Path.Combine(Root, "sql", "base_schema.sql")));
@@ -87,7 +87,7 @@ namespace ZENRIREN.Tests
                 new MySqlParameter("@t", table.ToLower()), new MySqlParameter("@c", column)));
         }
 
-        static string RunProgram()
+        internal static string RunProgram()
         {
             var info = new ProcessStartInfo("mono", "ZENRIREN.UpdateDB.exe")
             {

@@ -64,7 +64,7 @@ namespace ZENRIREN.DoMain.Repository.Customers
 			parameters[2].Value = entity.CreateTime;
 			// The insert and the id query go in one command so that LAST_INSERT_ID reads this
 			// connection's insert.
-			long num = Convert.ToInt64(DBHelperFactory.DbHelper.ExecuteScalar("insert into `areaFilterHistory`(`Name`,`Filter`,`CreateTime`) values(@Name,@Filter,@CreateTime); SELECT LAST_INSERT_ID() FROM shop limit 1;", CommandType.Text, parameters));
+			long num = Convert.ToInt64(DBHelperFactory.DbHelper.ExecuteScalar("insert into `areaFilterHistory`(`Name`,`Filter`,`CreateTime`) values(@Name,@Filter,@CreateTime); SELECT LAST_INSERT_ID() FROM `areaFilterHistory` limit 1;", CommandType.Text, parameters));
 			bool flag = num > 0L;
 			bool result;
 			// entity.Id changes only when a positive id comes back. Otherwise it keeps its old

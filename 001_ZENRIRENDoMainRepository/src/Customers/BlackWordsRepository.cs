@@ -85,7 +85,7 @@ namespace ZENRIREN.DoMain.Repository.Customers
 				new MySqlParameter("@ID", MySqlDbType.Int64)
 			};
 			parameters[0].Value = entity.ID;
-			return Convert.ToInt32(DBHelperFactory.DbHelper.ExecuteScalar(strSql.ToString(), CommandType.Text, parameters)) > 0;
+			return DBHelperFactory.DbHelper.ExecuteNonQuery(strSql.ToString(), CommandType.Text, parameters);
 		}
 
 		/// <summary>

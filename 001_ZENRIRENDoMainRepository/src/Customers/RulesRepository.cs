@@ -7,7 +7,6 @@ using System.Text;
 using MySql.Data.MySqlClient;
 using ZENRIREN.DoMain.Model.Customers;
 using ZENRIREN.Utility;
-using ZENRIREN.Utility.Data.MySql;
 
 namespace ZENRIREN.DoMain.Repository.Customers
 {

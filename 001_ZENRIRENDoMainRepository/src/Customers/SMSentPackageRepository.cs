@@ -7,7 +7,6 @@ using System.Text;
 using MySql.Data.MySqlClient;
 using ZENRIREN.DoMain.Model.Customers;
 using ZENRIREN.Utility;
-using ZENRIREN.Utility.Data.MySql;
 
 namespace ZENRIREN.DoMain.Repository.Customers
 {
@@ -49,10 +48,7 @@ namespace ZENRIREN.DoMain.Repository.Customers
 						parameters[1].Value = entity.ShopID;
 						parameters[2].Value = entity.PackageId;
 
-		    // Whatever ExecuteScalar returns for this plain insert is written into entity.SendId.
-		    // The return value depends on that result.
-		    entity.SendId = System.Convert.ToInt32(DBHelperFactory.DbHelper.ExecuteScalar(strSql.ToString(),CommandType.Text, parameters)); ;
-     	   return entity.SendId > 0;
+		    return DBHelperFactory.DbHelper.ExecuteNonQuery(strSql.ToString(),CommandType.Text, parameters);
 		}
 
 		/// <summary>

@@ -79,8 +79,7 @@ namespace ZENRIREN.DoMain.Repository.Customers
          parameters[1].Value =entity.ShopID;
          parameters[2].Value =entity.TradeNo;
          
-         entity.SendId = Convert.ToInt32(DBHelperFactory.DbHelper.ExecuteScalar(strSql.ToString(), CommandType.Text, parameters));
-         return entity.SendId > 0;
+         return DBHelperFactory.DbHelper.ExecuteNonQuery(strSql.ToString(), CommandType.Text, parameters);
      }
 
 

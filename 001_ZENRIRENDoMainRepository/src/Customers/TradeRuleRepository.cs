@@ -92,12 +92,10 @@ new MySqlParameter("@IsSystem", MySqlDbType.Bit)
 
             };
             // Runs the insert and the id query as one batch on one command, so LAST_INSERT_ID()
-            // returns the id generated on this same connection. The id comes from that function,
-            // not from the `template` table, so that table only has to hold at least one row for
-            // the select to return anything.
+            // returns the id generated on this same connection.
             entity.RuleId = Convert.ToInt32(DBHelperFactory.DbHelper.ExecuteScalar(" insert  `TradeRule`(RuleName,ShopType,`Index`,`IsEnable`,`Remark`,`ModifyDate`,`CreateDate`,`RuleContent`,`ShopId`,`FileType`,`IsSystem`) "+
         " values(@RuleName,@ShopType,@Index,@IsEnable,@Remark,@ModifyDate,@CreateDate,@RuleContent,@ShopId,@FileType,@IsSystem); "+
-        " SELECT LAST_INSERT_ID() FROM template limit 1;",
+        " SELECT LAST_INSERT_ID() FROM `TradeRule` limit 1;",
         CommandType.Text, paras));
             // Success means a positive id was read back. The id is also written into the entity
             // before returning.

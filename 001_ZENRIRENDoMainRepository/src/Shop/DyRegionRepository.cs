@@ -9,7 +9,6 @@ using ZENRIREN.Utility;
 using System.Data;
 using System.Data.Common;
 using System.Data.SqlClient;
-using ZENRIREN.Utility.Data;
 namespace ZENRIREN.DoMain.Repository.Shop
 {
   /// <summary>

@@ -363,6 +363,26 @@ namespace ZENRIREN.DoMain.Repository.Shop
             return DBHelperFactory.DbHelper.ExecuteNonQuery(strSql, CommandType.Text);
         }
 
+        public Goods FindBy(long id)
+        {
+            var reader = DBHelperFactory.DbHelper.ExcuteReader(@" select * from `goods`  where  `Id`=@Id", CommandType.Text,
+                new MySqlParameter("@Id", MySqlDbType.Int64) { Value = id });
+            Goods goods = null;
+            if (reader.Read())
+            {
+                goods = ConvertGoods(reader);
+            }
+            reader.Close();
+            return goods;
+        }
+
+        public bool Exists(long id)
+        {
+            object obj = DBHelperFactory.DbHelper.ExecuteScalar(@"select count(0) from `Goods` where `Id`=@Id", CommandType.Text,
+                new MySqlParameter("@Id", MySqlDbType.Int64) { Value = id });
+            return (Convert.ToInt32(obj) > 0);
+        }
+
         public IEnumerable<Goods> FindAll()
         {
             #region SQL

@@ -962,6 +962,30 @@ namespace ZENRIREN.DoMain.Repository.Shop
             return Convert.ToInt32(DBHelperFactory.DbHelper.ExecuteScalar(commandText, CommandType.Text, parameters)) > 0;
         }
 
+        /// <summary>
+        /// 不支持
+        /// </summary>
+        public bool Remove(HistoryTrade entity)
+        {
+            throw new NotSupportedException();
+        }
+
+        /// <summary>
+        /// 不支持
+        /// </summary>
+        public HistoryTrade FindBy(long id)
+        {
+            throw new NotSupportedException();
+        }
+
+        /// <summary>
+        /// 不支持
+        /// </summary>
+        public IEnumerable<HistoryTrade> FindAll()
+        {
+            throw new NotSupportedException();
+        }
+
         public bool Exists(long id)
         {
             const string commandText = " select  count(0) from trade where  `TradeId`=@TradeId";

@@ -49,6 +49,12 @@ namespace ZENRIREN.DoMain.Repository.Shop
             return DBHelperFactory.DbHelper.ExecuteNonQuery("insert  `JdAreas`(`AreaId`,`Status`,`AreaName`,`Level`,`ParentId`) values(@AreaId,@Status,@AreaName,@Level,@ParentId)", System.Data.CommandType.Text, parameters);
 
         }
+
+        public bool Remove(JdAreas entity)
+        {
+            DbParameter parameter = new MySqlParameter("@AreaId", MySqlDbType.Int32) { Value = entity.AreaId };
+            return DBHelperFactory.DbHelper.ExecuteNonQuery("delete from `JdAreas` where AreaId=@AreaId", System.Data.CommandType.Text, parameter);
+        }
         #endregion
 
         #region 仓储接口基础方法
@@ -113,6 +119,21 @@ namespace ZENRIREN.DoMain.Repository.Shop
 
                 reader.Close();
             }
+        }
+
+        public IEnumerable<JdAreas> FindByLevel(int level)
+        {
+            DbParameter parameter = new MySqlParameter("@Level", MySqlDbType.Int32) { Value = level };
+            List<JdAreas> list = new List<JdAreas>();
+            using (var reader = DBHelperFactory.DbHelper.ExcuteReader("select `AreaId`,`Status`,`AreaName`,`Level`,`ParentId` FROM `JdAreas` where `Level`=@Level", System.Data.CommandType.Text, parameter))
+            {
+                while (reader.Read())
+                {
+                    list.Add(CreateJdAreas(reader));
+                }
+                reader.Close();
+            }
+            return list;
         }
 
         #endregion

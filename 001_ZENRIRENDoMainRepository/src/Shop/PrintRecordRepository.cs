@@ -131,15 +131,23 @@ namespace ZENRIREN.DoMain.Repository.Shop
         /// <returns>满足条件的打印记录</returns>
         public IEnumerable<PrintRecord> GetPrintRecordsByPrintTime(long startTime, long endTime, string mdTypes, int shopId)
         {
-            const string sql =
-                " SELECT *,COUNT(0) Count from printrecord where PrintTime BETWEEN @startTime and @endTime  and printType in (@printType) and shopId =@shopId and DlyBillNo <> ''  GROUP BY DlyBillNo,TradeNo ORDER BY COUNT(0) DESC";
-            DbParameter[] arParams =
+            var types = SplitTradeIds(mdTypes);
+            var names = new List<string>();
+            var parameters = new List<DbParameter>();
+            for (int i = 0; i < types.Count; i++)
+            {
+                names.Add("@printType" + i);
+                parameters.Add(new MySqlParameter("@printType" + i, MySqlDbType.VarChar, 50) { Value = types[i] });
+            }
+            string sql =
+                " SELECT *,COUNT(0) Count from printrecord where PrintTime BETWEEN @startTime and @endTime  and printType in (" + (names.Count > 0 ? string.Join(",", names.ToArray()) : "''") + ") and shopId =@shopId and DlyBillNo <> ''  GROUP BY DlyBillNo,TradeNo ORDER BY COUNT(0) DESC";
+            parameters.AddRange(new DbParameter[]
 			{
 				new MySqlParameter("@startTime",MySqlDbType.Int64){Value=startTime},
 				new MySqlParameter("@endTime",MySqlDbType.Int64){Value=endTime},
-                new MySqlParameter("@printType",MySqlDbType.VarChar,50){Value=mdTypes},
                 new MySqlParameter("@shopId",MySqlDbType.Int32){Value=shopId},
-			};
+			});
+            var arParams = parameters.ToArray();
             using (var dr = DBHelperFactory.DbHelper.ExcuteReader(sql, CommandType.Text, arParams))
             {
                 while (dr.Read())
@@ -298,7 +306,7 @@ namespace ZENRIREN.DoMain.Repository.Shop
         /// <param name="tradeids">打印记录id</param>
         /// <param name="mdType">打印类型</param>
         /// <returns>打印记录</returns>
-        public Dictionary<string, int> GetPrintRecordCount(string tradeids, MdType mdType = MdType.快递单)
+        public Dictionary<string, int> GetPrintRecordCount(string tradeids, MdType mdType = MdType.发货单)
         {
             var dic = new Dictionary<string, int>();
             var ids = SplitTradeIds(tradeids);
@@ -403,6 +411,46 @@ namespace ZENRIREN.DoMain.Repository.Shop
                 }
                 dr.Close();
             }
+        }
+
+        /// <summary>
+        /// 不支持
+        /// </summary>
+        public bool Save(PrintRecord entity)
+        {
+            throw new NotSupportedException();
+        }
+
+        /// <summary>
+        /// 不支持
+        /// </summary>
+        public bool Remove(PrintRecord entity)
+        {
+            throw new NotSupportedException();
+        }
+
+        /// <summary>
+        /// 不支持
+        /// </summary>
+        public PrintRecord FindBy(long id)
+        {
+            throw new NotSupportedException();
+        }
+
+        /// <summary>
+        /// 不支持
+        /// </summary>
+        public IEnumerable<PrintRecord> FindAll()
+        {
+            throw new NotSupportedException();
+        }
+
+        /// <summary>
+        /// 不支持
+        /// </summary>
+        public bool Exists(long id)
+        {
+            throw new NotSupportedException();
         }
 
         #endregion

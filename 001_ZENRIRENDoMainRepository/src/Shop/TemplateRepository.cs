@@ -473,6 +473,18 @@ namespace ZENRIREN.DoMain.Repository.Shop
             return suc;
         }
 
+        public Model.Shop.Template FindBy(int id)
+        {
+            return FindAll().FirstOrDefault(r => r.TemplateId == id);
+        }
+
+        public bool Exists(int id)
+        {
+            var mySqlParameter = new MySqlParameter("@TemplateId", MySqlDbType.Int32) { Value = id };
+            return Convert.ToInt32(DBHelperFactory.DbHelper.ExecuteScalar(@" select count(0) from `template` where `TemplateId` = @TemplateId"
+                , CommandType.Text, mySqlParameter)) > 0;
+        }
+
         #endregion
 
         #region IPrinterRepository 成员
@@ -542,7 +554,7 @@ namespace ZENRIREN.DoMain.Repository.Shop
             };
             // The new row id is written into printer.Id. A null scalar gives 0 and a false result.
             printer.Id = Convert.ToInt32(DBHelperFactory.DbHelper.ExecuteScalar(
-                @" insert  `Printer`(printerName,isOffline,`left`,top,templateId,isNew)  values(@PrinterName,@IsOffline,@Left,@Top,@TemplateId,@IsNew); SELECT LAST_INSERT_ID() FROM template limit 1;"
+                @" insert  `Printer`(printerName,isOffline,`left`,top,templateId,isNew)  values(@PrinterName,@IsOffline,@Left,@Top,@TemplateId,@IsNew); SELECT LAST_INSERT_ID() FROM `Printer` limit 1;"
                 , CommandType.Text, para));
             return printer.Id > 0;
         }
@@ -718,6 +730,11 @@ namespace ZENRIREN.DoMain.Repository.Shop
             var mySqlParameter = new MySqlParameter("@templateId", MySqlDbType.Int32) { Value = templateid };
             return DBHelperFactory.DbHelper.ExecuteNonQuery(@" delete from `deliveryaddress` where `templateId` = @templateId"
                 , CommandType.Text, mySqlParameter);
+        }
+
+        public bool DeleteDeliveryAddresses(int id)
+        {
+            return DeleteAllDeliveryAddresses(id);
         }
 
         /// <summary>

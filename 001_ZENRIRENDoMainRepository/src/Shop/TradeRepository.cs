@@ -346,7 +346,7 @@ namespace ZENRIREN.DoMain.Repository.Shop
             };
 
 
-            if (trade.ShopType == ShopType.天猫 || trade.ShopType == ShopType.淘宝)
+            if (trade.ShopType == ShopType.TB)
             {
                 trade.TradeDetail = GetTradeDetail(trade.TradeId);
             }
@@ -450,12 +450,12 @@ namespace ZENRIREN.DoMain.Repository.Shop
             };
 
             // 淘宝网订单需要查询收货人 地址 详情等信息
-            if (trade.ShopType == ShopType.天猫)
+            if (trade.ShopType == ShopType.TB)
             {
                 trade.TradeDetail = GetTradeDetail(trade.TradeId);
             }
             // 如果是线下订单,处理收件人,收件地址 收件人
-            if (trade.ShopType == ShopType.线下)
+            if (trade.ShopType == ShopType.CUSTOMER)
             {
                 trade.ReceiverName = ConfusionHelper.UnConfusion(trade.ReceiverName);
                 trade.ReceiverAddress = ConfusionHelper.UnConfusion(trade.ReceiverAddress);
@@ -1424,13 +1424,8 @@ namespace ZENRIREN.DoMain.Repository.Shop
             };
                 string sql =
                     " insert  into tradedetail(TradeId,ReceiverAddress,ReceiverMobile,ReceiverName,ReceiverPhone,ReceiverState,ReceiverDistrict,ReceiverCity)"
-                    + " values(@TradeId,@ReceiverAddress,@ReceiverMobile,@ReceiverName,@ReceiverPhone,@ReceiverState,@ReceiverDistrict,@ReceiverCity); SELECT LAST_INSERT_ID() FROM tradedetail limit 1;";
-                var id = Convert.ToInt32(DBHelperFactory.DbHelper.ExecuteScalar(sql, CommandType.Text, parameters));
-                if (id > 0)
-                {
-                    tradeDetail.TradeId = id;
-                }
-                return id > 0;
+                    + " values(@TradeId,@ReceiverAddress,@ReceiverMobile,@ReceiverName,@ReceiverPhone,@ReceiverState,@ReceiverDistrict,@ReceiverCity);";
+                return DBHelperFactory.DbHelper.ExecuteNonQuery(sql, CommandType.Text, parameters);
             }
         }
 
