@@ -36,7 +36,7 @@ namespace ZENRIREN.DoMain.Repository.Shop
                 new MySqlParameter("@NewTradeLabel",MySqlDbType.VarChar,100){Value = newTradeLabel},
                 new MySqlParameter("@OldTradeLabel",MySqlDbType.VarChar,100){Value = oldTradeLabel}
             };
-            var commandText = " update `trade` set `TradeLabel`=@NewTradeLabel  where  `TradeLabel`=@OldTradeLabel";
+            var commandText = " update `historytrade` set `TradeLabel`=@NewTradeLabel  where  `TradeLabel`=@OldTradeLabel";
             return DBHelperFactory.DbHelper.ExecuteNonQuery(commandText, CommandType.Text, parameters);
         }
 
@@ -53,7 +53,7 @@ namespace ZENRIREN.DoMain.Repository.Shop
                 new MySqlParameter("@PrintNo",MySqlDbType.VarChar,255){Value = trade.PrintNo??""},
                 new MySqlParameter("@TradeId",MySqlDbType.Int64){Value = trade.TradeId}
             };
-            var commandText = " update `trade` set `DlyBillNo`=@DlyBillNo,`PrintNo`=@PrintNo where  `TradeId`=@TradeId";
+            var commandText = " update `historytrade` set `DlyBillNo`=@DlyBillNo,`PrintNo`=@PrintNo where  `TradeId`=@TradeId";
             return DBHelperFactory.DbHelper.ExecuteNonQuery(commandText, CommandType.Text, parameters);
         }
 
@@ -73,7 +73,7 @@ namespace ZENRIREN.DoMain.Repository.Shop
                 new MySqlParameter("@IsDemo", MySqlDbType.Bit) { Value = trade.IsDemo },//演示数据
                 new MySqlParameter("@TradeId", MySqlDbType.Int64) { Value = trade.TradeId }
             }; 
-            const string commandText = " update `trade` set `DlyBillStatus`=@DlyBillStatus,`StateDesc`=@StateDesc,`RefundStatus`=@RefundStatus, `ShipBillStatus`=@ShipBillStatus ,`ShipStatus`=@ShipStatus,`TradeStatus`=@TradeStatus,`IsDemo`=@IsDemo  where `TradeId` =@TradeId";
+            const string commandText = " update `historytrade` set `DlyBillStatus`=@DlyBillStatus,`StateDesc`=@StateDesc,`RefundStatus`=@RefundStatus, `ShipBillStatus`=@ShipBillStatus ,`ShipStatus`=@ShipStatus,`TradeStatus`=@TradeStatus,`IsDemo`=@IsDemo  where `TradeId` =@TradeId";
             return DBHelperFactory.DbHelper.ExecuteNonQuery(commandText, CommandType.Text, parameters);
         }
 
@@ -92,7 +92,7 @@ namespace ZENRIREN.DoMain.Repository.Shop
                 new MySqlParameter("@ShopId",MySqlDbType.Int32){Value = shopId},
                 new MySqlParameter("@TradeNo",MySqlDbType.VarChar,150){Value = tradeNo}
             };
-            var commandText = " update `trade` set `RefundStatus`=@RefundStatus where `ShopId`=@ShopId AND `TradeNo` = @TradeNo ";
+            var commandText = " update `historytrade` set `RefundStatus`=@RefundStatus where `ShopId`=@ShopId AND `TradeNo` = @TradeNo ";
             return DBHelperFactory.DbHelper.ExecuteNonQuery(commandText, CommandType.Text, parameters);
         }
 
@@ -111,7 +111,7 @@ namespace ZENRIREN.DoMain.Repository.Shop
                 new MySqlParameter("@GoodsAmount",MySqlDbType.Int32){Value = trade.GoodsAmount},
                 new MySqlParameter("@TradeId",MySqlDbType.Int64){Value = trade.TradeId}
             };
-            var commandText = " update `trade` set `GoodsAttr`=@GoodsAttr,`GoodsSellCode`=@GoodsSellCode,`Title`=@Title,`GoodsAmount`=@GoodsAmount where `TradeId` =@TradeId";
+            var commandText = " update `historytrade` set `GoodsAttr`=@GoodsAttr,`GoodsSellCode`=@GoodsSellCode,`Title`=@Title,`GoodsAmount`=@GoodsAmount where `TradeId` =@TradeId";
             return DBHelperFactory.DbHelper.ExecuteNonQuery(commandText, CommandType.Text, parameters);
         }
 
@@ -123,7 +123,7 @@ namespace ZENRIREN.DoMain.Repository.Shop
         /// <returns></returns>
         public bool UpdateTradeLockState(string tradeIds,BaseState baseState)
         {
-            var commandText = string.Format(" update `trade` set `BaseState`={1} where `TradeId` in ({0})", ToIdList(tradeIds),(int)baseState);
+            var commandText = string.Format(" update `historytrade` set `BaseState`={1} where `TradeId` in ({0})", ToIdList(tradeIds),(int)baseState);
             return DBHelperFactory.DbHelper.ExecuteNonQuery(commandText, CommandType.Text);
         }
 
@@ -144,7 +144,7 @@ namespace ZENRIREN.DoMain.Repository.Shop
                 new MySqlParameter("@PrintNo",MySqlDbType.VarChar,50){Value = printNo},
                 new MySqlParameter("@TradeId",MySqlDbType.Int64){Value = tradeId}
             };
-            var commandText = " update `trade` set `invoiceTemplateName`=@InvoiceTemplateName , ShipBillStatus=@ShipBillStatus,`PrintNo`=@PrintNo where `TradeId` = @TradeId";
+            var commandText = " update `historytrade` set `invoiceTemplateName`=@InvoiceTemplateName , ShipBillStatus=@ShipBillStatus,`PrintNo`=@PrintNo where `TradeId` = @TradeId";
             return DBHelperFactory.DbHelper.ExecuteNonQuery(commandText, CommandType.Text, parameters);
         }
 
@@ -161,7 +161,7 @@ namespace ZENRIREN.DoMain.Repository.Shop
                      new MySqlParameter("@TradeId",MySqlDbType.Int64){Value = trade.TradeId}
                     
                 };
-                var commandText = " update `trade` set `Title`=@Title  where `TradeId`=@TradeId";
+                var commandText = " update `historytrade` set `Title`=@Title  where `TradeId`=@TradeId";
                 return DBHelperFactory.DbHelper.ExecuteNonQuery(commandText, CommandType.Text, parameters);
 
         }
@@ -174,7 +174,7 @@ namespace ZENRIREN.DoMain.Repository.Shop
         /// <returns></returns>
         public bool UpdateGoodName(string filter,string titile)
         {
-            var commandText = string.Format(" update `trade` set `Title`=@Title  where  "+filter);
+            var commandText = string.Format(" update `historytrade` set `Title`=@Title  where  "+filter);
                 var parameters = new[]
                 {
                     new MySqlParameter("@Title",MySqlDbType.VarChar,255){Value = titile}
@@ -199,7 +199,7 @@ namespace ZENRIREN.DoMain.Repository.Shop
             var datalist = new List<ReportModel>();
             if (string.IsNullOrWhiteSpace(shopstr))
                 return datalist;
-            var commandText = string.Format(" SELECT   date_format(CreatedTime, '%Y-%m-%d' ) as `Create`,SUM(SellerRecvRefund) Price FROM trade where CreatedTime BETWEEN '{0}' and '{1}' and shopid in ({2}) GROUP BY date_format(CreatedTime, '%Y-%m-%d' ) ", sDate.ToString("yyyy-MM-dd"), eDate.ToString("yyyy-MM-dd"), ToIdList(shopstr));
+            var commandText = string.Format(" SELECT   date_format(CreatedTime, '%Y-%m-%d' ) as `Create`,SUM(SellerRecvRefund) Price FROM historytrade where CreatedTime BETWEEN '{0}' and '{1}' and shopid in ({2}) GROUP BY date_format(CreatedTime, '%Y-%m-%d' ) ", sDate.ToString("yyyy-MM-dd"), eDate.ToString("yyyy-MM-dd"), ToIdList(shopstr));
             var reader = DBHelperFactory.DbHelper.ExcuteReader(commandText, CommandType.Text);
             while (reader.Read())
             {
@@ -444,7 +444,7 @@ namespace ZENRIREN.DoMain.Repository.Shop
         public bool RemoveTrades(string tradeIds)
         {
             tradeIds = ToIdList(tradeIds);
-            var commandText = string.Format(" DELETE from `trade` where `TradeId` in ({0})", tradeIds);
+            var commandText = string.Format(" DELETE from `historytrade` where `TradeId` in ({0})", tradeIds);
            var tradeDel = DBHelperFactory.DbHelper.ExecuteNonQuery(commandText, CommandType.Text);
            if (tradeDel)
                DBHelperFactory.DbHelper.ExecuteNonQuery(string.Format(" DELETE from `order` where `TradeId` in ({0})", tradeIds),CommandType.Text);
@@ -463,7 +463,7 @@ namespace ZENRIREN.DoMain.Repository.Shop
         /// <returns></returns>
         public bool UpdateTradeEnable(string tradeId, bool isDelete)
         {
-            var commandText = string.Format(" update `trade` set `IsDelete`={1} where `TradeId` in ({0})", ToIdList(tradeId),isDelete?1:0);
+            var commandText = string.Format(" update `historytrade` set `IsDelete`={1} where `TradeId` in ({0})", ToIdList(tradeId),isDelete?1:0);
             return DBHelperFactory.DbHelper.ExecuteNonQuery(commandText, CommandType.Text);
         }
         #endregion
@@ -475,7 +475,7 @@ namespace ZENRIREN.DoMain.Repository.Shop
         /// <returns></returns>
         public List<string> GetTradesForFilter(string filter)
         {
-            var commandText = string.Format(" select TradeNo from trade {0} {1}", filter.Contains("where")?"":"where",filter);
+            var commandText = string.Format(" select TradeNo from historytrade {0} {1}", filter.Contains("where")?"":"where",filter);
             using (var dt = DBHelperFactory.DbHelper.ExcuteGetDateDataTable(commandText, CommandType.Text))
             {
                 var traderno = new List<string>();
@@ -491,7 +491,7 @@ namespace ZENRIREN.DoMain.Repository.Shop
         /// <returns></returns>
         public  HistoryTrade GetTrade(string tradeNo)
         {
-            const string commandText = " select * from trade where  tradeNo=@TradeNo limit 1";
+            const string commandText = " select * from historytrade where  tradeNo=@TradeNo limit 1";
             var parameters = new[]
             {
                 new MySqlParameter("@TradeNo",MySqlDbType.VarChar,150){Value = tradeNo}
@@ -512,7 +512,7 @@ namespace ZENRIREN.DoMain.Repository.Shop
         /// <returns></returns>
         public HistoryTrade GetTrade(int shopId,string tradeNo)
         {
-            const string commandText = " select * from trade where  shopId=@ShopId and tradeNo=@TradeNo  ";
+            const string commandText = " select * from historytrade where  shopId=@ShopId and tradeNo=@TradeNo  ";
             var parameters = new[]
             {
                 new MySqlParameter("@TradeNo",MySqlDbType.VarChar,150){Value = tradeNo},
@@ -534,7 +534,7 @@ namespace ZENRIREN.DoMain.Repository.Shop
         /// <returns></returns>
         public List<HistoryTrade> GetTrades(string filter)
         {
-            var commandText = string.Format(" select * from trade {0} {1}", filter.Contains("where") ? "" : "where", filter);
+            var commandText = string.Format(" select * from historytrade {0} {1}", filter.Contains("where") ? "" : "where", filter);
              using (var dt = DBHelperFactory.DbHelper.ExcuteGetDateDataTable(commandText, CommandType.Text))
              {
                  var trades = new List<HistoryTrade>();
@@ -552,7 +552,7 @@ namespace ZENRIREN.DoMain.Repository.Shop
         /// <returns></returns>
         public double GetTradesForPrice(string filter)
         {
-            var commandText = string.Format(" select sum(SellerRecvRefund) from trade {0} {1}", filter.Contains("where") ? "" : "where", filter);
+            var commandText = string.Format(" select sum(SellerRecvRefund) from historytrade {0} {1}", filter.Contains("where") ? "" : "where", filter);
             if (DBHelperFactory.DbHelper.ExecuteScalar(commandText, CommandType.Text) != DBNull.Value)
             {
                 return Convert.ToDouble(DBHelperFactory.DbHelper.ExecuteScalar(commandText, CommandType.Text));
@@ -567,7 +567,7 @@ namespace ZENRIREN.DoMain.Repository.Shop
         /// <returns></returns>
         public int GetTradeCount(string filter)
         {
-            var commandText = string.Format(" select  count(0) from trade {0} {1}", filter.Contains("where") ? "" : "where", filter);
+            var commandText = string.Format(" select  count(0) from historytrade {0} {1}", filter.Contains("where") ? "" : "where", filter);
             return Convert.ToInt32(DBHelperFactory.DbHelper.ExecuteScalar(commandText, CommandType.Text));
         }
 
@@ -575,7 +575,7 @@ namespace ZENRIREN.DoMain.Repository.Shop
         {
             var trades = new List<HistoryTrade>();
             var parameter = new MySqlParameter("@ShopId", shopId);
-            var dt = DBHelperFactory.DbHelper.ExcuteGetDateDataTable(" select * from trade where  shopId=@ShopId and isDelete=0", CommandType.Text, new[] { parameter });
+            var dt = DBHelperFactory.DbHelper.ExcuteGetDateDataTable(" select * from historytrade where  shopId=@ShopId and isDelete=0", CommandType.Text, new[] { parameter });
             if (dt.Rows.Count <= 0) return trades;
 
             trades.AddRange(from DataRow row in dt.Rows select ConvertDataRowToEntity(row));
@@ -683,7 +683,7 @@ namespace ZENRIREN.DoMain.Repository.Shop
                 new MySqlParameter("@ShopId",MySqlDbType.Int32){Value = entity.ShopId},
                 new MySqlParameter("@TradeId",MySqlDbType.Int64){Value = entity.TradeId}
             };
-            const string commandText = " update `trade` set `TradeNo`=@TradeNo,`PayTime`=@PayTime,`ComplateTime`=@ComplateTime,`CreatedTime`=@CreatedTime "
+            const string commandText = " update `historytrade` set `TradeNo`=@TradeNo,`PayTime`=@PayTime,`ComplateTime`=@ComplateTime,`CreatedTime`=@CreatedTime "
                                       +",`BuyerIdent`=@BuyerIdent,`BuyerName`=@BuyerName,`BuyerRemark`=@BuyerRemark,`ReceiverAddress`=@ReceiverAddress,`ReceiverMobile`=@ReceiverMobile,`ReceiverName`=@ReceiverName,`ReceiverPhone`=@ReceiverPhone,`ReceiverZip`=@ReceiverZip,`Title`=@Title,`PayFeeTotal`=@PayFeeTotal,`DiscountFee`=@DiscountFee,`GoodsMoney`=@GoodsMoney,`GoodsAmount`=@GoodsAmount, "
                                       +"`ConsignTime`=@ConsignTime,`LastUpdateTime`=@LastUpdateTime,`State`=@State,`TradeType`=@TradeType,`OrderNumbers`=@OrderNumbers,`TradeMemo`=@TradeMemo,`DlyBillNo`=@DlyBillNo,`TotalPostFee`=@TotalPostFee,`PostFee`=@PostFee,`TransportType`=@TransportType,`Logistics`=@Logistics,`Memo1`=@Memo1,`Memo2`=@Memo2,`SellerRemark`=@SellerRemark,`ExpressMemo`=@ExpressMemo,`BuyerRecvRefund`=@BuyerRecvRefund,`SellerRecvRefund`=@SellerRecvRefund, "
                                       +"`TotalCash`=@TotalCash,`PayFeePoint`=@PayFeePoint,`ReceiverCity`=@ReceiverCity,`ReceiverDistrict`=@ReceiverDistrict,`ReceiverState`=@ReceiverState,`PrintNo`=@PrintNo,`RefundStatus`=@RefundStatus,`DlyBillStatus`=@DlyBillStatus,`ShipBillStatus`=@ShipBillStatus,`IsError`=@IsError,`ErrorMessage`=@ErrorMessage,`StateDesc`=@StateDesc,`ShipStatus`=@ShipStatus,`TradeTypeDesc`=@TradeTypeDesc,`GoodsAttr`=@GoodsAttr,`GoodsSellCode`=@GoodsSellCode,`ShopType`=@ShopType,`IsDelete`=@IsDelete,`TradeStatus`=@TradeStatus,`CpCode`=@CpCode,`RouteCode`=@RouteCode,`ShippingBranchName`=@ShippingBranchName,`MailnoPosition`=@MailnoPosition,`PackageCenterCode`=@PackageCenterCode,`PackageCenterName`=@PackageCenterName,`CodeValue`=@CodeValue,`CodeTitle`=@CodeTitle,`SVC_COD`=@SVC_COD,"
@@ -712,7 +712,7 @@ namespace ZENRIREN.DoMain.Repository.Shop
                  new MySqlParameter("@IsDemo",MySqlDbType.Bit){Value = trade.IsDemo},
                 new MySqlParameter("@TradeId",MySqlDbType.Int64){Value = trade.TradeId}
             };
-            const string commandText = " update `trade` set `ShipStatus`=@ShipStatus,`State`=@State,`TradeStatus`=@TradeStatus,`WuliuId`=@WuliuId,`StateDesc`=@StateDesc,`ConsignTime`=@ConsignTime,`TemplateName`=@TemplateName,`DlyBillNo`=@DlyBillNo,`RefundStatus`=@RefundStatus,`BaseState`=@BaseState,`IsDemo`=@IsDemo  where  `TradeId`=@TradeId";
+            const string commandText = " update `historytrade` set `ShipStatus`=@ShipStatus,`State`=@State,`TradeStatus`=@TradeStatus,`WuliuId`=@WuliuId,`StateDesc`=@StateDesc,`ConsignTime`=@ConsignTime,`TemplateName`=@TemplateName,`DlyBillNo`=@DlyBillNo,`RefundStatus`=@RefundStatus,`BaseState`=@BaseState,`IsDemo`=@IsDemo  where  `TradeId`=@TradeId";
             return DBHelperFactory.DbHelper.ExecuteNonQuery(commandText, CommandType.Text, parameters);
         }
 
@@ -729,7 +729,7 @@ namespace ZENRIREN.DoMain.Repository.Shop
                 new MySqlParameter("@Flag",MySqlDbType.Int32){Value = trade.Flag},
                 new MySqlParameter("@TradeId",MySqlDbType.Int64){Value = trade.TradeId}
             };
-            const string commandText = " update `trade` set `DlyBillStatus`=@DlyBillStatus,`Flag`=@Flag  where  `TradeId`=@TradeId";
+            const string commandText = " update `historytrade` set `DlyBillStatus`=@DlyBillStatus,`Flag`=@Flag  where  `TradeId`=@TradeId";
             return DBHelperFactory.DbHelper.ExecuteNonQuery(commandText, CommandType.Text, parameters);
         }
 
@@ -753,7 +753,7 @@ namespace ZENRIREN.DoMain.Repository.Shop
                 new MySqlParameter("@DlyBillStatus",MySqlDbType.VarChar,50){Value = (int)trade.DlyBillStatus},
                 new MySqlParameter("@TradeId",MySqlDbType.Int64){Value = trade.TradeId}
             };
-            const string commandText = " update `trade` set `DlyBillNo`=@DlyBillNo,`PrintNo`=@PrintNo,`Logistics`=@Logistics,`TemplateName`=@TemplateName,`CpCode`=@CpCode,`DlyBillStatus`=@DlyBillStatus  where  `TradeId`=@TradeId";
+            const string commandText = " update `historytrade` set `DlyBillNo`=@DlyBillNo,`PrintNo`=@PrintNo,`Logistics`=@Logistics,`TemplateName`=@TemplateName,`CpCode`=@CpCode,`DlyBillStatus`=@DlyBillStatus  where  `TradeId`=@TradeId";
             return DBHelperFactory.DbHelper.ExecuteNonQuery(commandText, CommandType.Text, parameters);
         }
 
@@ -784,7 +784,7 @@ namespace ZENRIREN.DoMain.Repository.Shop
                 new MySqlParameter("@PrintNo",MySqlDbType.VarChar,50){Value = trade.PrintNo??""},
                 new MySqlParameter("@TradeId",MySqlDbType.Int64){Value = trade.TradeId}
             };
-            const string commandText = " update `trade` set `RouteCode`=@RouteCode,`ShippingBranchName`=@ShippingBranchName,`MailnoPosition`=@MailnoPosition,`PackageCenterCode`=@PackageCenterCode,`PackageCenterName`=@PackageCenterName,`CodeValue`=@CodeValue,`CodeTitle`=@CodeTitle,`SVC_COD`=@SVC_COD,`DlyBillNo`=@DlyBillNo,`Logistics`=@Logistics,`TemplateName`=@TemplateName,`InvoiceTemplateName`=@InvoiceTemplateName,`CpCode`=@CpCode,`DlyBillStatus`=@DlyBillStatus,`SVCPROMISEDELIVERY`=@SVCPROMISEDELIVERY ,`PrintNo`=@PrintNo where  `TradeId`=@TradeId";
+            const string commandText = " update `historytrade` set `RouteCode`=@RouteCode,`ShippingBranchName`=@ShippingBranchName,`MailnoPosition`=@MailnoPosition,`PackageCenterCode`=@PackageCenterCode,`PackageCenterName`=@PackageCenterName,`CodeValue`=@CodeValue,`CodeTitle`=@CodeTitle,`SVC_COD`=@SVC_COD,`DlyBillNo`=@DlyBillNo,`Logistics`=@Logistics,`TemplateName`=@TemplateName,`InvoiceTemplateName`=@InvoiceTemplateName,`CpCode`=@CpCode,`DlyBillStatus`=@DlyBillStatus,`SVCPROMISEDELIVERY`=@SVCPROMISEDELIVERY ,`PrintNo`=@PrintNo where  `TradeId`=@TradeId";
             return DBHelperFactory.DbHelper.ExecuteNonQuery(commandText, CommandType.Text, parameters);
         }
 
@@ -816,7 +816,7 @@ namespace ZENRIREN.DoMain.Repository.Shop
                 new MySqlParameter("@InvoiceContent",MySqlDbType.VarChar,300){Value = trade.InvoiceContent??""},
                 new MySqlParameter("@TradeId",MySqlDbType.Int64){Value = trade.TradeId}
             };
-            const string commandText = " update `trade` set `RouteCode`=@RouteCode,`ShippingBranchName`=@ShippingBranchName,`MailnoPosition`=@MailnoPosition,`PackageCenterCode`=@PackageCenterCode,`PackageCenterName`=@PackageCenterName,`CodeValue`=@CodeValue,`CodeTitle`=@CodeTitle,`SVC_COD`=@SVC_COD,`DlyBillNo`=@DlyBillNo,`Logistics`=@Logistics,`TemplateName`=@TemplateName,`InvoiceTemplateName`=@InvoiceTemplateName,`CpCode`=@CpCode,`SVCPROMISEDELIVERY`=@SVCPROMISEDELIVERY ,`PrintNo`=@PrintNo,`SellerRemark`=@SellerRemark,`InvoiceContent`=@InvoiceContent  where  `TradeId`=@TradeId";
+            const string commandText = " update `historytrade` set `RouteCode`=@RouteCode,`ShippingBranchName`=@ShippingBranchName,`MailnoPosition`=@MailnoPosition,`PackageCenterCode`=@PackageCenterCode,`PackageCenterName`=@PackageCenterName,`CodeValue`=@CodeValue,`CodeTitle`=@CodeTitle,`SVC_COD`=@SVC_COD,`DlyBillNo`=@DlyBillNo,`Logistics`=@Logistics,`TemplateName`=@TemplateName,`InvoiceTemplateName`=@InvoiceTemplateName,`CpCode`=@CpCode,`SVCPROMISEDELIVERY`=@SVCPROMISEDELIVERY ,`PrintNo`=@PrintNo,`SellerRemark`=@SellerRemark,`InvoiceContent`=@InvoiceContent  where  `TradeId`=@TradeId";
             return DBHelperFactory.DbHelper.ExecuteNonQuery(commandText, CommandType.Text, parameters);
         }
         /// <summary>
@@ -845,7 +845,7 @@ namespace ZENRIREN.DoMain.Repository.Shop
                 new MySqlParameter("@PrintNo",MySqlDbType.VarChar,50){Value = trade.PrintNo??""},
                 new MySqlParameter("@TradeId",MySqlDbType.Int64){Value = trade.TradeId}
             };
-            const string commandText = " update `trade` set `DlyBillNo`=@DlyBillNo,`Logistics`=@Logistics,`TemplateName`=@TemplateName,`CpCode`=@CpCode,`PrintNo`=@PrintNo  where  `TradeId`=@TradeId";
+            const string commandText = " update `historytrade` set `DlyBillNo`=@DlyBillNo,`Logistics`=@Logistics,`TemplateName`=@TemplateName,`CpCode`=@CpCode,`PrintNo`=@PrintNo  where  `TradeId`=@TradeId";
             return DBHelperFactory.DbHelper.ExecuteNonQuery(commandText, CommandType.Text, parameters);
         }
 
@@ -946,7 +946,7 @@ namespace ZENRIREN.DoMain.Repository.Shop
                 new MySqlParameter("@UrgentDeliveryRequestId",MySqlDbType.VarChar,128){Value = entity.UrgentDeliveryRequestId ?? ""},
                 new MySqlParameter("@UrgentDeliveryTime",MySqlDbType.DateTime){Value = entity.UrgentDeliveryTime??(object)DBNull.Value}
             };
-                const string commandText = " insert  into trade(TradeId,ShopId,TradeNo,PayTime,ComplateTime,CreatedTime,BuyerIdent,BuyerName,BuyerRemark,ReceiverAddress,ReceiverMobile,ReceiverName,ReceiverPhone,ReceiverZip,Title,PayFeeTotal,DiscountFee,GoodsMoney,GoodsAmount,ConsignTime,LastUpdateTime,State,TradeType,OrderNumbers,TradeMemo,DlyBillNo,TotalPostFee,PostFee,TransportType,Logistics,Memo1,Memo2,SellerRemark,ExpressMemo,BuyerRecvRefund,SellerRecvRefund,TotalCash,PayFeePoint,ReceiverCity,ReceiverDistrict,ReceiverState,PrintNo,RefundStatus,DlyBillStatus,ShipBillStatus,IsError,ErrorMessage,StateDesc,ShipStatus,TradeTypeDesc,GoodsAttr,GoodsSellCode,ShopType,IsDelete,TradeStatus,CpCode,`RouteCode`,`ShippingBranchName`,`MailnoPosition`,`PackageCenterCode`,`PackageCenterName`,`CodeValue`,`CodeTitle`,`SVC_COD`,`TemplateName`,`InvoiceTemplateName`,`WuliuId`,`BaseState`,`SVCPROMISEDELIVERY`,`InvoiceContent`,`InvoiceCode`,`InvoiceTitle`,`Flag`,`OrderSource`,`TradeLabel`,`ProvinceId`,`CityId`,`CountyId`,`ThreePlTiming`,`SendState`,`SendCity`,`SendDistrict`,`SendAddress`,`SendMobile`,`SendName`,`IsDemo`,`IsUrgentDelivery`,`UrgentDeliveryReason`,`UrgentDeliveryRequestId`,`UrgentDeliveryTime`)  values(@TradeId,@ShopId,@TradeNo,@PayTime,@ComplateTime,@CreatedTime,@BuyerIdent,@BuyerName,@BuyerRemark,@ReceiverAddress,@ReceiverMobile,@ReceiverName,@ReceiverPhone,@ReceiverZip,@Title,@PayFeeTotal,@DiscountFee,@GoodsMoney,@GoodsAmount,@ConsignTime,@LastUpdateTime,@State,@TradeType,@OrderNumbers,@TradeMemo,@DlyBillNo,@TotalPostFee,@PostFee,@TransportType,@Logistics,@Memo1,@Memo2,@SellerRemark,@ExpressMemo,@BuyerRecvRefund,@SellerRecvRefund,@TotalCash,@PayFeePoint,@ReceiverCity,@ReceiverDistrict,@ReceiverState,@PrintNo,@RefundStatus,@DlyBillStatus,@ShipBillStatus,@IsError,@ErrorMessage,@StateDesc,@ShipStatus,@TradeTypeDesc,@GoodsAttr,@GoodsSellCode,@ShopType,@IsDelete,@TradeStatus,@CpCode,@RouteCode,@ShippingBranchName,@MailnoPosition,@PackageCenterCode,@PackageCenterName,@CodeValue,@CodeTitle,@SVC_COD,@TemplateName,@InvoiceTemplateName,@WuliuId,@BaseState,@SVCPROMISEDELIVERY,@InvoiceContent,@InvoiceCode,@InvoiceTitle,@Flag,@OrderSource,@TradeLabel,@ProvinceId,@CityId,@CountyId,@ThreePlTiming,@SendState,@SendCity,@SendDistrict,@SendAddress,@SendMobile,@SendName,@IsDemo,@IsUrgentDelivery,@UrgentDeliveryReason,@UrgentDeliveryRequestId,@UrgentDeliveryTime);";
+                const string commandText = " insert  into historytrade(TradeId,ShopId,TradeNo,PayTime,ComplateTime,CreatedTime,BuyerIdent,BuyerName,BuyerRemark,ReceiverAddress,ReceiverMobile,ReceiverName,ReceiverPhone,ReceiverZip,Title,PayFeeTotal,DiscountFee,GoodsMoney,GoodsAmount,ConsignTime,LastUpdateTime,State,TradeType,OrderNumbers,TradeMemo,DlyBillNo,TotalPostFee,PostFee,TransportType,Logistics,Memo1,Memo2,SellerRemark,ExpressMemo,BuyerRecvRefund,SellerRecvRefund,TotalCash,PayFeePoint,ReceiverCity,ReceiverDistrict,ReceiverState,PrintNo,RefundStatus,DlyBillStatus,ShipBillStatus,IsError,ErrorMessage,StateDesc,ShipStatus,TradeTypeDesc,GoodsAttr,GoodsSellCode,ShopType,IsDelete,TradeStatus,CpCode,`RouteCode`,`ShippingBranchName`,`MailnoPosition`,`PackageCenterCode`,`PackageCenterName`,`CodeValue`,`CodeTitle`,`SVC_COD`,`TemplateName`,`InvoiceTemplateName`,`WuliuId`,`BaseState`,`SVCPROMISEDELIVERY`,`InvoiceContent`,`InvoiceCode`,`InvoiceTitle`,`Flag`,`OrderSource`,`TradeLabel`,`ProvinceId`,`CityId`,`CountyId`,`ThreePlTiming`,`SendState`,`SendCity`,`SendDistrict`,`SendAddress`,`SendMobile`,`SendName`,`IsDemo`,`IsUrgentDelivery`,`UrgentDeliveryReason`,`UrgentDeliveryRequestId`,`UrgentDeliveryTime`)  values(@TradeId,@ShopId,@TradeNo,@PayTime,@ComplateTime,@CreatedTime,@BuyerIdent,@BuyerName,@BuyerRemark,@ReceiverAddress,@ReceiverMobile,@ReceiverName,@ReceiverPhone,@ReceiverZip,@Title,@PayFeeTotal,@DiscountFee,@GoodsMoney,@GoodsAmount,@ConsignTime,@LastUpdateTime,@State,@TradeType,@OrderNumbers,@TradeMemo,@DlyBillNo,@TotalPostFee,@PostFee,@TransportType,@Logistics,@Memo1,@Memo2,@SellerRemark,@ExpressMemo,@BuyerRecvRefund,@SellerRecvRefund,@TotalCash,@PayFeePoint,@ReceiverCity,@ReceiverDistrict,@ReceiverState,@PrintNo,@RefundStatus,@DlyBillStatus,@ShipBillStatus,@IsError,@ErrorMessage,@StateDesc,@ShipStatus,@TradeTypeDesc,@GoodsAttr,@GoodsSellCode,@ShopType,@IsDelete,@TradeStatus,@CpCode,@RouteCode,@ShippingBranchName,@MailnoPosition,@PackageCenterCode,@PackageCenterName,@CodeValue,@CodeTitle,@SVC_COD,@TemplateName,@InvoiceTemplateName,@WuliuId,@BaseState,@SVCPROMISEDELIVERY,@InvoiceContent,@InvoiceCode,@InvoiceTitle,@Flag,@OrderSource,@TradeLabel,@ProvinceId,@CityId,@CountyId,@ThreePlTiming,@SendState,@SendCity,@SendDistrict,@SendAddress,@SendMobile,@SendName,@IsDemo,@IsUrgentDelivery,@UrgentDeliveryReason,@UrgentDeliveryRequestId,@UrgentDeliveryTime);";
                 return DBHelperFactory.DbHelper.ExecuteNonQuery(commandText, CommandType.Text, parameters);
             }
         }
@@ -958,7 +958,7 @@ namespace ZENRIREN.DoMain.Repository.Shop
                 new MySqlParameter("@ShopId",MySqlDbType.Int32){Value = shopid},
                 new MySqlParameter("@TradeNo",MySqlDbType.VarChar,150){Value = tradeNo}
             };
-            const string commandText = " select  count(0) from trade where `ShopId`=@ShopId  and `TradeNo`=@TradeNo";
+            const string commandText = " select  count(0) from historytrade where `ShopId`=@ShopId  and `TradeNo`=@TradeNo";
             return Convert.ToInt32(DBHelperFactory.DbHelper.ExecuteScalar(commandText, CommandType.Text, parameters)) > 0;
         }
 
@@ -988,7 +988,7 @@ namespace ZENRIREN.DoMain.Repository.Shop
 
         public bool Exists(long id)
         {
-            const string commandText = " select  count(0) from trade where  `TradeId`=@TradeId";
+            const string commandText = " select  count(0) from historytrade where  `TradeId`=@TradeId";
             var parameters = new[]
             {
                 new MySqlParameter("@TradeId",MySqlDbType.Int64){Value = id}
