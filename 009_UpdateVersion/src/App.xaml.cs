@@ -5,7 +5,6 @@ using System.Windows;
 using System.Windows.Threading;
 using DevExpress.Xpf.Core.Native;
 using log4net;
-using ZENRIREN.DoMain.Model.Entity;
 using ZENRIREN.Utility.Config;
 using StructureMap;
 namespace UpdateVersion

@@ -1,4 +1,3 @@
-using ZENRIREN.DoMain.Core;
 
 namespace ZENRIREN.DoMain.Presentation.Customers
 {

@@ -1,4 +1,3 @@
-using ZENRIREN.DoMain.Core;
 using ZENRIREN.DoMain.Model.Shop;
 using ZENRIREN.DoMain.Presentation.Model;
 using System.Windows;

@@ -1,7 +1,6 @@
 using DevExpress.Xpf.Core;
 using DevExpress.Xpf.Docking;
 using DevExpress.Xpf.Editors;
-using ZENRIREN.DoMain.Core;
 using ZENRIREN.DoMain.Model.Customers;
 using ZENRIREN.DoMain.Model.Enum;
 using ZENRIREN.DoMain.Model.Models;
