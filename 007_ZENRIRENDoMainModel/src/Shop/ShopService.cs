@@ -29,30 +29,30 @@ namespace ZENRIREN.DoMain.Model.Shop
         /// <summary>
         /// 物流公司聚合平台API地址
         /// </summary>
-        private const string Url = "http://link.cainiao.com/gateway/link.do";
+        private static string Url { get { return ClientHttpHelper.Setting("CainiaoLinkUrl"); } }
         private const string APIUrl = "http://api.vendor.example:30004/api/1/";
-        private const string OrderUrl = "http://gw.ose.aliyun.com/event/order";
-        private const string DecryptUrl = " http://gw.ose.aliyun.com/event/Decrypt";
+        private static string OrderUrl { get { return ClientHttpHelper.Setting("AliOseOrderUrl"); } }
+        private static string DecryptUrl { get { return ClientHttpHelper.Setting("AliOseDecryptUrl"); } }
         public const string KuaiShouTemplateServiceUrl = "http://template.vendor.example"; // 快手国货 昆仑服务
 
         /// <summary>
         /// 物流公司聚合平台对应的appkey
         /// </summary>
-        private const string AppKey = "YOUR_APP_KEY";
+        private static string AppKey { get { return ClientHttpHelper.Setting("CainiaoLinkAppKey"); } }
 
         /// <summary>
         /// 物流公司聚合平台对应的secretkey
         /// </summary>
-        private const string SecretKey = "YOUR_SECRET_KEY";
+        private static string SecretKey { get { return ClientHttpHelper.Setting("CainiaoLinkSecretKey"); } }
         /// <summary>
         /// 二维码连接Key  
         /// </summary>
-        private const string LpcAppKey = "YOUR_LPC_APP_KEY";
+        private static string LpcAppKey { get { return ClientHttpHelper.Setting("CainiaoLpcAppKey"); } }
 
         /// <summary>
         /// 二维码加密Key
         /// </summary>
-        private const string LpcSecretKey = "YOUR_LPC_SECRET_KEY";
+        private static string LpcSecretKey { get { return ClientHttpHelper.Setting("CainiaoLpcSecretKey"); } }
         /// <summary>
         /// /淘管家名字
         /// </summary>
@@ -60,7 +60,7 @@ namespace ZENRIREN.DoMain.Model.Shop
         /// <summary>
         /// 连接资源key
         /// </summary>
-        private const string LpcResourceCode = "YOUR_LPC_RESOURCE_CODE";
+        private static string LpcResourceCode { get { return ClientHttpHelper.Setting("CainiaoLpcResourceCode"); } }
 
         /// <summary>
         /// aes秘钥，解密返回参数

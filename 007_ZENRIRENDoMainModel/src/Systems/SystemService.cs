@@ -37,7 +37,7 @@ namespace ZENRIREN.DoMain.Model.Systems
 
                 // The decoded IP string is returned; the success flag is the server's result,
                 // which is true at this point.
-                return CreateResponse<string>(response.Result, ConfusionHelper.UnConfusion<string>(response.Data));
+                return CreateResponse(response.Result, ConfusionHelper.UnConfusion<string>(response.Data), "");
             }
             catch (AggregateException exception)
             {

@@ -1,4 +1,7 @@
+using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using Newtonsoft.Json;
 
 namespace PlatformServer
 {
@@ -6,8 +9,9 @@ namespace PlatformServer
     /// Stand-in for the Ali OSE compliance log collector (ShopService's OrderUrl and DecryptUrl):
     /// a form posted to "/ose/event/order" (orders downloaded) or "/ose/event/Decrypt" (a
     /// receiver decrypted). A complete log is kept and answered {result: "success"}; one that
-    /// lacks a field is answered {result: "fail", errMsg}. The stand-in makes no risk judgement:
-    /// risk is 0.
+    /// lacks a field, or whose sign (the TOP md5 sign under the secret of its appKey in
+    /// ose_apps.json) is wrong, is answered {result: "fail", errMsg}. The stand-in makes no risk
+    /// judgement: risk is 0.
     /// </summary>
     public class AliOseHandler : Handler
     {
@@ -40,8 +44,30 @@ namespace PlatformServer
                 call.Json(new { result = "fail", errMsg = "缺少参数:" + missing });
                 return;
             }
+            var app = Apps(store).FirstOrDefault(a => a.AppKey == call["appKey"]);
+            var signed = call.Form.AllKeys.Where(k => k != null && k != "sign").ToDictionary(k => k, k => call.Form[k]);
+            if (app == null || !string.Equals(TopHandler.Sign(signed, app.AppSecret), call["sign"], System.StringComparison.OrdinalIgnoreCase))
+            {
+                call.Json(new { result = "fail", errMsg = app == null ? "appKey无效" : "sign无效" });
+                return;
+            }
             store.Keep("ose", path, call);
             call.Json(new { result = "success", errMsg = "", risk = 0.0, riskType = "", riskDescription = "" });
+        }
+
+        /// <summary>
+        /// ose_apps.json: the log apps, [{AppKey, AppSecret}].
+        /// </summary>
+        private static List<OseApp> Apps(Store store)
+        {
+            var path = Path.Combine(store.DataDir ?? "", "ose_apps.json");
+            return File.Exists(path) ? JsonConvert.DeserializeObject<List<OseApp>>(File.ReadAllText(path)) : new List<OseApp>();
+        }
+
+        private class OseApp
+        {
+            public string AppKey { get; set; }
+            public string AppSecret { get; set; }
         }
     }
 }
