@@ -574,7 +574,7 @@ namespace ZENRIREN.DoMain.Model.Shop
                     }
                 };
 
-                var client = new DefaultPacClient("https://link.tbsandbox.com/gateway/link.do", LpcAppKey, LpcSecretKey);
+                var client = new DefaultPacClient(ClientHttpHelper.Setting("CainiaoLinkSandboxUrl"), LpcAppKey, LpcSecretKey);
                 
                 var response = client.Send(request, sessionKey);
                 
