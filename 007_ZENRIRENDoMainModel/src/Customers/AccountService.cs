@@ -42,12 +42,12 @@ namespace ZENRIREN.DoMain.Model.Customers
         private const string VERSION = "1.0";
         //注册主企业地址
 
-        private const string RegEnterpriseUrl = "http://webapi.sms.shopex.cn";
+        private static readonly string RegEnterpriseUrl = System.Configuration.ConfigurationManager.AppSettings["ShopexSmsWebApiUrl"] ?? "http://webapi.sms.shopex.cn";
         private static readonly WebUtils WebUtils = new WebUtils();
         private const string TOKEN = "YOUR_SMS_TOKEN";
 
         //查询短信地址
-        private const string UserSMSInfoUrl = "http://api.sms.shopex.cn";
+        private static readonly string UserSMSInfoUrl = System.Configuration.ConfigurationManager.AppSettings["ShopexSmsApiUrl"] ?? "http://api.sms.shopex.cn";
 
         #region 账号服务
 

@@ -6,7 +6,7 @@ namespace ZENRIREN.DoMain.Model.KuaiDiNiao
     {
         public override string ApiName
         {
-            get { return "http://api.freight.kdniao.com/settlement/settlementServerInvoke.json"; }
+            get { return KuaiDiNiaoHelper.FreightUrl + "/settlement/settlementServerInvoke.json"; }
         }
         public string UserEBusinessID { get; set; }
         public string SenderName { get; set; }

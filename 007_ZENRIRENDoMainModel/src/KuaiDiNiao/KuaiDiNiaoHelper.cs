@@ -13,6 +13,20 @@ namespace ZENRIREN.DoMain.Model.KuaiDiNiao
     {
         private static readonly ILog Logger = LogManager.GetLogger(MethodBase.GetCurrentMethod().DeclaringType);
         /// <summary>
+        /// KuaiDiNiao's freight host and its API host: the KuaiDiNiaoFreightUrl and KuaiDiNiaoApiUrl
+        /// settings, else the fixed addresses.
+        /// </summary>
+        internal static string FreightUrl
+        {
+            get { return System.Configuration.ConfigurationManager.AppSettings["KuaiDiNiaoFreightUrl"] ?? "http://api.freight.kdniao.com"; }
+        }
+
+        internal static string ApiUrl
+        {
+            get { return System.Configuration.ConfigurationManager.AppSettings["KuaiDiNiaoApiUrl"] ?? "http://api.kdniao.com"; }
+        }
+
+        /// <summary>
         /// Builds a portal link whose query carries the signed customer data. Any exception returns
         /// the bare portal address with no query.
         /// </summary>
@@ -39,15 +53,15 @@ namespace ZENRIREN.DoMain.Model.KuaiDiNiao
                 var DataSign = System.Web.HttpUtility.UrlEncode(Cryp.KuaiDiNiaoEncrypt(RequestDataStr, appkey, "UTF-8"), System.Text.Encoding.UTF8);
                 var RequestData = System.Web.HttpUtility.UrlEncode(RequestDataStr, System.Text.Encoding.UTF8);
                 return
-                    string.Format("http://api.freight.kdniao.com/homeIndex.json?EBusinessID={0}&DataSign={1}&RequestData={2}",
-                        ebusinessId,DataSign,RequestData);
+                    string.Format("{3}/homeIndex.json?EBusinessID={0}&DataSign={1}&RequestData={2}",
+                        ebusinessId,DataSign,RequestData,FreightUrl);
             }
             catch (Exception)
             {
                 // Swallowing the exception means callers always get a usable link but cannot tell
                 // whether signing failed.
                 return
-                    "http://api.freight.kdniao.com/homeIndex.json";
+                    FreightUrl + "/homeIndex.json";
             }
         }
     }

@@ -18,7 +18,7 @@ namespace ZENRIREN.DoMain.Model.KuaiDiNiao
 
         public override string ApiName
         {
-            get { return "http://api.kdniao.com/api/reg"; }
+            get { return KuaiDiNiaoHelper.ApiUrl + "/api/reg"; }
         }
         /// <summary>
         /// Uses Add, so duplicate keys from the base class would throw. The order of the keys
@@ -49,7 +49,7 @@ namespace ZENRIREN.DoMain.Model.KuaiDiNiao
     {
          public override string ApiName
         {
-             get { return "http://api.freight.kdniao.com/settlement/settlementServerInvoke.json"; }
+             get { return KuaiDiNiaoHelper.FreightUrl + "/settlement/settlementServerInvoke.json"; }
         }
 
          public string UserEBusinessID { get; set; }

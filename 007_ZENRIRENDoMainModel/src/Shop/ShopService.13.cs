@@ -412,13 +412,21 @@ namespace ZENRIREN.DoMain.Model.Shop
         }
 
         /// <summary>
+        /// The custom-template service: the KuaiShouTemplateServiceUrl setting, else the fixed address.
+        /// </summary>
+        private static string KuaiShouTemplateService
+        {
+            get { return System.Configuration.ConfigurationManager.AppSettings["KuaiShouTemplateServiceUrl"] ?? KuaiShouTemplateServiceUrl; }
+        }
+
+        /// <summary>
         /// Builds "{service}/{userId}/{templateId}"; both ids must be positive or an
         /// ArgumentException is thrown.
         /// </summary>
         public static string GetKuaiShouCustomTemplateUrl(long userId, int templateId)
         {
             if (userId <= 0 || templateId <= 0) throw new ArgumentException("快手自定义模板地址参数无效");
-            return string.Format(CultureInfo.InvariantCulture, "{0}/{1}/{2}", KuaiShouTemplateServiceUrl, userId, templateId);
+            return string.Format(CultureInfo.InvariantCulture, "{0}/{1}/{2}", KuaiShouTemplateService, userId, templateId);
         }
 
         public Response<string> UploadKuaiShouCustomTemplate(int templateId, long userId, string xmlData)
@@ -433,7 +441,7 @@ namespace ZENRIREN.DoMain.Model.Shop
                 // escaped JSON string.
                 var requestBody = Newtonsoft.Json.JsonConvert.SerializeObject(new { UserId = userId, TemplateId = templateId, XmlData = xmlData });
                 var data = Encoding.UTF8.GetBytes(requestBody);
-                var request = (HttpWebRequest)WebRequest.Create(KuaiShouTemplateServiceUrl + "/templates");
+                var request = (HttpWebRequest)WebRequest.Create(KuaiShouTemplateService + "/templates");
                 request.Method = "POST";
                 request.ContentType = "application/json; charset=utf-8";
                 // ContentLength is the UTF-8 byte count, not the character count; Chinese text in
