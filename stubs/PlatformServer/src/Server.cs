@@ -20,10 +20,37 @@ namespace PlatformServer
     {
         private readonly List<Handler> _handlers = new List<Handler>
         {
+            new VendorAuthHandler("/vendor/taoseller/get_login_info"), new VendorAuthHandler("/vendor/taoseller/get_session_info"),
+            new VendorAuthHandler("/vendor/taoseller/check_session_expired"), new VendorAuthHandler("/vendor/taoseller/get_access_token_info_v2"),
+            new VendorAuthHandler("/vendor/taoseller/resfresh_token"), new VendorAuthHandler("/vendor/taoseller/get_user_rank_info"),
+            new VendorAuthHandler("/vendor/taoseller/is_just_subscribed"), new VendorAuthHandler("/vendor/youzan/get_auth_info"),
+            new VendorAuthHandler("/vendor/youzan/get_session_info"), new VendorAuthHandler("/vendor/youzan/get_access_token_info"),
+            new VendorAuthHandler("/vendor/youzan/check_session_expired"), new VendorAuthHandler("/vendor/dy/get_session_info"),
+            new VendorAuthHandler("/vendor/dy/check_session_expired"), new VendorAuthHandler("/vendor-ks/kuaishou/get_session_info"),
+            new VendorAuthHandler("/vendor-ks/kuaishou/check_session_expired"), new VendorAuthHandler("/vendor/jd/get_session_info"),
+            new VendorAuthHandler("/vendor/cainiao/get_auth_info"), new VendorAuthHandler("/vendor/cainiao/get_session_info"),
+            new VendorAuthHandler("/vendor/ali1688/get_auth_login_info"), new VendorAuthHandler("/vendor/ali1688/check_session_expired"),
+            new VendorAuthHandler("/vendor/ali1688c2m/check_session_expired"), new VendorAuthHandler("/vendor/fxw/get_api_url"),
+            new VendorAuthHandler("/vendor/fxw/get_shop_info"), new VendorAuthHandler("/vendor/oauth/authorize"),
+            new PddVendorHandler(), new PddCloudHandler(), new PddRouterHandler(),
+            new JdCloudTemplateHandler(), new JdHandler(),
+            new TopVendorHandler("/vendor/taotrade/"), new TopVendorHandler("/vendor/taorefund/"),
+            new YouzanHandler("/vendor/youzan/get_trade"), new YouzanHandler("/vendor/youzan/trade_deliver"),
+            new Ali1688Handler("/vendor/ali1688c2m/"), new Ali1688Handler("/vendor/ali1688/get_seller_order"), new Ali1688Handler("/vendor/ali1688/decyrpt_recevier"),
+            new Ali1688Handler("/vendor/ali1688/send_order_offline"), new Ali1688Handler("/vendor/ali1688/order_memo_update"),
+            new Ali1688Handler("/vendor/ali1688/ebill_openstatus_save"), new Ali1688Handler("/vendor/ali1688/get_product_list"),
+            new FxwHandler("/vendor/fxw/get_trade"), new FxwHandler("/vendor/fxw/trade_deliver"),
+            new MallMatrixHandler("/vendor/matrix/get_trade"), new MallMatrixHandler("/vendor/matrix/trade_delivery"),
+            new LogisticsHandler(), new MallHandler(), new MallYLHandler(),
             new VendorApiHandler(),
             new YunApiHandler(),
             new BigScreenHandler(),
-            new AliOseHandler()
+            new AliOseHandler(),
+            new TopHandler(), new CainiaoLinkHandler(),
+            new DouyinHandler(), new DouyinRelayHandler(),
+            new KuaiShouHandler(), new KuaiShouTemplateHandler(),
+            new SFHandler(), new SmsHandler(), new PrismHandler(), new SmsGiftHandler(),
+            new KuaiDiNiaoHandler()
         };
 
         private HttpListener _listener;
