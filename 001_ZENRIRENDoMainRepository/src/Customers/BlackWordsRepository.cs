@@ -24,11 +24,9 @@ namespace ZENRIREN.DoMain.Repository.Customers
 			{
 				return false;
 			}
-			// If the delete fails, no inserts are attempted. The existing words stay as they were.
-			if (!DBHelperFactory.DbHelper.ExecuteNonQuery("DELETE FROM `BlackWords`", CommandType.Text, new DbParameter[0]))
-			{
-				return false;
-			}
+			// If the delete fails (it throws), no inserts are attempted. The existing words stay as
+			// they were. An empty table deletes no row, which is no failure.
+			DBHelperFactory.DbHelper.ExecuteNonQuery("DELETE FROM `BlackWords`", CommandType.Text, new DbParameter[0]);
 			// Each insert runs on its own, with no transaction around the delete and inserts. The
 			// method returns true once the delete succeeds, and no insert's result is checked.
 			foreach (string str in list)
