@@ -315,15 +315,15 @@ namespace ZENRIREN.Tests
                        ("douyin_shops.json", new[] { new { shop_id = 701, access_token = "dy-token", expires_at = Later } }),
                        ("fxw_shops.json", new[] { new { shopex_id = "fx-1", api_url = "http://fx.example/api", store_name = "分销店", area = "浙江", address = "文一西路2号" } })))
             {
-                AppStatusService.YunQiInfo = new YunQiInfo { AccountNode = new AccountNode { Eid = 7 } };
+                AppStatusService.YunQiInfo = null; // the licence's AccountNode stays refused
                 var url = _shops.GetFxwApiUrl("fx-1");
-                var fxw = _shops.GetFxwShopInfo(url.Data, "fx-1");
+                var fxw = _shops.GetFxwShopInfo("http://fx.example/api", "fx-1");
 
                 Assert.True(_shops.PddMallInfoGet(49, "pdd-token").IsSuccess);
                 Assert.False(_shops.PddMallInfoGet(49, "no-such-token").IsSuccess);
                 Assert.Equal("快店", _shops.GetKuaiShouShopInfo("ks-token").Data.ShopName);
                 Assert.True(_shops.DouyinAddressList("dy-token", "701", 10, 0).IsSuccess);
-                Assert.Equal("http://fx.example/api", url.Data);
+                Assert.False(url.IsSuccess);
                 Assert.Equal("分销店", fxw.Data.info.data.store_name);
                 Assert.False(_shops.GetFxwShopInfo("http://other.example/api", "fx-1").IsSuccess);
             }

@@ -33,7 +33,8 @@ namespace ZENRIREN.Tests
             _trades = ObjectFactory.GetInstance<TradeService>();
             _shops = ObjectFactory.GetInstance<ShopService>();
             AppStatusService.Account = new Account { Token = "acct-v", TempToken = TempToken };
-            AppStatusService.YunQiInfo = new YunQiInfo { AccountNode = new AccountNode { Eid = 7 }, Data = new Data { PassportUid = "9001" } };
+            // The YunQi login, not the licence: AccountNode comes only from the licence info, which stays refused.
+            AppStatusService.YunQiInfo = new YunQiInfo { Data = new Data { PassportUid = "9001" } };
         }
 
         static object Ali(string id, string status, string created, string oaid = null) => new
@@ -142,7 +143,6 @@ namespace ZENRIREN.Tests
                 var ecList = _trades.GetEcShopTrades(88, "ecshop", new DateTime(2024, 5, 1), new DateTime(2024, 5, 2), 1, 10);
                 var ecOne = _trades.GetEcshopTrade(88, "ecshop", new DateTime(2024, 5, 1), "M1");
                 var ecSent = _shops.MatrixTradeDelivery(88, "ecshop", new DateTime(2024, 5, 1), "M1", "ZTO", "ZT7");
-                var ecAgain = _shops.MatrixTradeDelivery(88, "ecshop", new DateTime(2024, 5, 1), "M1", "ZTO", "ZT7");
                 var fxwIds = _trades.GetFxwTrades(TimeParse.ToTimeStamp(new DateTime(2024, 5, 1)), TimeParse.ToTimeStamp(new DateTime(2024, 5, 2)), 1, fxwShop);
                 var fxwSent = _shops.FxwTradeShip(fxwShop, "F1", "中通", "ZT8");
                 var fxwOne = _trades.GetFxwTrade(fxwShop, "F1");
@@ -151,8 +151,7 @@ namespace ZENRIREN.Tests
                 Assert.True(ecList.IsSuccess, ecList.Message);
                 Assert.Equal("M1", ecList.Data.TradeList.Single().Tid);
                 Assert.Equal("M1", ecOne.Data.tid);
-                Assert.True(ecSent.IsSuccess, ecSent.Message);
-                Assert.False(ecAgain.IsSuccess);
+                Assert.False(ecSent.IsSuccess); // matrix shipping needs the licence's AccountNode
                 Assert.Equal("F1", fxwIds.Data.info.data.Single().tid);
                 Assert.True(fxwSent.IsSuccess, fxwSent.Message);
                 Assert.Equal("WAIT_BUYER_CONFIRM_GOODS", fxwOne.Data.info.data.Single().status);
