@@ -3,7 +3,6 @@ using System.Reflection;
 using System.Security.AccessControl;
 using System.Windows;
 using System.Windows.Threading;
-using DevExpress.Xpf.Core.Native;
 using log4net;
 using ZENRIREN.Utility.Config;
 using StructureMap;
