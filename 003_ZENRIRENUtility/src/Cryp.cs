@@ -22,11 +22,7 @@ namespace ZENRIREN.Utility
         /// </summary>
         public static string Encrypt(string text, string key, string iv)
         {
-            using (var des = new DESCryptoServiceProvider())
-            {
-                return ToHex(Transform(des.CreateEncryptor(Encoding.UTF8.GetBytes(key), Encoding.UTF8.GetBytes(iv)),
-                    Encoding.UTF8.GetBytes(text)));
-            }
+            return Encrypt(new DESCryptoServiceProvider(), text, key, iv);
         }
 
         /// <summary>
@@ -34,11 +30,7 @@ namespace ZENRIREN.Utility
         /// </summary>
         public static string Decrypt(string text, string key, string iv)
         {
-            using (var des = new DESCryptoServiceProvider())
-            {
-                return Encoding.UTF8.GetString(Transform(
-                    des.CreateDecryptor(Encoding.UTF8.GetBytes(key), Encoding.UTF8.GetBytes(iv)), FromHex(text)));
-            }
+            return Decrypt(new DESCryptoServiceProvider(), text, key, iv);
         }
 
         /// <summary>
@@ -55,11 +47,7 @@ namespace ZENRIREN.Utility
         /// </summary>
         public static string AesEncryptHex(string text, string key, string iv)
         {
-            using (var aes = Aes.Create())
-            {
-                return ToHex(Transform(aes.CreateEncryptor(Encoding.UTF8.GetBytes(key), Encoding.UTF8.GetBytes(iv)),
-                    Encoding.UTF8.GetBytes(text)));
-            }
+            return Encrypt(Aes.Create(), text, key, iv);
         }
 
         /// <summary>
@@ -67,11 +55,7 @@ namespace ZENRIREN.Utility
         /// </summary>
         public static string AesDecrypt(string text, string key, string iv)
         {
-            using (var aes = Aes.Create())
-            {
-                return Encoding.UTF8.GetString(Transform(
-                    aes.CreateDecryptor(Encoding.UTF8.GetBytes(key), Encoding.UTF8.GetBytes(iv)), FromHex(text)));
-            }
+            return Decrypt(Aes.Create(), text, key, iv);
         }
 
         /// <summary>
@@ -118,6 +102,24 @@ namespace ZENRIREN.Utility
             {
                 var md5Hex = ToHex(md5.ComputeHash(encoding.GetBytes(content + keyValue))).ToLower();
                 return Convert.ToBase64String(encoding.GetBytes(md5Hex));
+            }
+        }
+
+        private static string Encrypt(SymmetricAlgorithm algorithm, string text, string key, string iv)
+        {
+            using (algorithm)
+            {
+                return ToHex(Transform(algorithm.CreateEncryptor(Encoding.UTF8.GetBytes(key), Encoding.UTF8.GetBytes(iv)),
+                    Encoding.UTF8.GetBytes(text)));
+            }
+        }
+
+        private static string Decrypt(SymmetricAlgorithm algorithm, string text, string key, string iv)
+        {
+            using (algorithm)
+            {
+                return Encoding.UTF8.GetString(Transform(
+                    algorithm.CreateDecryptor(Encoding.UTF8.GetBytes(key), Encoding.UTF8.GetBytes(iv)), FromHex(text)));
             }
         }
 

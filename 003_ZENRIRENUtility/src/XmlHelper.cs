@@ -245,7 +245,7 @@ namespace ZENRIREN.Utility
         /// </summary>
         /// <param name="node"></param>
         /// <returns></returns>
-        public static string GetString(this XmlNode node, string defValue)
+        public static string GetString(XmlNode node, string defValue)
         {
             string val = GetString(node);
             // Whitespace-only text counts as empty, because GetString trims.

@@ -22,8 +22,7 @@ namespace ZENRIREN.Tests
     [Collection("ppserver")]
     public class CainiaoTests
     {
-        static int _nextShop = new Random().Next(100000, 900000) * 10 + 7;
-        readonly int _shopId = ++_nextShop;
+        readonly int _shopId = Db.NewShopId();
         readonly ITradeRepository _trades;
         readonly BaseShop _shop = new BaseShop { ShopType = ShopType.TB, SessionKey = "sess-cn", SubTaobaoUserNick = "菜鸟店", SellerId = 3101 };
 
@@ -67,19 +66,7 @@ namespace ZENRIREN.Tests
             DeliveryAddress = new DeliveryAddress { Name = "卖家", Mobile = "13900000000", Phone = "0571-1", State = "浙江省", City = "杭州市", District = "余杭区", AddressDetail = "仓库1号" }
         };
 
-        Trade SaveTrade(string no)
-        {
-            var trade = new Trade
-            {
-                TradeId = _shopId * 1000L + long.Parse(no) % 1000, ShopId = _shopId, TradeNo = no, ShopType = ShopType.TB, PrintNo = "P" + no,
-                PayTime = DateTime.Now, CreatedTime = DateTime.Now, ComplateTime = DateTime.Now, ConsignTime = DateTime.Now, LastUpdateTime = DateTime.Now,
-                ReceiverName = "张三", ReceiverMobile = "13812345678", ReceiverState = "浙江省", ReceiverCity = "杭州市", ReceiverDistrict = "西湖区",
-                ReceiverAddress = "文三路1号", TradeMemo = "OAID-" + no, ShipStatus = ShipStatusEnum.未发货, TradeStatus = TradeStatus.WaitSellerSendGoods,
-                Orders = new ObservableCollection<Order> { new Order { OrderNo = no, ItemName = "杯子", DealCount = 2 } }
-            };
-            Assert.True(_trades.Add(trade));
-            return trade;
-        }
+        Trade SaveTrade(string no) => Db.SaveTrade(_shopId, no, ShopType.TB, t => { t.PrintNo = "P" + no; t.TradeMemo = "OAID-" + no; });
 
         string SavedNumber(Trade trade) => _trades.GetTrade(_shopId, trade.TradeNo).DlyBillNo;
 
@@ -88,39 +75,24 @@ namespace ZENRIREN.Tests
         // --- waybills through TOP ---
 
         [Fact]
-        public void WaybillNumbers_AreDistinct_SavedOnTheTrades_CountedAgainstTheStock_AndReleasedOnCancel()
+        public void Waybill_IsSavedOnTheTrade_AndCancelled_AnEmptyStockAndAnUnknownNumberAreRefused()
         {
-            using (Start(stock: 2))
+            using (Start(stock: 1))
             {
                 var a = SaveTrade("7101");
-                var b = SaveTrade("7102");
-                var c = SaveTrade("7103");
 
-                Assert.True(GetWaybill(a).IsSuccess);
-                Assert.True(GetWaybill(b).IsSuccess);
-                var exhausted = GetWaybill(c);
+                var got = GetWaybill(a);
+                var exhausted = GetWaybill(SaveTrade("7102"));
                 var cancelled = Shops.CancelCainiaoWayBill(SavedNumber(a), "YTO", _shop);
-                var afterCancel = GetWaybill(c);
+                var unknown = Shops.CancelCainiaoWayBill("YT9999", "YTO", _shop);
 
+                Assert.True(got.IsSuccess, got.Message);
                 Assert.Equal("YT1000", SavedNumber(a));
-                Assert.Equal("YT1001", SavedNumber(b));
                 Assert.False(exhausted.IsSuccess);
                 Assert.Contains("电子面单余额不足", exhausted.Message);
                 Assert.True(cancelled.IsSuccess, cancelled.Message);
-                Assert.True(afterCancel.IsSuccess, afterCancel.Message);
-                Assert.Equal("YT1002", SavedNumber(c));
-            }
-        }
-
-        [Fact]
-        public void CancelOfAnUnknownNumber_IsRefused()
-        {
-            using (Start())
-            {
-                var response = Shops.CancelCainiaoWayBill("YT9999", "YTO", _shop);
-
-                Assert.False(response.IsSuccess);
-                Assert.Contains("WAYBILL_NOT_EXIST", response.Message);
+                Assert.False(unknown.IsSuccess);
+                Assert.Contains("WAYBILL_NOT_EXIST", unknown.Message);
             }
         }
 

@@ -203,14 +203,7 @@ namespace ZENRIREN.Tests
                     Id = addressId, ShopId = shop.ShopId, Name = "仓库", Mobile = "13600000000", State = "浙江省", City = "杭州市", District = "西湖区", AddressDetail = "仓库路1号", FullJdAreaId = "15,1213,3411"
                 });
                 Assert.True(addedAddress.IsSuccess, addedAddress.Message);
-                var trade = new Trade
-                {
-                    TradeId = new Random().Next(100000000, 900000000) * 10L, ShopId = shop.ShopId, TradeNo = "3001", ShopType = ShopType.JD,
-                    ReceiverName = "赵六", ReceiverMobile = "13500000001", ReceiverState = "浙江省", ReceiverCity = "杭州市", ReceiverDistrict = "西湖区",
-                    ReceiverAddress = "文一路3001", ProvinceId = 15, CityId = 1213, CountyId = 3411,
-                    PayTime = DateTime.Now, CreatedTime = DateTime.Now, ComplateTime = DateTime.Now, ConsignTime = DateTime.Now, LastUpdateTime = DateTime.Now
-                };
-                Assert.True(ObjectFactory.GetInstance<ITradeRepository>().Add(trade));
+                var trade = Db.SaveTrade(shop.ShopId, "3001", ShopType.JD, t => { t.ProvinceId = 15; t.CityId = 1213; t.CountyId = 3411; });
                 var template = new Template
                 {
                     TemplateName = "京东中通", MdType = MdType.京东无界电子面单, CpCode = "ZTO", BranchCode = "B-JD", ShopId = shop.ShopId, AddressId = addressId,

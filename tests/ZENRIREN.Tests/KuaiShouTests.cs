@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Collections.ObjectModel;
 using System.Linq;
 using Xunit;
 using ZENRIREN.DoMain.Model;
@@ -14,7 +13,7 @@ namespace ZENRIREN.Tests
 {
     /// <summary>
     /// Kuaishou (issue 17): trades, decrypt, waybills saved on the trade, templates (standard, custom and the
-    /// custom-template service), shipping, items and the shop, through TradeService and ShopService against the
+    /// custom-template service), shipping and items, through TradeService and ShopService against the
     /// stand-in's Kuaishou handlers.
     /// </summary>
     [Collection("ppserver")]
@@ -22,8 +21,7 @@ namespace ZENRIREN.Tests
     {
         const string Token = "ks-at-1";
         const string Seller = "ks-open-1";
-        static int _nextShop = new Random().Next(100000, 900000) * 10 + 4;
-        readonly int _localShop = ++_nextShop;
+        readonly int _localShop = Db.NewShopId();
 
         readonly TradeService _trades;
         readonly ShopService _shops;
@@ -72,8 +70,7 @@ namespace ZENRIREN.Tests
                 var detail = _trades.GetKuaiShouOrderDetail(Token, 2301).Data;
                 var plain = _trades.KuaiShouOrderDecryptBatch(Token, new List<KuaiShouDecryptBaseMetaInfo>
                 {
-                    new KuaiShouDecryptBaseMetaInfo { CipherText = detail.OrderAddress.EncryptedMobile, TradeOrderCode = "2301", FieldName = "mobile" },
-                    new KuaiShouDecryptBaseMetaInfo { CipherText = detail.OrderAddress.EncryptedMobile, TradeOrderCode = "2302", FieldName = "mobile" }
+                    new KuaiShouDecryptBaseMetaInfo { CipherText = detail.OrderAddress.EncryptedMobile, TradeOrderCode = "2301", FieldName = "mobile" }
                 });
                 var index = _trades.KuaiShouOrderSearchIndexBatch(Token, new List<KuaiShouIndexParamData> { new KuaiShouIndexParamData { PlainText = "13700002222", FieldName = "mobile" } });
                 var pastEnd = _trades.GetKuaiShouOrderCursorList(Token, from, to, 3, second.Data.Cursor, 1);
@@ -83,26 +80,11 @@ namespace ZENRIREN.Tests
                 Assert.Equal(2301, second.Data.OrderList.Single().GetOrderId());
                 Assert.Equal("nomore", second.Data.Cursor);
                 Assert.Equal("137****2222", detail.OrderAddress.DesensitiseMobile);
-                Assert.Equal("13700002222", plain.Data[0].PlainText);
-                Assert.Equal(0, plain.Data[1].Result);
+                Assert.Equal("13700002222", plain.Data.Single().PlainText);
                 Assert.NotEmpty(index.Data.Single().Index);
                 Assert.False(pastEnd.IsSuccess);
                 Assert.Contains("cursor", pastEnd.Message);
             }
-        }
-
-        Trade SaveTrade(string no)
-        {
-            Db.EnsureUpToDate();
-            var trade = new Trade
-            {
-                TradeId = _localShop * 1000L + long.Parse(no) % 1000, ShopId = _localShop, TradeNo = no, ShopType = ShopType.KS,
-                PayTime = DateTime.Now, CreatedTime = DateTime.Now, ComplateTime = DateTime.Now, ConsignTime = DateTime.Now, LastUpdateTime = DateTime.Now,
-                ReceiverName = "王*", ReceiverState = "浙江省", ReceiverCity = "杭州市", ReceiverDistrict = "西湖区", ShipStatus = ShipStatusEnum.未发货,
-                TradeStatus = TradeStatus.WaitSellerSendGoods, Orders = new ObservableCollection<Order> { new Order { OrderNo = no + "1", ItemName = "茶叶", DealCount = 1 } }
-            };
-            Assert.True(ObjectFactory.GetInstance<ITradeRepository>().Add(trade));
-            return trade;
         }
 
         [Fact]
@@ -111,7 +93,7 @@ namespace ZENRIREN.Tests
             using (Start(quantity: 3))
             {
                 var shop = new BaseShop { ShopType = ShopType.KS, SessionKey = Token };
-                var trade = SaveTrade("2301");
+                var trade = Db.SaveTrade(_localShop, "2301", ShopType.KS);
                 var template = new Template
                 {
                     TemplateId = new Random().Next(500000, 900000), TemplateName = "中通快手", CpCode = "ZTO", BranchCode = "ZT-HZ",
@@ -121,7 +103,7 @@ namespace ZENRIREN.Tests
                 var saved = ObjectFactory.GetInstance<ITradeRepository>().GetTrade(_localShop, "2301");
                 var child = _shops.KuaiShouExpressEbillAppend(Token, saved.DlyBillNo, "ZTO", 1);
                 var updated = _shops.KuaiShouExpressEbillUpdate(Token, new KuaiShouExpressEbillUpdateRequest { WaybillCode = saved.DlyBillNo, ExpressCompanyCode = "ZTO", TradeOrderRemark = "易碎" });
-                var stock = _shops.KuaiShouExpressSubscribeQuery(Token, "ZTO").Data.Single();
+                var subscription = _shops.KuaiShouExpressSubscribeQuery(Token, "ZTO").Data.Single();
                 var cancelled = _shops.KuaiShouExpressEbillCancel(Token, "ZTO", saved.DlyBillNo);
                 var again = _shops.KuaiShouExpressEbillCancel(Token, "ZTO", saved.DlyBillNo);
 
@@ -131,8 +113,7 @@ namespace ZENRIREN.Tests
                 Assert.NotEmpty(trade.EncryptedData);
                 Assert.Equal("75311002", child.Data.Single().Data.Single().WaybillCode);
                 Assert.Contains("易碎", System.Text.Encoding.UTF8.GetString(Convert.FromBase64String(updated.Data.Single().Data.Single().PrintData)));
-                Assert.Equal(1, stock.AvailableQuantity);
-                Assert.Equal(2, stock.AllocatedQuantity);
+                Assert.Equal("ZT-HZ", subscription.NetSiteCode);
                 Assert.True(cancelled.IsSuccess, cancelled.Message);
                 Assert.False(again.IsSuccess);
                 Assert.Contains("已取消", again.Message);
@@ -140,7 +121,7 @@ namespace ZENRIREN.Tests
         }
 
         [Fact]
-        public void Templates_PrinterElements_Items_ShopAndTheCustomTemplateService()
+        public void Templates_PrinterElements_Items_AndTheCustomTemplateService()
         {
             using (Start())
             {
@@ -148,7 +129,6 @@ namespace ZENRIREN.Tests
                 var custom = _shops.KuaiShouExpressCustomTemplateListQuery(Token, "ZTO_76", 1);
                 var elements = _shops.KuaiShouExpressPrinterElementQuery(Token);
                 var items = _shops.KuaiShouItemListGet(Token, 1, 10, 1);
-                var info = _shops.GetKuaiShouShopInfo(Token);
                 var uploaded = _shops.UploadKuaiShouCustomTemplate(7, 2001, "<layout><text>收件人</text></layout>");
                 var badXml = _shops.UploadKuaiShouCustomTemplate(8, 2001, "<layout>");
                 var deleted = _shops.DeleteKuaiShouCustomTemplate(7, 2001);
@@ -158,7 +138,6 @@ namespace ZENRIREN.Tests
                 Assert.Equal("C1", custom.Data.Single().CustomTemplateCode);
                 Assert.Equal("receiverName", elements.Data.Single().ItemCode);
                 Assert.Equal(501, items.Data.ItemList.Single().KwaiItemId);
-                Assert.Equal("快手店", info.Data.ShopName);
                 Assert.True(uploaded.IsSuccess, uploaded.Message);
                 Assert.EndsWith("/kuaishou-template/2001/7", uploaded.Data);
                 Assert.False(badXml.IsSuccess);

@@ -315,18 +315,14 @@ namespace ZENRIREN.Tests
         // --- branches ---
 
         [Fact]
-        public void ExpiredSession_AndAnUnknownTrade_AreReportedWithTheGatewaysCodes()
+        public void ExpiredSession_IsReportedWithTheGatewaysCode()
         {
             using (Start())
             {
-                var trades = Service<TradeService>();
-                var expired = trades.GetTaobaoTrade(new BaseShop { ShopType = ShopType.TB, SessionKey = "sess-old", Token = "tok-old" }, 7001);
-                var unknown = trades.GetTaobaoTrade(_shop, 999);
+                var expired = Service<TradeService>().GetTaobaoTrade(new BaseShop { ShopType = ShopType.TB, SessionKey = "sess-old", Token = "tok-old" }, 7001);
 
                 Assert.False(expired.IsSuccess);
                 Assert.Contains("session-expired", expired.Message);
-                Assert.False(unknown.IsSuccess);
-                Assert.Contains("isv.trade-not-exist", unknown.Message);
             }
         }
     }

@@ -15,11 +15,10 @@ namespace ZENRIREN.Tests
     [Collection("ppserver")]
     public class TradeStoreTests
     {
-        static int _nextShop = new Random().Next(100000, 900000) * 10;
         readonly ITradeRepository _trades;
         readonly IOrderRepository _orders;
         readonly IHistoryTradeRepository _history;
-        readonly int _shop = ++_nextShop;
+        readonly int _shop = Db.NewShopId();
         int _nextTrade;
 
         public TradeStoreTests()

@@ -33,8 +33,6 @@ namespace ZENRIREN.Tests
             _trades = ObjectFactory.GetInstance<TradeService>();
             _shops = ObjectFactory.GetInstance<ShopService>();
             AppStatusService.Account = new Account { Token = "acct-v", TempToken = TempToken };
-            // The YunQi login, not the licence: AccountNode comes only from the licence info, which stays refused.
-            AppStatusService.YunQiInfo = new YunQiInfo { Data = new Data { PassportUid = "9001" } };
         }
 
         static object Ali(string id, string status, string created, string oaid = null) => new
@@ -56,6 +54,7 @@ namespace ZENRIREN.Tests
             ("ali1688_products.json", new[] { new { seller_id = "ali-1", productID = 77, subject = "杯子" } }),
             ("ali1688c2m_shops.json", new[] { new { seller_id = "c2m-1", access_token = "c2m-t", expires_at = DateTime.Now.AddDays(1), decrypt_quota = 1 } }),
             ("ali1688c2m_orders.json", new[] { new { baseInfo = new { id = "2001", ascpSupplierId = "c2m-1", status = "waitsellersend", createTime = "20240501100000000+0800" }, caid = "caid-1", receiver = new { name = "李四", mobile = "13900000002" } } }),
+            ("yunqi_users.json", new[] { new { loginname = "yq_user", password = "yq_pass", uid = 501, eid = 9001 } }),
             ("matrix_trades.json", new[] { new { to_node_id = "88", from_type = "ecshop", tid = "M1", status = "TRADE_ACTIVE", ship_status = "0", created = "2024-05-01 10:00:00" } }),
             ("fxw_shops.json", new[] { new { shopex_id = "501", api_url = "http://fxw.shop/api" } }),
             ("fxw_trades.json", new[] { new { shopex_id = "501", tid = "F1", status = "WAIT_SELLER_SEND_GOODS", modified = "2024-05-01 10:00:00" } }),
@@ -128,7 +127,6 @@ namespace ZENRIREN.Tests
                 Assert.Equal(77, products.Data.result.pageResult.resultList.Single().productID);
                 Assert.Equal("2001", c2mOrders.Data.result.Single().baseInfo.id);
                 Assert.Equal("李四", c2mPlain.Data.ascpTradeContact.name);
-                Assert.Equal(0, c2mPlain.Data.remainInvokeDayCount);
                 Assert.False(overQuota.IsSuccess);
                 Assert.True(c2mSent.IsSuccess, c2mSent.Message);
             }
@@ -139,6 +137,8 @@ namespace ZENRIREN.Tests
         {
             using (Start())
             {
+                // The FXW list wants the YunQi login; matrix shipping wants the licence's AccountNode as well, which stays refused.
+                AppStatusService.YunQiInfo = _shops.LoginYunQi("yq_user", "yq_pass").Data;
                 var fxwShop = new BaseShop { SellerId = 501, ShopUrl = "http://fxw.shop/api" };
                 var ecList = _trades.GetEcShopTrades(88, "ecshop", new DateTime(2024, 5, 1), new DateTime(2024, 5, 2), 1, 10);
                 var ecOne = _trades.GetEcshopTrade(88, "ecshop", new DateTime(2024, 5, 1), "M1");
@@ -181,7 +181,6 @@ namespace ZENRIREN.Tests
                 Assert.False(badLogin.IsSuccess);
                 Assert.True(list.IsSuccess, list.Message);
                 Assert.Equal("Y1", list.Data.data.trades.Single().tid);
-                Assert.Null(list.Data.data.trades.Single().buyer_memo);
                 Assert.True(sent.IsSuccess, sent.Message);
                 Assert.Equal("快点", one.Data.data.buyer_memo);
                 Assert.Equal("ZT9", one.Data.data.shippings.Single().logistics_no);

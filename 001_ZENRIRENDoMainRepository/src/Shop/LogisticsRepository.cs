@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data.Common;
+using System.Linq;
 using MySql.Data.MySqlClient;
 
 using ZENRIREN.DoMain.Model.Shop;
@@ -60,32 +61,12 @@ namespace ZENRIREN.DoMain.Repository.Shop
 
         public Logistics FindBy(int id)
         {
-            DbParameter parameter = new MySqlParameter("@Id", MySqlDbType.Int32) { Value = id };
-            Logistics item = null;
-            using (var reader = DBHelperFactory.DbHelper.ExcuteReader(" select  *  from  `Logistics` where Id=@Id", System.Data.CommandType.Text, parameter))
-            {
-                if (reader.Read())
-                {
-                    item = new Logistics()
-                    {
-                        Id = MySqlDVHelper.GetInt(reader, "Id"),
-                        Name = MySqlDVHelper.GetString(reader, "Name"),
-                        Code = MySqlDVHelper.GetString(reader, "Code"),
-                        RegDlyNo = MySqlDVHelper.GetString(reader, "RegDlyNo"),
-                        IsEnable = MySqlDVHelper.GetBoolean(reader, "IsEnable", false),
-                        IsDzEnable = MySqlDVHelper.GetBoolean(reader, "IsDzEnable", false),
-                        IsPtEnable = MySqlDVHelper.GetBoolean(reader, "IsPtEnable", false)
-                    };
-                }
-                reader.Close();
-            }
-            return item;
+            return FindAll().FirstOrDefault(r => r.Id == id);
         }
 
         public bool Exists(int id)
         {
-            DbParameter parameter = new MySqlParameter("@Id", MySqlDbType.Int32) { Value = id };
-            return Convert.ToInt32(DBHelperFactory.DbHelper.ExecuteScalar("select count(1) from `Logistics` where Id=@Id", System.Data.CommandType.Text, parameter)) > 0;
+            return FindBy(id) != null;
         }
 
         public bool Save(Logistics entity)

@@ -5,7 +5,6 @@ namespace ZENRIREN.DoMain.Model.Assist
     /// <summary>
     /// 发货地址 (table deliveryaddress): the sender address of a template.
     /// </summary>
-    [Serializable]
     public class DeliveryAddress : ICloneable
     {
         public int Id { get; set; }

@@ -3,7 +3,7 @@ using ZENRIREN.DoMain.Infrastructure.Domain;
 namespace ZENRIREN.DoMain.Model.Customers
 {
     /// <summary>
-    /// Key/value settings, read and deleted by key (and by key and shop).
+    /// Key/value settings, read by key (and by key and shop) and deleted by key.
     /// </summary>
     public interface IAppConfigRepository : IRepository<AppConfig, int>, IReadOnlyRepository<AppConfig, int>
     {
@@ -26,10 +26,5 @@ namespace ZENRIREN.DoMain.Model.Customers
         /// 根据Key删除
         /// </summary>
         bool DeleteByKey(string key);
-
-        /// <summary>
-        /// 根据Key和店铺删除
-        /// </summary>
-        bool DeleteByKey(string key, string shopIdent);
     }
 }

@@ -1,11 +1,8 @@
-using System;
-
 namespace ZENRIREN.DoMain.Model.Customers
 {
     /// <summary>
     /// 搜索结果项 (picked by the account search command)
     /// </summary>
-    [Serializable]
     public class SearchContent
     {
     }

@@ -1,11 +1,8 @@
-using System;
-
 namespace ZENRIREN.DoMain.Model.Customers
 {
     /// <summary>
     /// 交易标签 (table TradeLabel)
     /// </summary>
-    [Serializable]
     public class TradeLabel
     {
         /// <summary>

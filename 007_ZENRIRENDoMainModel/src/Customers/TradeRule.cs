@@ -6,7 +6,6 @@ namespace ZENRIREN.DoMain.Model.Customers
     /// <summary>
     /// 导入订单规则 (table TradeRule)
     /// </summary>
-    [Serializable]
     public class TradeRule
     {
         /// <summary>

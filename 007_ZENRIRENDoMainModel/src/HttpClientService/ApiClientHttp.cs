@@ -75,9 +75,7 @@ namespace ZENRIREN.DoMain.Model.HttpClientService
             var url = ClientHttpHelper.Combine(ClientHttpHelper.Setting("VendorV2ApiUrl"), api);
             int status;
             var text = ClientHttpHelper.PostForm(url, parameters, null, out status);
-            var result = ClientHttpHelper.IsSuccessStatus(status)
-                ? ClientHttpHelper.ParseJson<ApiV2Result>(url, status, text)
-                : ClientHttpHelper.TryParseJson<ApiV2Result>(text);
+            var result = ClientHttpHelper.ReadReply<ApiV2Result>(url, status, text);
             if (result == null || result.Rsp == null)
             {
                 return new ApiV2Result { Rsp = "fail", Res = status, Data = ClientHttpHelper.FailText(status, text) };
@@ -90,9 +88,7 @@ namespace ZENRIREN.DoMain.Model.HttpClientService
             var url = ClientHttpHelper.Combine(ClientHttpHelper.Setting("YunApiUrl"), api);
             int status;
             var text = ClientHttpHelper.PostForm(url, parameters, null, out status);
-            var result = ClientHttpHelper.IsSuccessStatus(status)
-                ? ClientHttpHelper.ParseJson<YunResult>(url, status, text)
-                : ClientHttpHelper.TryParseJson<YunResult>(text);
+            var result = ClientHttpHelper.ReadReply<YunResult>(url, status, text);
             if (result == null)
             {
                 return new YunResult { success = false, code = status, msg = ClientHttpHelper.FailText(status, text) };
@@ -132,18 +128,13 @@ namespace ZENRIREN.DoMain.Model.HttpClientService
             var url = ClientHttpHelper.Combine(ClientHttpHelper.Setting(settingKey), api);
             int status;
             var text = ClientHttpHelper.PostForm(url, parameters, headers, out status);
-            if (!ClientHttpHelper.IsSuccessStatus(status))
+            var result = ClientHttpHelper.ReadReply<ApiResult<T>>(url, status, text);
+            if (result == null)
             {
-                var failed = ClientHttpHelper.TryParseJson<ApiResult<T>>(text);
-                if (failed == null)
-                {
-                    return new ApiResult<T> { Result = false, Code = status, Msg = ClientHttpHelper.FailText(status, text) };
-                }
-                failed.Result = false;
-                return failed;
+                return new ApiResult<T> { Result = false, Code = status, Msg = ClientHttpHelper.FailText(status, text) };
             }
-            var result = ClientHttpHelper.ParseJson<ApiResult<T>>(url, status, text);
-            return result ?? new ApiResult<T> { Result = false, Code = status, Msg = "服务器返回空内容" };
+            if (!ClientHttpHelper.IsSuccessStatus(status)) result.Result = false;
+            return result;
         }
     }
 }

@@ -39,7 +39,7 @@ namespace ZENRIREN.DoMain.Model.HttpClientService
             return ClientHttpHelper.ParseReply<TResp>(endpoint, status, text);
         }
 
-        internal static string Sign(string appKey, string secret, string method, string paramJson, string timestamp)
+        private static string Sign(string appKey, string secret, string method, string paramJson, string timestamp)
         {
             var text = secret + "app_key" + appKey + "method" + method + "param_json" + paramJson + "timestamp" + timestamp + "v" + "2" + secret;
             return Cryp.GetMd5String(text).ToLowerInvariant();

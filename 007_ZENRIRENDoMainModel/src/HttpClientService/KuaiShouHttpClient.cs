@@ -47,7 +47,7 @@ namespace ZENRIREN.DoMain.Model.HttpClientService
             return ClientHttpHelper.ParseReply<TResp>(endpoint, status, text);
         }
 
-        internal static string Sign(IDictionary<string, string> parameters, string secret)
+        private static string Sign(IDictionary<string, string> parameters, string secret)
         {
             var text = string.Join("&", parameters
                 .Where(p => p.Key != "sign")

@@ -33,14 +33,10 @@ namespace ZENRIREN.DoMain.Model.HttpClientService
             }
             int status;
             var text = ClientHttpHelper.Send("POST", url, "application/json;charset=utf-8", body, headers, out status);
-            if (!ClientHttpHelper.IsSuccessStatus(status))
-            {
-                var failed = ClientHttpHelper.TryParseJson<T>(text) ?? new T { code = status.ToString(CultureInfo.InvariantCulture), msg = ClientHttpHelper.FailText(status, text) };
-                failed.success = false;
-                return failed;
-            }
-            return ClientHttpHelper.ParseJson<T>(url, status, text)
-                   ?? new T { success = false, code = status.ToString(CultureInfo.InvariantCulture), msg = "服务器返回空内容" };
+            var response = ClientHttpHelper.ReadReply<T>(url, status, text)
+                           ?? new T { code = status.ToString(CultureInfo.InvariantCulture), msg = ClientHttpHelper.FailText(status, text) };
+            if (!ClientHttpHelper.IsSuccessStatus(status)) response.success = false;
+            return response;
         }
     }
 }

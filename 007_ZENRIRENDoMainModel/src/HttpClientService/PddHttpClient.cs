@@ -42,9 +42,7 @@ namespace ZENRIREN.DoMain.Model.HttpClientService
 
             int status;
             var text = ClientHttpHelper.PostForm(url, parameters, null, out status);
-            var response = ClientHttpHelper.IsSuccessStatus(status)
-                ? ClientHttpHelper.ParseJson<T>(url, status, text)
-                : ClientHttpHelper.TryParseJson<T>(text);
+            var response = ClientHttpHelper.ReadReply<T>(url, status, text);
             if (response == null || (!ClientHttpHelper.IsSuccessStatus(status) && response.ErrorResponse == null))
             {
                 response = response ?? new T();
@@ -53,7 +51,7 @@ namespace ZENRIREN.DoMain.Model.HttpClientService
             return response;
         }
 
-        internal static string Sign(IDictionary<string, string> parameters, string secret)
+        private static string Sign(IDictionary<string, string> parameters, string secret)
         {
             var text = new StringBuilder(secret);
             foreach (var pair in parameters.Where(p => p.Key != "sign" && !string.IsNullOrEmpty(p.Value)).OrderBy(p => p.Key, StringComparer.Ordinal))

@@ -50,7 +50,7 @@ namespace ZENRIREN.DoMain.Model.HttpClientService
             }
         }
 
-        internal static string VerifyCode(string xml, string checkWord)
+        private static string VerifyCode(string xml, string checkWord)
         {
             using (var md5 = MD5.Create())
             {

@@ -1,11 +1,8 @@
-using System;
-
 namespace ZENRIREN.DoMain.Model.Shop
 {
     /// <summary>
     /// 订单详细地址 (table tradedetail): the receiver of a trade, keyed by TradeId.
     /// </summary>
-    [Serializable]
     public class TradeDetail
     {
         public long TradeId { get; set; }

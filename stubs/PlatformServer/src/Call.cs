@@ -74,12 +74,6 @@ namespace PlatformServer
             Reply(status, "text/plain;charset=utf-8", text);
         }
 
-        public void Redirect(string url)
-        {
-            _context.Response.RedirectLocation = url;
-            Reply(302, "text/plain;charset=utf-8", url);
-        }
-
         private void Reply(int status, string contentType, string text)
         {
             Status = status;

@@ -4,7 +4,6 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
-using System.Text;
 using System.Threading;
 
 namespace PlatformServer
@@ -18,21 +17,9 @@ namespace PlatformServer
     /// </summary>
     public class Server : IDisposable
     {
-        private readonly List<Handler> _handlers = new List<Handler>
+        private readonly List<Handler> _handlers = new List<Handler>(VendorAuthHandler.Handlers())
         {
-            new VendorAuthHandler("/vendor/taoseller/get_login_info"), new VendorAuthHandler("/vendor/taoseller/get_session_info"),
-            new VendorAuthHandler("/vendor/taoseller/check_session_expired"), new VendorAuthHandler("/vendor/taoseller/get_access_token_info_v2"),
-            new VendorAuthHandler("/vendor/taoseller/resfresh_token"), new VendorAuthHandler("/vendor/taoseller/get_user_rank_info"),
-            new VendorAuthHandler("/vendor/taoseller/is_just_subscribed"), new VendorAuthHandler("/vendor/youzan/get_auth_info"),
-            new VendorAuthHandler("/vendor/youzan/get_session_info"), new VendorAuthHandler("/vendor/youzan/get_access_token_info"),
-            new VendorAuthHandler("/vendor/youzan/check_session_expired"), new VendorAuthHandler("/vendor/dy/get_session_info"),
-            new VendorAuthHandler("/vendor/dy/check_session_expired"), new VendorAuthHandler("/vendor-ks/kuaishou/get_session_info"),
-            new VendorAuthHandler("/vendor-ks/kuaishou/check_session_expired"), new VendorAuthHandler("/vendor/jd/get_session_info"),
-            new VendorAuthHandler("/vendor/cainiao/get_auth_info"), new VendorAuthHandler("/vendor/cainiao/get_session_info"),
-            new VendorAuthHandler("/vendor/ali1688/get_auth_login_info"), new VendorAuthHandler("/vendor/ali1688/check_session_expired"),
-            new VendorAuthHandler("/vendor/ali1688c2m/check_session_expired"), new VendorAuthHandler("/vendor/fxw/get_api_url"),
-            new VendorAuthHandler("/vendor/fxw/get_shop_info"), new VendorAuthHandler("/vendor/oauth/authorize"),
-            new PddVendorHandler(), new PddCloudHandler(), new PddRouterHandler(),
+            new PddCloudHandler(), new PddRouterHandler(),
             new JdCloudTemplateHandler(), new JdHandler(),
             new TopVendorHandler("/vendor/taotrade/"), new TopVendorHandler("/vendor/taorefund/"),
             new YouzanHandler("/vendor/youzan/get_trade"), new YouzanHandler("/vendor/youzan/trade_deliver"),

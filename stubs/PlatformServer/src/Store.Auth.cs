@@ -8,7 +8,8 @@ namespace PlatformServer
 {
     /// <summary>
     /// The shops' authorisations on the vendor's server (VendorAuthHandler), loaded on first use
-    /// from these files of the data folder (each a JSON array; a missing file is an empty list):
+    /// from these files of the data folder (each a JSON array; a missing file is an empty list;
+    /// PDD's shops and their codes are those of pdd_shops.json, Store.Pdd):
     /// auth_apps.json   [{query_code_key}]: the vendor's key of the query codes (lower-case
     ///                  HMAC-MD5 of "{seller_id},{shop_ident}"); with none, every query code is refused.
     /// auth_shops.json  [{platform (taoseller|cainiao|youzan|dy|kuaishou|jd|ali1688|ali1688c2m),
@@ -63,6 +64,18 @@ namespace PlatformServer
         public string QueryCodeKey
         {
             get { return Apps.Select(a => a.QueryCodeKey).FirstOrDefault(k => !string.IsNullOrEmpty(k)); }
+        }
+
+        /// <summary>The shops that a code of the platform can authorise.</summary>
+        public IEnumerable<IAuthorisable> ShopsOf(string platform)
+        {
+            return platform == "pdd" ? Store.Pdd.Shops.Cast<IAuthorisable>() : Shops.Where(s => s.Platform == platform);
+        }
+
+        /// <summary>The platform's shop whose authorisation code this is; null when there is none.</summary>
+        public IAuthorisable ByCode(string platform, string code)
+        {
+            return ShopsOf(platform).FirstOrDefault(s => !string.IsNullOrEmpty(s.AuthCode) && s.AuthCode == code);
         }
 
         /// <summary>The shop's session as the platform holds it (its own fields when the platform's data lacks it).</summary>
@@ -152,7 +165,16 @@ namespace PlatformServer
         public string QueryCodeKey { get; set; }
     }
 
-    public class AuthShop
+    /// <summary>
+    /// A shop that an authorisation code gives to a desktop account (AccountId 0 until then).
+    /// </summary>
+    public interface IAuthorisable
+    {
+        string AuthCode { get; }
+        long AccountId { get; set; }
+    }
+
+    public class AuthShop : IAuthorisable
     {
         [JsonProperty("platform")]
         public string Platform { get; set; }
@@ -216,18 +238,20 @@ namespace PlatformServer
         [JsonProperty("subscribed_at")]
         public DateTime? SubscribedAt { get; set; }
 
-        /// <summary>The version in force: the subscribed one until its end, none (0) after.</summary>
+        /// <summary>
+        /// The version in force: the subscribed one until its end, none (0) after, and none for a
+        /// subscription without an end (the service market sells none).
+        /// </summary>
         public int VersionNow
         {
-            get { return VersionExpires == null || VersionExpires > DateTime.Now ? Version : 0; }
+            get { return VersionExpires != null && VersionExpires > DateTime.Now ? Version : 0; }
         }
     }
 
     public class AuthStart
     {
-        public string State { get; set; }
         public string Platform { get; set; }
         public long AccountId { get; set; }
-        public AuthShop Shop { get; set; }
+        public IAuthorisable Shop { get; set; }
     }
 }

@@ -1,10 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Security.Cryptography;
 using System.Text;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
+using ZENRIREN.Utility;
 
 namespace PlatformServer
 {
@@ -104,7 +104,7 @@ namespace PlatformServer
         {
             var courier = Courier(cpCode);
             if (courier == null) throw new CainiaoError("CP_CODE_NOT_SUPPORT", "不支持的物流公司:" + cpCode);
-            if (channel == "pickup") return TakeFrom(courier, sellerNick, null, channel);
+            if (channel == "pickup") return TakeFrom(courier, sellerNick, null);
             var subscriptions = SubscriptionsOf(sellerNick, cpCode).ToList();
             if (subscriptions.Count == 0) throw new CainiaoError("NO_SUBSCRIPTION", "未订购该物流公司的电子面单服务:" + cpCode);
             var province = senderAddress == null ? null : (string)senderAddress["province"];
@@ -112,13 +112,13 @@ namespace PlatformServer
             var matching = subscriptions.Where(s => s.ShippAddress != null && (string)s.ShippAddress["province"] == province && (string)s.ShippAddress["city"] == city).ToList();
             var subscription = (matching.Count > 0 ? matching : subscriptions).FirstOrDefault(s => s.Quantity > 0);
             if (subscription == null) throw new CainiaoError("WAYBILL_QUANTITY_NOT_ENOUGH", "电子面单余额不足:" + cpCode);
-            var waybill = TakeFrom(courier, sellerNick, subscription, channel);
+            var waybill = TakeFrom(courier, sellerNick, subscription);
             subscription.Quantity--;
             subscription.AllocatedQuantity++;
             return waybill;
         }
 
-        private CainiaoWaybill TakeFrom(CainiaoCourier courier, string sellerNick, CainiaoSubscription subscription, string channel)
+        private CainiaoWaybill TakeFrom(CainiaoCourier courier, string sellerNick, CainiaoSubscription subscription)
         {
             if (courier.Next > courier.Last) throw new CainiaoError("WAYBILL_RANGE_EXHAUSTED", "物流公司单号段已用完:" + courier.CpCode);
             var waybill = new CainiaoWaybill
@@ -127,7 +127,6 @@ namespace PlatformServer
                 CpCode = courier.CpCode,
                 SellerNick = sellerNick,
                 Subscription = subscription,
-                Channel = channel,
                 Time = DateTime.Now
             };
             courier.Next++;
@@ -211,18 +210,10 @@ namespace PlatformServer
             return new JObject
             {
                 { "encryptedData", encrypted },
-                { "signature", Md5Hex(encrypted) },
+                { "signature", Cryp.GetMd5String(encrypted).ToLowerInvariant() },
                 { "templateURL", templateUrl },
                 { "ver", "waybill_print_secret_version_1" }
             }.ToString(Formatting.None);
-        }
-
-        public static string Md5Hex(string text)
-        {
-            using (var md5 = MD5.Create())
-            {
-                return string.Concat(md5.ComputeHash(Encoding.UTF8.GetBytes(text)).Select(b => b.ToString("x2")));
-            }
         }
     }
 
@@ -282,8 +273,8 @@ namespace PlatformServer
     }
 
     /// <summary>
-    /// A waybill number given out: to whom, from which subscription, for which objects and trades,
-    /// through which door (top, link, pickup); Cancelled once given back.
+    /// A waybill number given out: to whom, from which subscription, for which objects and trades;
+    /// Cancelled once given back.
     /// </summary>
     public class CainiaoWaybill
     {
@@ -291,7 +282,6 @@ namespace PlatformServer
         public string CpCode { get; set; }
         public string SellerNick { get; set; }
         public CainiaoSubscription Subscription { get; set; }
-        public string Channel { get; set; }
         public string ObjectId { get; set; }
         public List<string> TradeOrders { get; set; }
         public JObject Sender { get; set; }
@@ -314,7 +304,6 @@ namespace PlatformServer
         public string PrintData { get; set; }
         public long Price { get; set; }
         public string Status { get; set; }
-        public string ReasonCode { get; set; }
         public string ReasonDesc { get; set; }
         public JObject Sender { get; set; }
         public JObject Receiver { get; set; }

@@ -1,10 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
-using System.IO;
 using System.Linq;
-using System.Security.Cryptography;
-using System.Text;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 
@@ -34,33 +31,22 @@ namespace PlatformServer
         {
             return new JdState
             {
-                Apps = Read<JdAppRecord>(DataDir, "jd_apps.json"),
+                Apps = Read<AppRecord>(DataDir, "jd_apps.json"),
                 Shops = Read<JdShopRecord>(DataDir, "jd_shops.json"),
-                Orders = ReadJdJson("jd_orders.json"),
-                Wares = ReadJdJson("jd_wares.json"),
-                Areas = ReadJdJson("jd_areas.json"),
+                Orders = Read<JObject>(DataDir, "jd_orders.json", DateParseHandling.None),
+                Wares = Read<JObject>(DataDir, "jd_wares.json", DateParseHandling.None),
+                Areas = Read<JObject>(DataDir, "jd_areas.json", DateParseHandling.None),
                 WaybillRanges = Read<JdWaybillRangeRecord>(DataDir, "jd_waybill_ranges.json"),
-                Providers = ReadJdJson("jd_providers.json"),
-                DeliveryCompanies = ReadJdJson("jd_delivery_companies.json"),
-                StdTemplates = ReadJdJson("jd_templates.json")
+                Providers = Read<JObject>(DataDir, "jd_providers.json", DateParseHandling.None),
+                DeliveryCompanies = Read<JObject>(DataDir, "jd_delivery_companies.json", DateParseHandling.None),
+                StdTemplates = Read<JObject>(DataDir, "jd_templates.json", DateParseHandling.None)
             };
-        }
-
-        /// <summary>A data file of JSON objects read as written (text that looks like a time stays text).</summary>
-        private List<JObject> ReadJdJson(string file)
-        {
-            var path = Path.Combine(DataDir ?? "", file);
-            if (string.IsNullOrEmpty(DataDir) || !File.Exists(path)) return new List<JObject>();
-            var settings = new JsonSerializerSettings { DateParseHandling = DateParseHandling.None };
-            return JsonConvert.DeserializeObject<List<JObject>>(File.ReadAllText(path), settings) ?? new List<JObject>();
         }
     }
 
     public class JdState
     {
-        public const string TimeFormat = "yyyy-MM-dd HH:mm:ss";
-
-        public List<JdAppRecord> Apps { get; set; }
+        public List<AppRecord> Apps { get; set; }
         public List<JdShopRecord> Shops { get; set; }
         public List<JObject> Orders { get; set; }
         public List<JObject> Wares { get; set; }
@@ -79,9 +65,9 @@ namespace PlatformServer
         /// <summary>The vendors' own print templates put through cloud/put_jos_template.</summary>
         public List<JdJosTemplate> JosTemplates = new List<JdJosTemplate>();
 
-        public JdAppRecord App
+        public AppRecord App
         {
-            get { return Apps.FirstOrDefault() ?? new JdAppRecord(); }
+            get { return Apps.FirstOrDefault() ?? new AppRecord(); }
         }
 
         public JdShopRecord ShopByToken(string accessToken)
@@ -100,38 +86,18 @@ namespace PlatformServer
             return OrdersOf(shop).FirstOrDefault(o => (string)o["orderId"] == orderId);
         }
 
-        public static DateTime? ParseTime(string text)
-        {
-            DateTime time;
-            if (!string.IsNullOrWhiteSpace(text) && DateTime.TryParse(text, CultureInfo.InvariantCulture, DateTimeStyles.None, out time)) return time;
-            return null;
-        }
-
-        public static string Now()
-        {
-            return DateTime.Now.ToString(TimeFormat, CultureInfo.InvariantCulture);
-        }
-
         #region TDE
-
-        private static byte[] Md5(string text)
-        {
-            using (var md5 = MD5.Create())
-            {
-                return md5.ComputeHash(Encoding.UTF8.GetBytes(text));
-            }
-        }
 
         /// <summary>The 16-byte id of a vendor's TDE master key (derived from the vendor id).</summary>
         public byte[] KeyId(long venderId)
         {
-            return Md5("tde-key-id:" + venderId.ToString(CultureInfo.InvariantCulture));
+            return PlatformData.Md5("tde-key-id:" + venderId.ToString(CultureInfo.InvariantCulture));
         }
 
         /// <summary>A vendor's TDE master key: 16 bytes derived from the vendor id and the app secret.</summary>
         public byte[] Key(long venderId)
         {
-            return Md5("tde-key:" + venderId.ToString(CultureInfo.InvariantCulture) + ":" + App.AppSecret);
+            return PlatformData.Md5("tde-key:" + venderId.ToString(CultureInfo.InvariantCulture) + ":" + App.AppSecret);
         }
 
         /// <summary>
@@ -142,19 +108,7 @@ namespace PlatformServer
         public string Encrypt(long venderId, string text)
         {
             if (string.IsNullOrEmpty(text)) return text;
-            var key = Key(venderId);
-            byte[] iv;
-            using (var hmac = new HMACMD5(key))
-            {
-                iv = hmac.ComputeHash(Encoding.UTF8.GetBytes(text));
-            }
-            using (var aes = Aes.Create())
-            using (var encryptor = aes.CreateEncryptor(key, iv))
-            {
-                var data = Encoding.UTF8.GetBytes(text);
-                var cipher = encryptor.TransformFinalBlock(data, 0, data.Length);
-                return Convert.ToBase64String(new byte[] { 0 }.Concat(KeyId(venderId)).Concat(iv).Concat(cipher).ToArray());
-            }
+            return Convert.ToBase64String(new byte[] { 0 }.Concat(KeyId(venderId)).Concat(PlatformData.AesSealed(Key(venderId), text)).ToArray());
         }
 
         /// <summary>The consignee fields JD sends as TDE cipher text.</summary>
@@ -166,15 +120,7 @@ namespace PlatformServer
         /// </summary>
         public JObject Served(JdShopRecord shop, JObject order, string optionalFields)
         {
-            var copy = (JObject)order.DeepClone();
-            var fields = (optionalFields ?? "").Split(',').Select(f => f.Trim()).Where(f => f.Length > 0).ToList();
-            if (fields.Count > 0)
-            {
-                foreach (var property in copy.Properties().ToList())
-                {
-                    if (!fields.Contains(property.Name)) property.Remove();
-                }
-            }
+            var copy = PlatformData.Pick(order, PlatformData.CommaList(optionalFields));
             var consignee = copy["consigneeInfo"] as JObject;
             if (consignee != null)
             {
@@ -188,15 +134,6 @@ namespace PlatformServer
         }
 
         #endregion
-    }
-
-    public class JdAppRecord
-    {
-        [JsonProperty("app_key")]
-        public string AppKey { get; set; }
-
-        [JsonProperty("app_secret")]
-        public string AppSecret { get; set; }
     }
 
     /// <summary>
@@ -241,7 +178,7 @@ namespace PlatformServer
     /// (branch_code, or settlement_code for carriers that JD runs itself), the numbers it hands
     /// out (prefix + next, counting up), how many are left (quantity) and its recharges.
     /// </summary>
-    public class JdWaybillRangeRecord
+    public class JdWaybillRangeRecord : NumberRange
     {
         [JsonProperty("vender_id")]
         public long VenderId { get; set; }
@@ -264,15 +201,6 @@ namespace PlatformServer
         [JsonProperty("settlement_code")]
         public string SettlementCode { get; set; }
 
-        [JsonProperty("prefix")]
-        public string Prefix { get; set; }
-
-        [JsonProperty("next")]
-        public long Next { get; set; }
-
-        [JsonProperty("quantity")]
-        public int Quantity { get; set; }
-
         /// <summary>Recharges of the contract: time ("yyyy-MM-dd HH:mm:ss") and amount.</summary>
         [JsonProperty("recharges")]
         public List<JObject> Recharges { get; set; }
@@ -285,7 +213,6 @@ namespace PlatformServer
         public int ProviderId { get; set; }
         public string BranchCode { get; set; }
         public string WaybillCode { get; set; }
-        public string PlatformOrderNo { get; set; }
         public JObject FromAddress { get; set; }
         public JObject ToAddress { get; set; }
         public DateTime Time { get; set; }

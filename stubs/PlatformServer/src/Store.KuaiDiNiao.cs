@@ -6,8 +6,8 @@ namespace PlatformServer
     /// <summary>
     /// KuaiDiNiao's part of the stand-in's data (KuaiDiNiaoHandler): kuaidiniao_apps.json
     /// [{ebusiness_id, app_key}], the business ids whose signed calls are accepted; and what the
-    /// calls record: the members registered (9001), their relationships (8303), their senders
-    /// (8302) and the portal visits (homeIndex.json).
+    /// calls record: the members registered (9001), their relationships (8303) and their senders
+    /// (8302).
     /// </summary>
     public partial class Store
     {
@@ -22,8 +22,7 @@ namespace PlatformServer
                     Apps = Read<JObject>(DataDir, "kuaidiniao_apps.json"),
                     Members = new List<JObject>(),
                     Relationships = new List<JObject>(),
-                    Senders = new List<JObject>(),
-                    Visits = new List<JObject>()
+                    Senders = new List<JObject>()
                 });
             }
         }
@@ -35,6 +34,5 @@ namespace PlatformServer
         public List<JObject> Members { get; set; }
         public List<JObject> Relationships { get; set; }
         public List<JObject> Senders { get; set; }
-        public List<JObject> Visits { get; set; }
     }
 }

@@ -1,20 +1,18 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
-using System.IO;
 using System.Linq;
 using System.Security.Cryptography;
 using System.Text;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using ZENRIREN.Utility;
 
 namespace PlatformServer
 {
     /// <summary>
-    /// The Pinduoduo part of the stand-in's data (PddRouterHandler, PddCloudHandler,
-    /// PddVendorHandler), loaded on first use from these files of the data folder (each a JSON
-    /// array; a missing file is an empty list):
+    /// The Pinduoduo part of the stand-in's data (PddRouterHandler, PddCloudHandler and the pdd/*
+    /// calls of VendorAuthHandler), loaded on first use from these files of the data folder (each
+    /// a JSON array; a missing file is an empty list):
     /// pdd_apps.json (apps: client_id, client_secret), pdd_shops.json (malls and
     /// their sessions), pdd_trades.json (orders in the shape of PDD's order_info plus mall_id,
     /// receivers in plain text: the stand-in serves them encrypted), pdd_fulfilments.json,
@@ -37,13 +35,13 @@ namespace PlatformServer
             {
                 Apps = Read<PddAppRecord>(DataDir, "pdd_apps.json"),
                 Shops = Read<PddShopRecord>(DataDir, "pdd_shops.json"),
-                Trades = ReadPddJson("pdd_trades.json"),
-                Fulfilments = ReadPddJson("pdd_fulfilments.json"),
-                Goods = ReadPddJson("pdd_goods.json"),
-                Regions = ReadPddJson("pdd_regions.json"),
-                RefundAddresses = ReadPddJson("pdd_refund_addresses.json"),
+                Trades = Read<JObject>(DataDir, "pdd_trades.json", DateParseHandling.None),
+                Fulfilments = Read<JObject>(DataDir, "pdd_fulfilments.json", DateParseHandling.None),
+                Goods = Read<JObject>(DataDir, "pdd_goods.json", DateParseHandling.None),
+                Regions = Read<JObject>(DataDir, "pdd_regions.json", DateParseHandling.None),
+                RefundAddresses = Read<JObject>(DataDir, "pdd_refund_addresses.json", DateParseHandling.None),
                 WaybillRanges = Read<PddWaybillRangeRecord>(DataDir, "pdd_waybill_ranges.json"),
-                StdTemplates = ReadPddJson("pdd_std_templates.json")
+                StdTemplates = Read<JObject>(DataDir, "pdd_std_templates.json", DateParseHandling.None)
             };
             foreach (var trade in state.Trades)
             {
@@ -51,24 +49,10 @@ namespace PlatformServer
             }
             return state;
         }
-
-        /// <summary>
-        /// A data file of JSON objects read as written: text that looks like a time stays text, so
-        /// it goes out again in the form the file gives.
-        /// </summary>
-        private List<JObject> ReadPddJson(string file)
-        {
-            var path = Path.Combine(DataDir ?? "", file);
-            if (string.IsNullOrEmpty(DataDir) || !File.Exists(path)) return new List<JObject>();
-            var settings = new JsonSerializerSettings { DateParseHandling = DateParseHandling.None };
-            return JsonConvert.DeserializeObject<List<JObject>>(File.ReadAllText(path), settings) ?? new List<JObject>();
-        }
     }
 
     public class PddState
     {
-        public const string TimeFormat = "yyyy-MM-dd HH:mm:ss";
-
         /// <summary>Cipher types: the data_type of a decrypted item.</summary>
         public const int NameType = 1, PhoneType = 2, AddressType = 3;
 
@@ -87,9 +71,6 @@ namespace PlatformServer
 
         /// <summary>Page codes issued by cloud_isv_page_code_v2, by code.</summary>
         public Dictionary<string, PddPageCode> PageCodes = new Dictionary<string, PddPageCode>();
-
-        /// <summary>Shop authorisations started by pdd/get_auth_info_v2, by their state code.</summary>
-        public Dictionary<string, PddAuthorisation> Authorisations = new Dictionary<string, PddAuthorisation>();
 
         /// <summary>How often each order has changed (its pdp_version), by order_sn.</summary>
         public Dictionary<string, int> Versions = new Dictionary<string, int>();
@@ -125,7 +106,7 @@ namespace PlatformServer
         /// <summary>Marks an order changed: a new updated_at and one more version.</summary>
         public void Touch(JObject trade)
         {
-            trade["updated_at"] = DateTime.Now.ToString(TimeFormat, CultureInfo.InvariantCulture);
+            trade["updated_at"] = PlatformData.Text(DateTime.Now);
             var sn = (string)trade["order_sn"] ?? "";
             int version;
             Versions.TryGetValue(sn, out version);
@@ -144,27 +125,6 @@ namespace PlatformServer
             return string.Concat((string)trade["province"], (string)trade["city"], (string)trade["town"], (string)trade["receiver_address"]);
         }
 
-        /// <summary>
-        /// Reads a time given as Unix seconds, Unix milliseconds or text; null when it is none.
-        /// </summary>
-        public static DateTime? ParseTime(string text)
-        {
-            if (string.IsNullOrWhiteSpace(text)) return null;
-            long number;
-            if (long.TryParse(text, NumberStyles.Integer, CultureInfo.InvariantCulture, out number))
-            {
-                return number > 100000000000L ? number.ToDateTimeForMilliseconds() : number.ToDateTime();
-            }
-            DateTime time;
-            if (DateTime.TryParse(text, CultureInfo.InvariantCulture, DateTimeStyles.None, out time)) return time;
-            return null;
-        }
-
-        public static DateTime? TimeOf(JToken token)
-        {
-            return token == null ? null : ParseTime((string)token);
-        }
-
         #region 加密
 
         /// <summary>
@@ -172,33 +132,17 @@ namespace PlatformServer
         /// </summary>
         private byte[] Key(long mallId)
         {
-            using (var md5 = MD5.Create())
-            {
-                return md5.ComputeHash(Encoding.UTF8.GetBytes(App.ClientSecret + ":" + mallId.ToString(CultureInfo.InvariantCulture)));
-            }
+            return PlatformData.Md5(App.ClientSecret + ":" + mallId.ToString(CultureInfo.InvariantCulture));
         }
 
         /// <summary>
         /// A mall's cipher text of a receiver field: "~" + Base64(IV + AES-128-CBC of the UTF-8
-        /// text) + "~" + type + "~". The IV is derived from the text, so equal texts give equal
-        /// cipher texts (PDD's are searchable the same way).
+        /// text) + "~" + type + "~" (PlatformData.AesSealed).
         /// </summary>
         public string Encrypt(long mallId, string text, int type)
         {
             if (string.IsNullOrEmpty(text)) return text;
-            var key = Key(mallId);
-            byte[] iv;
-            using (var hmac = new HMACMD5(key))
-            {
-                iv = hmac.ComputeHash(Encoding.UTF8.GetBytes(text));
-            }
-            using (var aes = Aes.Create())
-            using (var encryptor = aes.CreateEncryptor(key, iv))
-            {
-                var data = Encoding.UTF8.GetBytes(text);
-                var cipher = encryptor.TransformFinalBlock(data, 0, data.Length);
-                return "~" + Convert.ToBase64String(iv.Concat(cipher).ToArray()) + "~" + type.ToString(CultureInfo.InvariantCulture) + "~";
-            }
+            return "~" + Convert.ToBase64String(PlatformData.AesSealed(Key(mallId), text)) + "~" + type.ToString(CultureInfo.InvariantCulture) + "~";
         }
 
         public static bool IsCipher(string text)
@@ -245,7 +189,7 @@ namespace PlatformServer
             switch (type)
             {
                 case NameType:
-                    return text.Substring(0, 1) + new string('*', Math.Max(1, text.Length - 1));
+                    return PlatformData.MaskName(text);
                 case PhoneType:
                     return text.Length >= 7 ? text.Substring(0, 3) + "****" + text.Substring(text.Length - 4) : "****";
                 default:
@@ -294,7 +238,7 @@ namespace PlatformServer
     /// A PDD mall: its session (access_token valid until expires_at), the authorisation code
     /// that gives it (auth_code) and the vendor's seller id of the shop.
     /// </summary>
-    public class PddShopRecord
+    public class PddShopRecord : IAuthorisable
     {
         [JsonProperty("mall_id")]
         public long MallId { get; set; }
@@ -343,7 +287,7 @@ namespace PlatformServer
     /// A waybill subscription of a mall: the courier (wp_code) and branch, the numbers it hands
     /// out (prefix + next, counting up) and how many are left (quantity).
     /// </summary>
-    public class PddWaybillRangeRecord
+    public class PddWaybillRangeRecord : NumberRange
     {
         [JsonProperty("mall_id")]
         public long MallId { get; set; }
@@ -360,15 +304,6 @@ namespace PlatformServer
         [JsonProperty("branch_name")]
         public string BranchName { get; set; }
 
-        [JsonProperty("prefix")]
-        public string Prefix { get; set; }
-
-        [JsonProperty("next")]
-        public long Next { get; set; }
-
-        [JsonProperty("quantity")]
-        public int Quantity { get; set; }
-
         [JsonProperty("shipp_address_cols")]
         public List<JObject> ShippAddressCols { get; set; }
 
@@ -384,7 +319,6 @@ namespace PlatformServer
         public string WaybillCode { get; set; }
         public string ParentWaybillCode { get; set; }
         public string ObjectId { get; set; }
-        public List<string> OrderSns { get; set; }
         public JObject Sender { get; set; }
         public JObject Recipient { get; set; }
         public DateTime Time { get; set; }
@@ -393,16 +327,7 @@ namespace PlatformServer
 
     public class PddPageCode
     {
-        public string Code { get; set; }
         public string Ati { get; set; }
         public HashSet<long> Malls { get; set; }
-        public DateTime Time { get; set; }
-    }
-
-    public class PddAuthorisation
-    {
-        public string State { get; set; }
-        public long AccountId { get; set; }
-        public long MallId { get; set; }
     }
 }

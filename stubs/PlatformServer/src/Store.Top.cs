@@ -6,7 +6,6 @@ using System.Security.Cryptography;
 using System.Text;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using ZENRIREN.Utility;
 
 namespace PlatformServer
 {
@@ -57,7 +56,7 @@ namespace PlatformServer
                 if (_top != null) return _top;
                 _top = new TopState
                 {
-                    Apps = Read<TopApp>(DataDir, "top_apps.json"),
+                    Apps = Read<AppRecord>(DataDir, "top_apps.json"),
                     Shops = Read<TopShop>(DataDir, "top_shops.json"),
                     Trades = Read<JObject>(DataDir, "top_trades.json"),
                     Refunds = Read<JObject>(DataDir, "top_refunds.json"),
@@ -68,17 +67,12 @@ namespace PlatformServer
                     Reshippings = Read<JObject>(DataDir, "top_reshippings.json"),
                     ShopCats = Read<JObject>(DataDir, "top_shopcats.json"),
                     Addresses = Read<JObject>(DataDir, "top_addresses.json"),
-                    Shipments = new List<TopShipment>(),
                     SecretGroups = new Dictionary<string, HashSet<string>>(),
                     Assembles = new List<JObject>()
                 };
                 foreach (var shop in _top.Shops.Where(s => string.IsNullOrEmpty(s.Secret)))
                 {
-                    using (var md5 = MD5.Create())
-                    {
-                        var seed = shop.SellerNick + "|" + shop.SecretVersion.ToString(CultureInfo.InvariantCulture);
-                        shop.Secret = Convert.ToBase64String(md5.ComputeHash(Encoding.UTF8.GetBytes(seed)));
-                    }
+                    shop.Secret = Convert.ToBase64String(PlatformData.Md5(shop.SellerNick + "|" + shop.SecretVersion.ToString(CultureInfo.InvariantCulture)));
                 }
                 return _top;
             }
@@ -87,7 +81,7 @@ namespace PlatformServer
 
     public class TopState
     {
-        public List<TopApp> Apps { get; set; }
+        public List<AppRecord> Apps { get; set; }
         public List<TopShop> Shops { get; set; }
         public List<JObject> Trades { get; set; }
         public List<JObject> Refunds { get; set; }
@@ -98,9 +92,6 @@ namespace PlatformServer
         public List<JObject> Reshippings { get; set; }
         public List<JObject> ShopCats { get; set; }
         public List<JObject> Addresses { get; set; }
-
-        /// <summary>Every shipment the calls made (offline, online, dummy, resend, reshipping).</summary>
-        public List<TopShipment> Shipments { get; set; }
 
         /// <summary>The star-group (secret group) mobiles by oaid.</summary>
         public Dictionary<string, HashSet<string>> SecretGroups { get; set; }
@@ -135,14 +126,6 @@ namespace PlatformServer
         {
             return records.Where(r => (string)r["seller_nick"] == shop.SellerNick);
         }
-    }
-
-    public class TopApp
-    {
-        [JsonProperty("app_key")]
-        public string AppKey { get; set; }
-        [JsonProperty("app_secret")]
-        public string AppSecret { get; set; }
     }
 
     /// <summary>
@@ -198,61 +181,4 @@ namespace PlatformServer
         }
     }
 
-    /// <summary>
-    /// One shipment made through the gateway: the trade, the orders it covers, the courier and
-    /// number (none for a dummy send), and how it was made.
-    /// </summary>
-    public class TopShipment
-    {
-        public string SellerNick { get; set; }
-        public long Tid { get; set; }
-        public List<string> Oids { get; set; }
-        public string Kind { get; set; }
-        public string CompanyCode { get; set; }
-        public string OutSid { get; set; }
-        public DateTime Time { get; set; }
-    }
-
-    /// <summary>
-    /// Times and paging as the Taobao and Cainiao stand-ins read and write them.
-    /// </summary>
-    public static class TopData
-    {
-        public const string TimeFormat = "yyyy-MM-dd HH:mm:ss";
-
-        public static string Text(DateTime time)
-        {
-            return time.ToString(TimeFormat, CultureInfo.InvariantCulture);
-        }
-
-        /// <summary>
-        /// A time given as "yyyy-MM-dd HH:mm:ss" (or another invariant form), or as Unix seconds or
-        /// milliseconds; null when there is none.
-        /// </summary>
-        public static DateTime? Time(JToken token)
-        {
-            if (token == null || token.Type == JTokenType.Null) return null;
-            if (token.Type == JTokenType.Date) return (DateTime)token;
-            return Time((string)token);
-        }
-
-        public static DateTime? Time(string text)
-        {
-            if (string.IsNullOrWhiteSpace(text)) return null;
-            long number;
-            if (long.TryParse(text.Trim(), NumberStyles.Integer, CultureInfo.InvariantCulture, out number))
-            {
-                return number > 100000000000L ? number.ToDateTimeForMilliseconds() : number.ToDateTime();
-            }
-            DateTime time;
-            if (DateTime.TryParse(text.Trim(), CultureInfo.InvariantCulture, DateTimeStyles.None, out time)) return time;
-            return null;
-        }
-
-        /// <summary>The records of page pageNo (from 1) of pageSize records.</summary>
-        public static List<T> Page<T>(IEnumerable<T> records, long pageNo, long pageSize)
-        {
-            return records.Skip((int)((Math.Max(pageNo, 1) - 1) * pageSize)).Take((int)pageSize).ToList();
-        }
-    }
 }

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Linq;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 
@@ -50,8 +49,7 @@ namespace PlatformServer
                     FxwShops = Read<JObject>(DataDir, "fxw_shops.json"),
                     FxwTrades = Read<JObject>(DataDir, "fxw_trades.json"),
                     LogisticsOrders = Read<JObject>(DataDir, "logistics_orders.json"),
-                    EbillOpenStatus = new Dictionary<string, string>(),
-                    Shipments = new List<JObject>()
+                    EbillOpenStatus = new Dictionary<string, string>()
                 });
             }
         }
@@ -73,9 +71,6 @@ namespace PlatformServer
 
         /// <summary>1688 shops' e-bill open status, by "{seller_id}/{channel}".</summary>
         public Dictionary<string, string> EbillOpenStatus { get; set; }
-
-        /// <summary>Every shipment the calls made (platform, order, courier, number, time).</summary>
-        public List<JObject> Shipments { get; set; }
     }
 
     /// <summary>

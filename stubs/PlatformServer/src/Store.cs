@@ -75,11 +75,16 @@ namespace PlatformServer
             };
         }
 
-        private static List<T> Read<T>(string dataDir, string file)
+        /// <summary>
+        /// A data file's records; with DateParseHandling.None text that looks like a time stays
+        /// text, so it goes out again in the form the file gives.
+        /// </summary>
+        internal static List<T> Read<T>(string dataDir, string file, DateParseHandling dates = DateParseHandling.DateTime)
         {
             var path = Path.Combine(dataDir ?? "", file);
             if (string.IsNullOrEmpty(dataDir) || !File.Exists(path)) return new List<T>();
-            return JsonConvert.DeserializeObject<List<T>>(File.ReadAllText(path)) ?? new List<T>();
+            var settings = new JsonSerializerSettings { DateParseHandling = dates };
+            return JsonConvert.DeserializeObject<List<T>>(File.ReadAllText(path), settings) ?? new List<T>();
         }
 
         public AccountRecord AccountByToken(string token)
@@ -104,6 +109,18 @@ namespace PlatformServer
         {
             return Kept.Where(k => k.Api == api).ToList();
         }
+    }
+
+    /// <summary>
+    /// An app whose signed calls a gateway accepts (top_apps.json, jd_apps.json, douyin_apps.json).
+    /// </summary>
+    public class AppRecord
+    {
+        [JsonProperty("app_key")]
+        public string AppKey { get; set; }
+
+        [JsonProperty("app_secret")]
+        public string AppSecret { get; set; }
     }
 
     /// <summary>
@@ -192,14 +209,7 @@ namespace PlatformServer
 
     public class BindingRecord
     {
-        public string Guid { get; set; }
         public long AccountId { get; set; }
-        public string Eid { get; set; }
-        public string ToEid { get; set; }
-        public string NodeId { get; set; }
-        public string BindType { get; set; }
-        public string ShopUrl { get; set; }
-        public DateTime Time { get; set; }
         public SellerSessionRecord Session { get; set; }
     }
 

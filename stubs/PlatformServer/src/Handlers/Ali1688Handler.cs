@@ -112,7 +112,7 @@ namespace PlatformServer
             var size = PlatformData.Int(call["page_size"], 20);
             if (page < 1 || size < 1 || size > 50)
             {
-                Fail(call, VendorApiHandler.BadParameter, "page须从1起,page_size须在1到50之间");
+                Vendor.Fail(call, VendorApiHandler.BadParameter, "page须从1起,page_size须在1到50之间");
                 return;
             }
             var found = Orders(store, shop, c2m)
@@ -127,7 +127,7 @@ namespace PlatformServer
                 { "totalRecord", found.Count }
             };
             if (c2m) result["success"] = true;
-            Ok(call, result);
+            Vendor.OkJson(call, result);
         }
 
         private static void One(Call call, PlatformShop shop, Store store, bool c2m)
@@ -135,12 +135,12 @@ namespace PlatformServer
             var order = Order(store, shop, c2m, call["order_id"]);
             if (order == null)
             {
-                Ok(call, c2m
+                Vendor.OkJson(call, c2m
                     ? new JObject { { "success", false }, { "error_code", "ORDER_NOT_FOUND" }, { "error_message", "订单不存在:" + call["order_id"] } }
                     : new JObject { { "success", "false" }, { "retCodes", new JArray("ORDER_NOT_FOUND") } });
                 return;
             }
-            Ok(call, c2m
+            Vendor.OkJson(call, c2m
                 ? new JObject { { "success", true }, { "result", Shown(order, true) } }
                 : new JObject { { "success", "true" }, { "result", Shown(order, false) } });
         }
@@ -151,10 +151,10 @@ namespace PlatformServer
             var info = order == null ? null : order["encryptOutOrderInfo"] as JObject;
             if (info == null || (string)info["oaid"] != call["caid"])
             {
-                Ok(call, new JObject { { "result", new JObject { { "success", false }, { "errorMessage", "订单不存在或caid不匹配" } } } });
+                Vendor.OkJson(call, new JObject { { "result", new JObject { { "success", false }, { "errorMessage", "订单不存在或caid不匹配" } } } });
                 return;
             }
-            Ok(call, new JObject
+            Vendor.OkJson(call, new JObject
             {
                 {
                     "result", new JObject
@@ -171,7 +171,7 @@ namespace PlatformServer
             var order = Order(store, shop, true, call["order_id"]);
             if (order == null || (string)order["caid"] != call["caid"])
             {
-                Ok(call, new JObject { { "success", false }, { "error_code", "CAID_NOT_MATCH" }, { "error_message", "订单不存在或caid不匹配" } });
+                Vendor.OkJson(call, new JObject { { "success", false }, { "error_code", "CAID_NOT_MATCH" }, { "error_message", "订单不存在或caid不匹配" } });
                 return;
             }
             if (shop.DecryptDay != DateTime.Today)
@@ -181,11 +181,11 @@ namespace PlatformServer
             }
             if (shop.DecryptsToday >= shop.DecryptQuota)
             {
-                Ok(call, new JObject { { "success", false }, { "error_code", "QUOTA_EXCEEDED" }, { "error_message", "今日解密次数已用完" } });
+                Vendor.OkJson(call, new JObject { { "success", false }, { "error_code", "QUOTA_EXCEEDED" }, { "error_message", "今日解密次数已用完" } });
                 return;
             }
             shop.DecryptsToday++;
-            Ok(call, new JObject
+            Vendor.OkJson(call, new JObject
             {
                 { "success", true },
                 {
@@ -212,13 +212,13 @@ namespace PlatformServer
             }
             catch (Exception)
             {
-                Fail(call, VendorApiHandler.BadParameter, "send_goods无法解析");
+                Vendor.Fail(call, VendorApiHandler.BadParameter, "send_goods无法解析");
                 return;
             }
             var sends = goods is JArray ? goods.OfType<JObject>().ToList() : new List<JObject> { goods as JObject ?? new JObject() };
             if (string.IsNullOrWhiteSpace(call["mail_no"]) || string.IsNullOrWhiteSpace(call["logistics_code"]))
             {
-                Fail(call, VendorApiHandler.BadParameter, "logistics_code和mail_no不能为空");
+                Vendor.Fail(call, VendorApiHandler.BadParameter, "logistics_code和mail_no不能为空");
                 return;
             }
             var results = new JArray();
@@ -229,7 +229,7 @@ namespace PlatformServer
                 var status = order == null ? null : ((string)order["baseInfo"]["status"] ?? "").ToLowerInvariant();
                 if (order == null || (status != "waitsellersend" && status != "waitsellersendpart"))
                 {
-                    Fail(call, VendorApiHandler.NotFound, order == null ? "订单不存在:" + id : "订单状态不允许发货:" + status);
+                    Vendor.Fail(call, VendorApiHandler.NotFound, order == null ? "订单不存在:" + id : "订单状态不允许发货:" + status);
                     return;
                 }
                 var entries = (send["sendGoodEntries"] as JArray ?? new JArray()).Select(e => (string)e["sourceEntryId"]).ToList();
@@ -245,10 +245,9 @@ namespace PlatformServer
                 {
                     { "logisticsCompanyNo", call["logistics_code"] }, { "logisticsBillNo", call["mail_no"] }, { "deliveredTime", PlatformData.Text(DateTime.Now) }
                 });
-                Shipped(store, c2m ? "ali1688c2m" : "ali1688", id, call["logistics_code"], call["mail_no"]);
                 results.Add(new JObject { { "orderId", id }, { "status", (string)order["baseInfo"]["status"] } });
             }
-            Ok(call, new JObject { { "success", true }, { "result", results } });
+            Vendor.OkJson(call, new JObject { { "success", true }, { "result", results } });
         }
 
         private static void Memo(Call call, PlatformShop shop, Store store)
@@ -257,7 +256,7 @@ namespace PlatformServer
             var icon = PlatformData.Int(call["remark_icon"], 0);
             if (order == null || icon < 1 || icon > 4)
             {
-                Ok(call, new JObject
+                Vendor.OkJson(call, new JObject
                 {
                     { "success", false }, { "errorCode", order == null ? "ORDER_NOT_FOUND" : "PARAM_ERROR" },
                     { "errorMsg", order == null ? "订单不存在:" + call["order_id"] : "remark_icon须在1到4之间" }
@@ -266,7 +265,7 @@ namespace PlatformServer
             }
             order["baseInfo"]["sellerMemo"] = call["memo"] ?? "";
             order["baseInfo"]["sellerRemarkIcon"] = icon.ToString(CultureInfo.InvariantCulture);
-            Ok(call, new JObject { { "success", true }, { "errorCode", "" }, { "errorMsg", "" } });
+            Vendor.OkJson(call, new JObject { { "success", true }, { "errorCode", "" }, { "errorMsg", "" } });
         }
 
         private static void EbillOpenStatus(Call call, PlatformShop shop, Store store)
@@ -274,11 +273,11 @@ namespace PlatformServer
             var status = (call["ebillOpenStatus"] ?? "").ToLowerInvariant();
             if (string.IsNullOrWhiteSpace(call["channel"]) || (status != "true" && status != "false"))
             {
-                Ok(call, new JObject { { "result", true }, { "code", "1" }, { "error_message", "channel不能为空,ebillOpenStatus须是true或false" } });
+                Vendor.OkJson(call, new JObject { { "result", true }, { "code", "1" }, { "error_message", "channel不能为空,ebillOpenStatus须是true或false" } });
                 return;
             }
             store.VendorShops.EbillOpenStatus[shop.SellerId + "/" + call["channel"]] = status;
-            Ok(call, new JObject { { "result", true }, { "code", "0" }, { "error_message", "" } });
+            Vendor.OkJson(call, new JObject { { "result", true }, { "code", "0" }, { "error_message", "" } });
         }
 
         private static void Products(Call call, PlatformShop shop, Store store, bool c2m)
@@ -287,7 +286,7 @@ namespace PlatformServer
             var size = PlatformData.Int(call["page_size"], 20);
             var found = (c2m ? store.VendorShops.C2MProducts : store.VendorShops.Ali1688Products)
                 .Where(p => (string)p["seller_id"] == shop.SellerId).ToList();
-            Ok(call, new JObject
+            Vendor.OkJson(call, new JObject
             {
                 { "success", "true" },
                 {

@@ -1,7 +1,4 @@
-using System.Collections.Generic;
-using System.IO;
 using System.Linq;
-using Newtonsoft.Json;
 
 namespace PlatformServer
 {
@@ -44,9 +41,8 @@ namespace PlatformServer
                 call.Json(new { result = "fail", errMsg = "缺少参数:" + missing });
                 return;
             }
-            var app = Apps(store).FirstOrDefault(a => a.AppKey == call["appKey"]);
-            var signed = call.Form.AllKeys.Where(k => k != null && k != "sign").ToDictionary(k => k, k => call.Form[k]);
-            if (app == null || !string.Equals(TopHandler.Sign(signed, app.AppSecret), call["sign"], System.StringComparison.OrdinalIgnoreCase))
+            var app = Store.Read<OseApp>(store.DataDir, "ose_apps.json").FirstOrDefault(a => a.AppKey == call["appKey"]);
+            if (app == null || !string.Equals(PlatformData.Sign(call.Form, app.AppSecret), call["sign"], System.StringComparison.OrdinalIgnoreCase))
             {
                 call.Json(new { result = "fail", errMsg = app == null ? "appKey无效" : "sign无效" });
                 return;
@@ -55,15 +51,7 @@ namespace PlatformServer
             call.Json(new { result = "success", errMsg = "", risk = 0.0, riskType = "", riskDescription = "" });
         }
 
-        /// <summary>
-        /// ose_apps.json: the log apps, [{AppKey, AppSecret}].
-        /// </summary>
-        private static List<OseApp> Apps(Store store)
-        {
-            var path = Path.Combine(store.DataDir ?? "", "ose_apps.json");
-            return File.Exists(path) ? JsonConvert.DeserializeObject<List<OseApp>>(File.ReadAllText(path)) : new List<OseApp>();
-        }
-
+        /// <summary>ose_apps.json: the log apps, [{AppKey, AppSecret}].</summary>
         private class OseApp
         {
             public string AppKey { get; set; }

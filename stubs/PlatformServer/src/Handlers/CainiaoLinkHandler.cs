@@ -1,10 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Security.Cryptography;
-using System.Text;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
+using ZENRIREN.Utility;
 
 namespace PlatformServer
 {
@@ -54,7 +53,7 @@ namespace PlatformServer
                 if (string.IsNullOrEmpty(type) || !_messages.TryGetValue(type, out message)) throw new CainiaoError("S04", "非法的消息类型:" + type);
                 var content = call["logistics_interface"];
                 if (string.IsNullOrEmpty(content)) throw new CainiaoError("S01", "消息内容不能为空");
-                var app = store.Cainiao.LinkApps.FirstOrDefault(a => Digest(content, (string)a["secret_key"]) == call["data_digest"]);
+                var app = store.Cainiao.LinkApps.FirstOrDefault(a => PlatformData.Md5Base64(content + ((string)a["secret_key"] ?? "")) == call["data_digest"]);
                 if (app == null) throw new CainiaoError("S02", "非法的数字签名");
                 JObject body;
                 try
@@ -72,14 +71,6 @@ namespace PlatformServer
             catch (CainiaoError error)
             {
                 call.Json(new JObject { { "success", false }, { "errorCode", error.Code }, { "errorMsg", error.Message } });
-            }
-        }
-
-        public static string Digest(string content, string secret)
-        {
-            using (var md5 = MD5.Create())
-            {
-                return Convert.ToBase64String(md5.ComputeHash(Encoding.UTF8.GetBytes(content + (secret ?? ""))));
             }
         }
 
@@ -120,7 +111,7 @@ namespace PlatformServer
         private static string PrintData(JObject label, string templateUrl)
         {
             var data = label.ToString(Formatting.None);
-            return new JObject { { "data", label }, { "signature", CainiaoState.Md5Hex(data) }, { "templateURL", templateUrl } }.ToString(Formatting.None);
+            return new JObject { { "data", label }, { "signature", Cryp.GetMd5String(data).ToLowerInvariant() }, { "templateURL", templateUrl } }.ToString(Formatting.None);
         }
 
         private static JObject WaybillGet(LinkCall link)
@@ -203,7 +194,7 @@ namespace PlatformServer
             if (link.Store.Cainiao.Courier(cpCode) == null) throw new CainiaoError("CP_CODE_NOT_SUPPORT", "不支持的物流公司:" + cpCode);
             var pack = (JObject)link.Body.DeepClone();
             pack["sellerNick"] = shop.SellerNick;
-            pack["subscribeTime"] = TopData.Text(DateTime.Now);
+            pack["subscribeTime"] = PlatformData.Text(DateTime.Now);
             link.Store.Cainiao.Packs.RemoveAll(p => (string)p["mailNo"] == mailNo && (string)p["cpCode"] == cpCode);
             link.Store.Cainiao.Packs.Add(pack);
             return new JObject();

@@ -173,7 +173,7 @@ namespace PlatformServer
             var modules = new JArray();
             foreach (var query in c.Json<JArray>("param_list").OfType<JObject>())
             {
-                var codes = ((string)query["biz_sub_code"] ?? "").Split(',').Select(s => s.Trim()).Where(s => s.Length > 0).ToList();
+                var codes = PlatformData.CommaList((string)query["biz_sub_code"]);
                 if (codes.Count == 0) throw TopError.Missing("biz_sub_code");
                 var waybill = c.Store.Cainiao.Waybills.LastOrDefault(w => w.SellerNick == c.Shop.SellerNick && !w.Cancelled && w.TradeOrders != null && w.TradeOrders.Intersect(codes).Any());
                 if (waybill == null) continue;
@@ -236,7 +236,7 @@ namespace PlatformServer
                 {
                     "standard_templates", new JArray(g.Select(t =>
                     {
-                        var template = TopCall.Pick(t, null);
+                        var template = PlatformData.Pick(t, null);
                         template.Remove("cp_code");
                         return template;
                     }))
@@ -264,7 +264,7 @@ namespace PlatformServer
         private static JObject PickupEntry(TopCall c, string kind)
         {
             var entry = c.Store.Cainiao.PickupNotices.FirstOrDefault(n => (string)n["kind"] == kind);
-            return entry == null ? null : TopCall.Pick(entry, null);
+            return entry == null ? null : PlatformData.Pick(entry, null);
         }
 
         private static JObject PickupUsableServices(TopCall c)
@@ -327,11 +327,11 @@ namespace PlatformServer
         private static JObject PickupCoupons(TopCall c)
         {
             var userId = c.Long("user_id");
-            var statuses = new HashSet<string>((c["coupon_statuses"] ?? "").Split(',').Select(s => s.Trim()).Where(s => s.Length > 0));
+            var statuses = PlatformData.CommaList(c["coupon_statuses"]);
             var coupons = c.Store.Cainiao.PickupCoupons
                 .Where(p => (long?)p["user_id"] == userId && (statuses.Count == 0 || statuses.Contains((string)p["status"])))
                 .ToList();
-            var page = TopData.Page(coupons, c.Long("page_index", 1, 1, int.MaxValue), c.Long("page_size", 20, 1, 100));
+            var page = PlatformData.Page(coupons, c.Long("page_index", 1, 1, int.MaxValue), c.Long("page_size", 20, 1, 100), 1);
             return PickupOk("data", new JObject { { "total_count", coupons.Count }, { "coupon_list", new JArray(page.Select(p => p.DeepClone())) } });
         }
 
@@ -424,8 +424,8 @@ namespace PlatformServer
                 { "order_status_desc", order.Status == "CANCELLED" ? "已取消" : "待揽收" },
                 { "cp_code", order.CpCode },
                 { "mail_no", order.MailNo },
-                { "gmt_create", TopData.Text(order.Created) },
-                { "gmt_modified", TopData.Text(order.Modified) },
+                { "gmt_create", PlatformData.Text(order.Created) },
+                { "gmt_modified", PlatformData.Text(order.Modified) },
                 { "cancel_reason", order.ReasonDesc }
             });
         }
@@ -449,7 +449,6 @@ namespace PlatformServer
                 if (error == null)
                 {
                     order.Status = "CANCELLED";
-                    order.ReasonCode = code;
                     order.ReasonDesc = (string)request["reason_desc"];
                     order.Modified = DateTime.Now;
                     var waybill = cainiao.Waybills.FirstOrDefault(w => w.Code == order.MailNo && w.CpCode == order.CpCode);
@@ -468,8 +467,8 @@ namespace PlatformServer
         private static JObject PickupPaymentOrders(TopCall c)
         {
             var request = c.Json<JObject>("param_export_payment_request");
-            var start = TopData.Time(request["start_time"]);
-            var end = TopData.Time(request["end_time"]);
+            var start = PlatformData.Time(request["start_time"]);
+            var end = PlatformData.Time(request["end_time"]);
             var ids = (request["guoguo_order_ids"] as JArray ?? new JArray()).Select(i => (string)i).Where(i => !string.IsNullOrEmpty(i)).ToList();
             var orders = c.Store.Cainiao.PickupOrders.Where(o => o.SellerNick == c.Shop.SellerNick
                                                                   && (start == null || o.Created >= start)
@@ -479,7 +478,7 @@ namespace PlatformServer
             var pageIndex = (long?)request["page_index"] ?? 1;
             var pageSize = (long?)request["page_size"] ?? 20;
             if (pageIndex < 1 || pageSize < 1 || pageSize > 100) return PickupFail("分页参数无效");
-            var page = TopData.Page(orders, pageIndex, pageSize);
+            var page = PlatformData.Page(orders, pageIndex, pageSize, 1);
             return PickupOk("data", new JObject
             {
                 { "total_count", orders.Count },
@@ -493,7 +492,7 @@ namespace PlatformServer
                         { "mail_no", o.MailNo },
                         { "amount", o.Status == "CANCELLED" ? 0 : o.Price },
                         { "pay_status", o.Status == "CANCELLED" ? "CANCELLED" : "WAIT_PAY" },
-                        { "gmt_create", TopData.Text(o.Created) }
+                        { "gmt_create", PlatformData.Text(o.Created) }
                     }))
                 }
             });

@@ -69,10 +69,10 @@ namespace PlatformServer
                 return;
             }
             var state = store.Douyin;
-            var app = state.Apps.FirstOrDefault(a => (string)a["app_key"] == call["app_key"]);
-            var expected = app == null ? null : Cryp.GetMd5String((string)app["app_secret"] + "app_key" + call["app_key"] + "method" + method
+            var app = state.Apps.FirstOrDefault(a => a.AppKey == call["app_key"]);
+            var expected = app == null ? null : Cryp.GetMd5String(app.AppSecret + "app_key" + call["app_key"] + "method" + method
                                                                     + "param_json" + call.Body + "timestamp" + call["timestamp"] + "v" + call["v"]
-                                                                    + (string)app["app_secret"]).ToLowerInvariant();
+                                                                    + app.AppSecret).ToLowerInvariant();
             if (expected == null || expected != call["sign"])
             {
                 Fail(call, BadSign, "isv.signature-invalid", "签名校验失败");

@@ -12,7 +12,7 @@ namespace PlatformServer
     /// douyin_refund_notices.json, douyin_refund_tags.json; each item carries pid and shopId, and
     /// the tagged refunds tag). get_* gives a shop's notices not yet saved, save_* marks those of
     /// one order (pid) saved. A form posted to "/vendor-dy/dy/{api}", answered with
-    /// {result, code, msg, data}, data in plain JSON.
+    /// the vendor's envelope (Vendor), data in plain JSON.
     /// </summary>
     public class DouyinRelayHandler : Handler
     {
@@ -42,7 +42,7 @@ namespace PlatformServer
                     int tag;
                     if (!int.TryParse(call["tag"], out tag))
                     {
-                        Reply(call, false, VendorApiHandler.BadParameter, "tag须是整数", null);
+                        Vendor.Reply(call, false, VendorApiHandler.BadParameter, "tag须是整数", null);
                         return;
                     }
                     Unread(call, state.RefundTags, tag);
@@ -51,12 +51,7 @@ namespace PlatformServer
                     Save(call, state.RefundTags);
                     return;
             }
-            Reply(call, false, 404, "未知接口:" + path, null, 404);
-        }
-
-        private static void Reply(Call call, bool result, int code, string msg, object data, int status = 200)
-        {
-            call.Json(new Dictionary<string, object> { { "result", result }, { "code", code }, { "msg", msg }, { "data", data } }, status);
+            Vendor.Reply(call, false, 404, "未知接口:" + path, null, 404);
         }
 
         private static void Unread(Call call, List<JObject> notices, int? tag)
@@ -64,10 +59,10 @@ namespace PlatformServer
             var shopId = call["shopId"];
             if (string.IsNullOrWhiteSpace(shopId))
             {
-                Reply(call, false, VendorApiHandler.BadParameter, "shopId不能为空", null);
+                Vendor.Reply(call, false, VendorApiHandler.BadParameter, "shopId不能为空", null);
                 return;
             }
-            Reply(call, true, 0, "", new JArray(notices.Where(n => (string)n["shopId"] == shopId && !((bool?)n["isRead"] ?? false)
+            Vendor.Reply(call, true, 0, "", new JArray(notices.Where(n => (string)n["shopId"] == shopId && !((bool?)n["isRead"] ?? false)
                                                                      && (tag == null || (int?)n["tag"] == tag))));
         }
 
@@ -77,14 +72,14 @@ namespace PlatformServer
             var mine = notices.Where(n => (string)n["pid"] == pid).ToList();
             if (string.IsNullOrWhiteSpace(pid) || mine.Count == 0)
             {
-                Reply(call, false, VendorApiHandler.NotFound, "未找到该订单的通知:" + pid, null);
+                Vendor.Reply(call, false, VendorApiHandler.NotFound, "未找到该订单的通知:" + pid, null);
                 return;
             }
             foreach (var notice in mine)
             {
                 notice["isRead"] = true;
             }
-            Reply(call, true, 0, "", "已保存" + mine.Count + "条通知");
+            Vendor.Reply(call, true, 0, "", "已保存" + mine.Count + "条通知");
         }
     }
 }

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Globalization;
 using System.Linq;
 using Newtonsoft.Json.Linq;
 using ZENRIREN.Utility;
@@ -32,7 +31,7 @@ namespace PlatformServer
             var shop = state.FxwShops.FirstOrDefault(s => (string)s["shopex_id"] == call["shopex_id"] && (string)s["api_url"] == call["api_url"]);
             if (shop == null)
             {
-                Fail(call, BadSession, "分销王店铺不存在或接口地址不符");
+                Vendor.Fail(call, BadSession, "分销王店铺不存在或接口地址不符");
                 return true;
             }
             var trades = state.FxwTrades.Where(t => (string)t["shopex_id"] == call["shopex_id"]).ToList();
@@ -42,9 +41,9 @@ namespace PlatformServer
                     Ids(call, trades);
                     break;
                 case "fxw/get_trade_details":
-                    var tids = (call["tids"] ?? "").Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
+                    var tids = PlatformData.CommaList(call["tids"]);
                     var found = trades.Where(t => tids.Contains((string)t["tid"])).ToList();
-                    Ok(call, Payload(found.Select(Shown), found.Count));
+                    Vendor.OkJson(call, Payload(found.Select(Shown), found.Count));
                     break;
                 default:
                     Deliver(call, store, trades);
@@ -77,7 +76,7 @@ namespace PlatformServer
             var page = PlatformData.Int(call["page_index"], 1);
             if (page < 1)
             {
-                Fail(call, VendorApiHandler.BadParameter, "page_index须从1起");
+                Vendor.Fail(call, VendorApiHandler.BadParameter, "page_index须从1起");
                 return;
             }
             var found = trades
@@ -85,7 +84,7 @@ namespace PlatformServer
                 .Where(t => end == null || PlatformData.Time(t["modified"]) <= end)
                 .OrderBy(t => PlatformData.Time(t["modified"]))
                 .ToList();
-            Ok(call, Payload(PlatformData.Page(found, page, PageSize, 1)
+            Vendor.OkJson(call, Payload(PlatformData.Page(found, page, PageSize, 1)
                 .Select(t => new JObject { { "tid", t["tid"] }, { "status", t["status"] }, { "modified", t["modified"] } }), found.Count));
         }
 
@@ -94,12 +93,12 @@ namespace PlatformServer
             var trade = trades.FirstOrDefault(t => (string)t["tid"] == call["tid"]);
             if (trade == null || (string)trade["status"] != "WAIT_SELLER_SEND_GOODS")
             {
-                Fail(call, VendorApiHandler.NotFound, trade == null ? "订单不存在:" + call["tid"] : "订单状态不是等待发货");
+                Vendor.Fail(call, VendorApiHandler.NotFound, trade == null ? "订单不存在:" + call["tid"] : "订单状态不是等待发货");
                 return;
             }
             if (string.IsNullOrWhiteSpace(call["logistics_no"]) || string.IsNullOrWhiteSpace(call["company_name"]))
             {
-                Fail(call, VendorApiHandler.BadParameter, "物流公司和运单号不能为空");
+                Vendor.Fail(call, VendorApiHandler.BadParameter, "物流公司和运单号不能为空");
                 return;
             }
             trade["status"] = "WAIT_BUYER_CONFIRM_GOODS";
@@ -107,8 +106,7 @@ namespace PlatformServer
             trade["modified"] = PlatformData.Text(DateTime.Now);
             trade["logistics_company"] = call["company_name"];
             trade["logistics_no"] = call["logistics_no"];
-            Shipped(store, "fxw", call["tid"], call["company_name"], call["logistics_no"]);
-            Ok(call, null);
+            Vendor.OkJson(call, null);
         }
     }
 }

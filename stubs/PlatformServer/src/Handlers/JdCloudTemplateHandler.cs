@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 
@@ -8,7 +7,7 @@ namespace PlatformServer
     /// <summary>
     /// Stand-in for the vendor's JOS template store ("/vendor-188/cloud/put_jos_template",
     /// ApiClientHttp.PostStringFor188): a form of vendorId, templateId and content, answered with
-    /// the envelope {result, code, msg, data}. The template is kept for the JD vendor (it then
+    /// the vendor's envelope (Vendor). The template is kept for the JD vendor (it then
     /// comes among the vendor's own templates of jingdong.printing.template.getTemplateList); a
     /// second put of the same template replaces the first.
     /// </summary>
@@ -23,7 +22,7 @@ namespace PlatformServer
         {
             if (path != "put_jos_template")
             {
-                call.Json(Envelope(false, 404, "未知接口:cloud/" + path), 404);
+                Vendor.Fail(call, 404, "未知接口:cloud/" + path, 404);
                 return;
             }
             long vendorId;
@@ -32,23 +31,18 @@ namespace PlatformServer
                 || !int.TryParse(call["templateId"], NumberStyles.Integer, CultureInfo.InvariantCulture, out templateId)
                 || string.IsNullOrWhiteSpace(call["content"]))
             {
-                call.Json(Envelope(false, VendorApiHandler.BadParameter, "vendorId、templateId、content不正确"));
+                Vendor.Fail(call, VendorApiHandler.BadParameter, "vendorId、templateId、content不正确");
                 return;
             }
             var jd = store.Jd;
             if (jd.Shops.All(s => s.VenderId != vendorId))
             {
-                call.Json(Envelope(false, VendorApiHandler.NotFound, "京东商家不存在:" + vendorId));
+                Vendor.Fail(call, VendorApiHandler.NotFound, "京东商家不存在:" + vendorId);
                 return;
             }
             jd.JosTemplates.RemoveAll(t => t.VendorId == vendorId && t.TemplateId == templateId);
             jd.JosTemplates.Add(new JdJosTemplate { VendorId = vendorId, TemplateId = templateId, Content = call["content"], Time = DateTime.Now });
-            call.Json(Envelope(true, 0, "模板已保存"));
-        }
-
-        private static Dictionary<string, object> Envelope(bool result, int code, string msg)
-        {
-            return new Dictionary<string, object> { { "result", result }, { "code", code }, { "msg", msg }, { "data", null } };
+            Vendor.Reply(call, true, 0, "模板已保存", null);
         }
     }
 }

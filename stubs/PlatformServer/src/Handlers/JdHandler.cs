@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
-using System.Security.Cryptography;
 using System.Text;
 using System.Text.RegularExpressions;
 using Newtonsoft.Json;
@@ -97,7 +96,7 @@ namespace PlatformServer
                 c.Error(BadAppKey, "无效的app_key", "Invalid app_key");
                 return;
             }
-            if (!string.Equals(call["sign"], Sign(call, app.AppSecret), StringComparison.Ordinal))
+            if (!string.Equals(call["sign"], PlatformData.Sign(call.Form, app.AppSecret), StringComparison.Ordinal))
             {
                 c.Error(BadSign, "签名无效", "Invalid signature");
                 return;
@@ -134,17 +133,6 @@ namespace PlatformServer
             api(c);
         }
 
-        private static string Sign(Call call, string secret)
-        {
-            var text = new StringBuilder(secret);
-            foreach (var key in call.Form.AllKeys.Where(k => k != null && k != "sign" && !string.IsNullOrEmpty(call[k])).OrderBy(k => k, StringComparer.Ordinal))
-            {
-                text.Append(key).Append(call[key]);
-            }
-            text.Append(secret);
-            return Cryp.GetMd5String(text.ToString());
-        }
-
         /// <summary>One gateway call: its parameters, the vendor of its token and its reply.</summary>
         private class JdCall
         {
@@ -166,8 +154,7 @@ namespace PlatformServer
 
             public int Int(string name, int fallback)
             {
-                int value;
-                return int.TryParse(this[name], NumberStyles.Integer, CultureInfo.InvariantCulture, out value) ? value : fallback;
+                return PlatformData.Int(this[name], fallback);
             }
 
             public string Vender
@@ -224,8 +211,8 @@ namespace PlatformServer
         /// </summary>
         private static void OrderSearch(JdCall c)
         {
-            var states = (c["orderState"] ?? "").Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
-            if (states.Length == 0)
+            var states = PlatformData.CommaList(c["orderState"]);
+            if (states.Count == 0)
             {
                 c.Error(BadParameter, "orderState不能为空", "orderState is required");
                 return;
@@ -238,21 +225,21 @@ namespace PlatformServer
                 return;
             }
             var field = c["dateType"] == "1" ? "orderStartTime" : "modified";
-            var start = JdState.ParseTime(c["startDate"]);
-            var end = JdState.ParseTime(c["endDate"]);
+            var start = PlatformData.Time(c["startDate"]);
+            var end = PlatformData.Time(c["endDate"]);
             var orders = c.Jd.OrdersOf(c.Shop)
                 .Where(o =>
                 {
-                    var time = JdState.ParseTime((string)o[field]);
+                    var time = PlatformData.Time((string)o[field]);
                     return states.Contains((string)o["orderState"]) && (start == null || time >= start) && (end == null || time <= end);
                 })
-                .OrderBy(o => JdState.ParseTime((string)o[field]))
+                .OrderBy(o => PlatformData.Time((string)o[field]))
                 .ToList();
             c.Reply(new JObject
             {
                 ["orderListResult"] = new JObject
                 {
-                    ["orderInfoList"] = new JArray(orders.Skip((page - 1) * size).Take(size).Select(o => c.Jd.Served(c.Shop, o, c["optionalFields"]))),
+                    ["orderInfoList"] = new JArray(PlatformData.Page(orders, page, size, 1).Select(o => c.Jd.Served(c.Shop, o, c["optionalFields"]))),
                     ["orderTotal"] = orders.Count,
                     ["apiResult"] = JObject.FromObject(ApiResult(true, "成功"))
                 }
@@ -325,7 +312,7 @@ namespace PlatformServer
             order["orderState"] = "WAIT_GOODS_RECEIVE_CONFIRM";
             order["logisticsId"] = logisticsId;
             order["waybill"] = c["waybill"];
-            order["modified"] = JdState.Now();
+            order["modified"] = PlatformData.Text(DateTime.Now);
             c.Reply(new { sopJosShipmentResult = new { success = true, chineseErrCode = "成功", englishErrCode = "success", errorCode = "0" } });
         }
 
@@ -347,8 +334,8 @@ namespace PlatformServer
             }
             order["venderRemark"] = c["remark"] ?? "";
             order["venderRemarkFlag"] = flag;
-            order["venderRemarkModified"] = JdState.Now();
-            order["modified"] = JdState.Now();
+            order["venderRemarkModified"] = PlatformData.Text(DateTime.Now);
+            order["modified"] = PlatformData.Text(DateTime.Now);
             c.Reply(new { modifyvenderremark_result = ApiResult(true, "成功") });
         }
 
@@ -419,7 +406,7 @@ namespace PlatformServer
             consignee["city"] = names[1];
             consignee["county"] = names[2];
             consignee["fullAddress"] = string.Concat(names) + c["detailAddr"];
-            order["modified"] = JdState.Now();
+            order["modified"] = PlatformData.Text(DateTime.Now);
             c.Reply(new { success = true });
         }
 
@@ -517,11 +504,7 @@ namespace PlatformServer
                 ["service"] = c.Vender,
                 ["stype"] = 2
             };
-            string sig;
-            using (var hmac = new HMACSHA256(Encoding.UTF8.GetBytes(c.Jd.App.AppSecret ?? "")))
-            {
-                sig = Convert.ToBase64String(hmac.ComputeHash(Encoding.UTF8.GetBytes(data.ToString(Formatting.None))));
-            }
+            var sig = Cryp.HMACSHA256(data.ToString(Formatting.None), c.Jd.App.AppSecret ?? "");
             var text = new JObject { ["sig"] = sig, ["data"] = data, ["externalData"] = new JObject { ["zone"] = "CN-0" } }.ToString(Formatting.None);
             c.Reply(new { response = new { data = new { voucher = Convert.ToBase64String(Encoding.UTF8.GetBytes(text)) }, errorCode = 0, errorMsg = "" } });
         }
@@ -642,9 +625,7 @@ namespace PlatformServer
             var codes = new List<string>();
             for (var i = 0; i < count; i++)
             {
-                var code = (range.Prefix ?? "") + range.Next.ToString(CultureInfo.InvariantCulture);
-                range.Next++;
-                range.Quantity--;
+                var code = range.Take();
                 codes.Add(code);
                 c.Jd.Waybills.Add(new JdWaybillRecord
                 {
@@ -653,7 +634,6 @@ namespace PlatformServer
                     ProviderId = range.ProviderId,
                     BranchCode = range.BranchCode,
                     WaybillCode = code,
-                    PlatformOrderNo = (string)content["platformOrderNo"],
                     FromAddress = content["formAddress"] as JObject,
                     ToAddress = to,
                     Time = DateTime.Now
@@ -717,7 +697,7 @@ namespace PlatformServer
             }
             waybill.Cancelled = true;
             var range = Ranges(c).FirstOrDefault(r => r.ProviderCode == waybill.ProviderCode && r.BranchCode == waybill.BranchCode);
-            if (range != null) range.Quantity++;
+            if (range != null) range.GiveBack();
             c.Reply(new { responseInfo = Status(0, "成功") });
         }
 
@@ -772,8 +752,8 @@ namespace PlatformServer
                 c.Reply(new { resultInfo = Status(2, "商家编码与授权商家不符") });
                 return;
             }
-            var start = JdState.ParseTime(c["startTime"]);
-            var end = JdState.ParseTime(c["endTime"]);
+            var start = PlatformData.Time(c["startTime"]);
+            var end = PlatformData.Time(c["endTime"]);
             var providerId = c.Int("providerId", 0);
             var branchCode = c["branchCode"];
             var records = Ranges(c)
@@ -781,7 +761,7 @@ namespace PlatformServer
                 .SelectMany(r => (r.Recharges ?? new List<JObject>()).Select(x => new { r, x }))
                 .Where(p =>
                 {
-                    var time = JdState.ParseTime((string)p.x["time"]);
+                    var time = PlatformData.Time((string)p.x["time"]);
                     return (start == null || time >= start) && (end == null || time <= end);
                 })
                 .Select(p => new
@@ -853,7 +833,7 @@ namespace PlatformServer
                 templateId = t.TemplateId,
                 vendorId = t.VendorId,
                 content = t.Content,
-                modified = t.Time.ToString(JdState.TimeFormat, CultureInfo.InvariantCulture)
+                modified = PlatformData.Text(t.Time)
             }).ToList();
             c.Reply(new { returnType = new { code = "1", message = "成功", datas = new { sDatas = standard, uDatas = own } } });
         }
@@ -865,16 +845,8 @@ namespace PlatformServer
         /// <summary>Every delivery company, with only the fields named in fields (all when none).</summary>
         private static void AllDeliveryCompanies(JdCall c)
         {
-            var fields = (c["fields"] ?? "").Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries).Select(f => f.Trim()).ToList();
-            var companies = c.Jd.DeliveryCompanies.Select(d =>
-            {
-                var copy = (JObject)d.DeepClone();
-                if (fields.Count > 0)
-                {
-                    foreach (var property in copy.Properties().Where(p => !fields.Contains(p.Name)).ToList()) property.Remove();
-                }
-                return copy;
-            }).ToList();
+            var fields = PlatformData.CommaList(c["fields"]);
+            var companies = c.Jd.DeliveryCompanies.Select(d => PlatformData.Pick(d, fields)).ToList();
             c.Reply(new { deliveryAllCompany = companies });
         }
 
@@ -966,21 +938,6 @@ namespace PlatformServer
             return c.Jd.Wares.Where(w => (long?)w["venderId"] == c.Shop.VenderId);
         }
 
-        /// <summary>A copy with only the named top-level fields (all when none); keep is always there.</summary>
-        private static JObject Pick(JObject record, IEnumerable<string> fields, string keep)
-        {
-            var names = fields.Where(f => !string.IsNullOrEmpty(f)).ToList();
-            var copy = (JObject)record.DeepClone();
-            if (names.Count == 0) return copy;
-            foreach (var property in copy.Properties().Where(p => p.Name != keep && !names.Contains(p.Name)).ToList()) property.Remove();
-            return copy;
-        }
-
-        private static IEnumerable<string> CommaList(string text)
-        {
-            return (text ?? "").Split(',').Select(f => f.Trim());
-        }
-
         /// <summary>ware_id and the like (360buy.ware.get's field names) in the wire's camel case.</summary>
         private static string CamelCase(string name)
         {
@@ -1000,9 +957,9 @@ namespace PlatformServer
                 return;
             }
             var fields = old
-                ? CommaList(c["fields"]).Select(CamelCase)
+                ? PlatformData.CommaList(c["fields"]).Select(CamelCase)
                 : (c.Params["field"] as JArray ?? new JArray()).Select(f => (string)f);
-            c.Reply(new JObject { ["ware"] = Pick(ware, fields, "wareId") });
+            c.Reply(new JObject { ["ware"] = PlatformData.Pick(ware, fields, "wareId") });
         }
 
         private static JObject Page(IEnumerable<JObject> data, int page, int size, int total)
@@ -1018,7 +975,7 @@ namespace PlatformServer
                 .Where(w => string.IsNullOrEmpty(c["wareId"]) || (string)w["wareId"] == c["wareId"])
                 .SelectMany(w => (w["skus"] as JArray ?? new JArray()).OfType<JObject>())
                 .Where(s => string.IsNullOrEmpty(skuId) || skuId == "0" || (string)s["skuId"] == skuId)
-                .Select(s => Pick(s, CommaList(c["field"]), "skuId"))
+                .Select(s => PlatformData.Pick(s, PlatformData.CommaList(c["field"]), "skuId"))
                 .ToList();
             c.Reply(new JObject { ["page"] = Page(skus, 1, skus.Count, skus.Count) });
         }
@@ -1034,7 +991,7 @@ namespace PlatformServer
                 return;
             }
             var wares = WaresOf(c).ToList();
-            var data = wares.Skip((page - 1) * size).Take(size).Select(w => Pick(w, CommaList(c["field"]), "wareId"));
+            var data = PlatformData.Page(wares, page, size, 1).Select(w => PlatformData.Pick(w, PlatformData.CommaList(c["field"]), "wareId"));
             c.Reply(new JObject { ["page"] = Page(data, page, size, wares.Count) });
         }
 
@@ -1049,13 +1006,12 @@ namespace PlatformServer
                 return;
             }
             var wares = WaresOf(c).Where(w => ((int?)w["wareStatus"] == 8) == listing).ToList();
-            c.Reply(new JObject { ["wareInfos"] = new JArray(wares.Skip((page - 1) * size).Take(size)), ["total"] = wares.Count });
+            c.Reply(new JObject { ["wareInfos"] = new JArray(PlatformData.Page(wares, page, size, 1)), ["total"] = wares.Count });
         }
 
         private static long ParentId(JdCall c)
         {
-            long id;
-            return long.TryParse(c["parentId"], NumberStyles.Integer, CultureInfo.InvariantCulture, out id) ? id : -1;
+            return PlatformData.Long(c["parentId"], -1);
         }
 
         /// <summary>JD's areas under parentId (the provinces under 0).</summary>

@@ -46,7 +46,6 @@ namespace PlatformServer
             var type = call["RequestType"];
             if (path == "freight/homeIndex.json")
             {
-                state.Visits.Add(request);
                 var member = state.Members.FirstOrDefault(m => (string)m["Mobile"] == (string)request["PhoneNo"]);
                 Reply(call, id, true, "100", "", new JObject { { "Customer", request }, { "Member", member } });
             }

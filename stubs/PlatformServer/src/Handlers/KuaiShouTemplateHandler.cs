@@ -10,8 +10,8 @@ namespace PlatformServer
     /// Stand-in for the vendor's Kuaishou custom-template service (the program's
     /// KuaiShouTemplateServiceUrl setting, "{base}/kuaishou-template"): POST "templates" with
     /// {UserId, TemplateId, XmlData} keeps the template's XML and answers {success, templateUrl,
-    /// error}; GET "{userId}/{templateId}" serves the XML; DELETE "{userId}/{templateId}" removes
-    /// it (404 when there is none).
+    /// error}, the url being "{base}/kuaishou-template/{userId}/{templateId}"; DELETE of that url
+    /// removes it (404 when there is none).
     /// </summary>
     public class KuaiShouTemplateHandler : Handler
     {
@@ -38,23 +38,17 @@ namespace PlatformServer
                 return;
             }
             var key = Key(userId, templateId);
-            string xml;
-            if (!templates.TryGetValue(key, out xml))
+            if (call.Method != "DELETE")
+            {
+                call.Text("method not allowed", 405);
+                return;
+            }
+            if (!templates.Remove(key))
             {
                 call.Text("模板不存在:" + key, 404);
                 return;
             }
-            switch (call.Method)
-            {
-                case "GET":
-                    call.Text(xml);
-                    return;
-                case "DELETE":
-                    templates.Remove(key);
-                    call.Text("", 200);
-                    return;
-            }
-            call.Text("method not allowed", 405);
+            call.Text("", 200);
         }
 
         private static string Key(long userId, int templateId)

@@ -32,7 +32,7 @@ namespace PlatformServer
                 var size = PlatformData.Int(call["page_size"], 20);
                 if (page < 1 || size < 1 || size > 100)
                 {
-                    Fail(call, VendorApiHandler.BadParameter, "page_index须从1起,page_size须在1到100之间");
+                    Vendor.Fail(call, VendorApiHandler.BadParameter, "page_index须从1起,page_size须在1到100之间");
                     return true;
                 }
                 var found = trades
@@ -40,7 +40,7 @@ namespace PlatformServer
                     .Where(t => end == null || PlatformData.Time(t["created"]) <= end)
                     .OrderBy(t => PlatformData.Time(t["created"]))
                     .ToList();
-                Ok(call, new JObject
+                Vendor.OkJson(call, new JObject
                 {
                     { "TradeCount", found.Count },
                     { "TradeList", new JArray(PlatformData.Page(found, page, size, 1).Select(t => new JObject { { "Tid", t["tid"] }, { "App", t["from_type"] } })) }
@@ -50,7 +50,7 @@ namespace PlatformServer
             var trade = trades.FirstOrDefault(t => (string)t["tid"] == call["tid"]);
             if (trade == null)
             {
-                Fail(call, VendorApiHandler.NotFound, "订单不存在:" + call["tid"]);
+                Vendor.Fail(call, VendorApiHandler.NotFound, "订单不存在:" + call["tid"]);
                 return true;
             }
             if (api == "matrix/get_trade")
@@ -58,17 +58,17 @@ namespace PlatformServer
                 var shown = (JObject)trade.DeepClone();
                 shown.Remove("to_node_id");
                 shown.Remove("from_type");
-                Ok(call, shown);
+                Vendor.OkJson(call, shown);
                 return true;
             }
             if ((string)trade["status"] != "TRADE_ACTIVE" || (string)trade["ship_status"] != "0")
             {
-                Fail(call, VendorApiHandler.NotFound, "订单不是待发货状态");
+                Vendor.Fail(call, VendorApiHandler.NotFound, "订单不是待发货状态");
                 return true;
             }
             if (string.IsNullOrWhiteSpace(call["logistics_no"]) || string.IsNullOrWhiteSpace(call["company_name"]))
             {
-                Fail(call, VendorApiHandler.BadParameter, "物流公司和运单号不能为空");
+                Vendor.Fail(call, VendorApiHandler.BadParameter, "物流公司和运单号不能为空");
                 return true;
             }
             trade["ship_status"] = "1";
@@ -77,8 +77,7 @@ namespace PlatformServer
             trade["modified"] = PlatformData.Text(DateTime.Now);
             trade["logistics_company"] = call["company_name"];
             trade["logistics_no"] = call["logistics_no"];
-            Shipped(store, "matrix", call["tid"], call["company_name"], call["logistics_no"]);
-            Ok(call, null);
+            Vendor.OkJson(call, null);
             return true;
         }
     }

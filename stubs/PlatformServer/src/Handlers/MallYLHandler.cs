@@ -101,8 +101,8 @@ namespace PlatformServer
         /// <summary>The trade with only the fields asked for (all of them when none is named).</summary>
         private static JObject Fields(JObject trade, string fields)
         {
-            var names = (fields ?? "").Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries).Select(f => f.Trim()).ToList();
-            var shown = new JObject(trade.Properties().Where(p => p.Name != "client_id" && (names.Count == 0 || names.Contains(p.Name))));
+            var shown = PlatformData.Pick(trade, PlatformData.CommaList(fields));
+            shown.Remove("client_id");
             return shown;
         }
 

@@ -23,8 +23,7 @@ namespace PlatformServer
     {
         /// <summary>Codes of a refused call; a call that succeeds has code 0.</summary>
         public const int BadParameter = 10000, BadToken = 10019, NoAti = 52101, BadPageCode = 52102, NotFound = 20004,
-            BadState = 20005, NoStock = 50003, WaybillNotFound = 50002, WaybillCancelled = 50001, DecryptFailed = 47001,
-            BadAccount = VendorApiHandler.BadToken;
+            BadState = 20005, NoStock = 50003, WaybillNotFound = 50002, WaybillCancelled = 50001, DecryptFailed = 47001;
 
         private readonly Dictionary<string, Action<Call, Store>> _apis;
 
@@ -73,7 +72,7 @@ namespace PlatformServer
             Action<Call, Store> api;
             if (!_apis.TryGetValue(path, out api))
             {
-                call.Json(Envelope(false, 404, "未知接口:" + path, null), 404);
+                Vendor.Fail(call, 404, "未知接口:" + path, 404);
                 return;
             }
             api(call, store);
@@ -81,20 +80,15 @@ namespace PlatformServer
 
         #region 回复与校验
 
-        private static Dictionary<string, object> Envelope(bool result, int code, string msg, string data)
-        {
-            return new Dictionary<string, object> { { "result", result }, { "code", code }, { "msg", msg }, { "data", data } };
-        }
-
         /// <summary>Success; data (when not null) goes out as plain JSON text.</summary>
         private static void Ok(Call call, object data)
         {
-            call.Json(Envelope(true, 0, "", data == null ? null : JsonConvert.SerializeObject(data)));
+            Vendor.Reply(call, true, 0, "", data == null ? null : JsonConvert.SerializeObject(data));
         }
 
         private static void Fail(Call call, int code, string msg)
         {
-            call.Json(Envelope(false, code, msg, null));
+            Vendor.Fail(call, code, msg);
         }
 
         private static string RequestId()
@@ -104,7 +98,7 @@ namespace PlatformServer
 
         private static string Now()
         {
-            return DateTime.Now.ToString(PddState.TimeFormat, CultureInfo.InvariantCulture);
+            return PlatformData.Text(DateTime.Now);
         }
 
         /// <summary>The mall whose access_token the call carries, while its session lasts.</summary>
@@ -169,8 +163,7 @@ namespace PlatformServer
 
         private static int Int(Call call, string name, int fallback)
         {
-            int value;
-            return int.TryParse(call[name], NumberStyles.Integer, CultureInfo.InvariantCulture, out value) ? value : fallback;
+            return PlatformData.Int(call[name], fallback);
         }
 
         /// <summary>Reads page and page size (1 to 100); answers the refusal and gives false when they are out of range.</summary>
@@ -243,7 +236,7 @@ namespace PlatformServer
                 malls.Add(mall.MallId);
             }
             var code = Guid.NewGuid().ToString("N");
-            pdd.PageCodes[code] = new PddPageCode { Code = code, Ati = ati, Malls = malls, Time = DateTime.Now };
+            pdd.PageCodes[code] = new PddPageCode { Ati = ati, Malls = malls };
             Ok(call, new { response = new { success = true, errorCode = 0, errorMessage = "", pageCode = code } });
         }
 
@@ -287,7 +280,7 @@ namespace PlatformServer
                 goods_list_get_response = new
                 {
                     total_count = goods.Count,
-                    goods_list = goods.Skip((page - 1) * size).Take(size).ToList()
+                    goods_list = PlatformData.Page(goods, page, size, 1)
                 }
             });
         }
@@ -312,11 +305,11 @@ namespace PlatformServer
                 ConfirmStatus = (int?)trade["confirm_status"] ?? 0,
                 TradeType = (int?)trade["trade_type"] ?? 0,
                 MallId = shop.MallId,
-                ConfirmTime = PddState.TimeOf(trade["confirm_time"]) ?? DateTime.MinValue,
-                UpdateAt = PddState.TimeOf(trade["updated_at"]) ?? DateTime.MinValue,
+                ConfirmTime = PlatformData.Time(trade["confirm_time"]) ?? DateTime.MinValue,
+                UpdateAt = PlatformData.Time(trade["updated_at"]) ?? DateTime.MinValue,
                 PdpVersion = pdd.Version(trade),
-                PdpCreated = PddState.TimeOf(trade["created_time"]) ?? DateTime.MinValue,
-                PdpModified = PddState.TimeOf(trade["updated_at"]) ?? DateTime.MinValue,
+                PdpCreated = PlatformData.Time(trade["created_time"]) ?? DateTime.MinValue,
+                PdpModified = PlatformData.Time(trade["updated_at"]) ?? DateTime.MinValue,
                 PdpResponse = pdd.Served(shop.MallId, trade).ToString(Formatting.None)
             };
         }
@@ -331,8 +324,8 @@ namespace PlatformServer
             var shop = MallShop(call, pdd);
             int page, size;
             if (shop == null || !Page(call, pdd, shop) || !Paging(call, "page", "page_size", out page, out size)) return;
-            var start = PddState.ParseTime(call["start_time"]);
-            var end = PddState.ParseTime(call["end_time"]);
+            var start = PlatformData.Time(call["start_time"]);
+            var end = PlatformData.Time(call["end_time"]);
             if (start == null || end == null || start > end)
             {
                 Fail(call, BadParameter, "start_time、end_time不正确");
@@ -343,18 +336,18 @@ namespace PlatformServer
             var trades = pdd.Of(pdd.Trades, shop)
                 .Where(t =>
                 {
-                    var modified = PddState.TimeOf(t["updated_at"]);
+                    var modified = PlatformData.Time(t["updated_at"]);
                     return modified >= start && modified <= end
                            && (string.IsNullOrEmpty(status) || status == "5" || (string)t["order_status"] == status)
                            && (string.IsNullOrEmpty(refund) || refund == "5" || (string)t["refund_status"] == refund);
                 })
-                .OrderBy(t => PddState.TimeOf(t["updated_at"]))
+                .OrderBy(t => PlatformData.Time(t["updated_at"]))
                 .ToList();
             Ok(call, new
             {
                 total_count = trades.Count,
                 has_trade = page * size < trades.Count,
-                trades = trades.Skip((page - 1) * size).Take(size).Select(t => CloudTrade(pdd, shop, t)).ToList()
+                trades = PlatformData.Page(trades, page, size, 1).Select(t => CloudTrade(pdd, shop, t)).ToList()
             });
         }
 
@@ -448,11 +441,7 @@ namespace PlatformServer
         /// </summary>
         private static void AddressModify(Call call, Store store)
         {
-            if (store.AccountByToken(call["token"]) == null)
-            {
-                Fail(call, BadAccount, "token无效,请重新登录");
-                return;
-            }
+            if (Vendor.Account(call, store) == null) return;
             var pdd = store.Pdd;
             var shop = TokenShop(call, pdd);
             if (shop == null || !Page(call, pdd, shop)) return;
@@ -530,8 +519,8 @@ namespace PlatformServer
             if (trade == null) return;
             var number = call["virtual_number"] ?? "";
             var isVirtual = number.Length > 0 && pdd.Of(pdd.Trades, shop).Any(t => (string)t["virtual_number"] == number);
-            var bound = PddState.TimeOf(trade["virtual_number_bind_time"]);
-            var expired = PddState.TimeOf(trade["virtual_number_expire_time"]);
+            var bound = PlatformData.Time(trade["virtual_number_bind_time"]);
+            var expired = PlatformData.Time(trade["virtual_number_expire_time"]);
             Ok(call, new
             {
                 open_virtual_number_check_response = new
@@ -697,27 +686,27 @@ namespace PlatformServer
             var shop = TokenShop(call, pdd);
             int page, size;
             if (shop == null || !Page(call, pdd, shop) || !Paging(call, "page_number", "page_size", out page, out size)) return;
-            var start = PddState.ParseTime(call[startName]);
-            var end = PddState.ParseTime(call[endName]);
+            var start = PlatformData.Time(call[startName]);
+            var end = PlatformData.Time(call[endName]);
             if (start == null || end == null || start > end)
             {
                 Fail(call, BadParameter, startName + "、" + endName + "不正确");
                 return;
             }
-            var statuses = (call["fulfillment_status"] ?? "").Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
+            var statuses = PlatformData.CommaList(call["fulfillment_status"]);
             var list = pdd.Of(pdd.Fulfilments, shop)
                 .Where(f =>
                 {
-                    var time = PddState.TimeOf(f[timeField]);
-                    return time >= start && time <= end && (statuses.Length == 0 || statuses.Contains((string)f["fulfillment_status"]));
+                    var time = PlatformData.Time(f[timeField]);
+                    return time >= start && time <= end && (statuses.Count == 0 || statuses.Contains((string)f["fulfillment_status"]));
                 })
-                .OrderBy(f => PddState.TimeOf(f[timeField]))
+                .OrderBy(f => PlatformData.Time(f[timeField]))
                 .ToList();
             Ok(call, new
             {
                 list_response = new
                 {
-                    fulfillment_list = list.Skip((page - 1) * size).Take(size).Select(f => pdd.Served(shop.MallId, f)).ToList(),
+                    fulfillment_list = PlatformData.Page(list, page, size, 1).Select(f => pdd.Served(shop.MallId, f)).ToList(),
                     has_next = page * size < list.Count,
                     total_count = call["use_has_next"] == "true" ? 0 : list.Count
                 }
@@ -883,9 +872,7 @@ namespace PlatformServer
             var modules = new List<object>();
             foreach (var dto in dtos)
             {
-                var number = (range.Prefix ?? "") + range.Next.ToString(CultureInfo.InvariantCulture);
-                range.Next++;
-                range.Quantity--;
+                var number = range.Take();
                 var packageInfo = dto["package_info"] as JObject;
                 var freight = packageInfo != null && packageInfo["total_packages_count"] != null;
                 var recipient = (JObject)(dto["recipient"] as JObject ?? new JObject()).DeepClone();
@@ -903,7 +890,6 @@ namespace PlatformServer
                     WaybillCode = freight ? number + "-1" : number,
                     ParentWaybillCode = freight ? number : null,
                     ObjectId = (string)dto["object_id"],
-                    OrderSns = OrderSns(dto),
                     Sender = sender,
                     Recipient = recipient,
                     Time = DateTime.Now
@@ -974,7 +960,7 @@ namespace PlatformServer
             }
             waybill.Cancelled = true;
             var range = pdd.WaybillRanges.FirstOrDefault(r => r.MallId == shop.MallId && r.WpCode == waybill.WpCode && r.BranchCode == waybill.BranchCode);
-            if (range != null) range.Quantity++;
+            if (range != null) range.GiveBack();
             Ok(call, new { pdd_waybill_cancel_response = new { cancel_result = true } });
         }
 

@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
-using System.Text;
-using ZENRIREN.Utility;
 
 namespace PlatformServer
 {
@@ -48,7 +46,7 @@ namespace PlatformServer
                 Error(call, BadClient, "client_id不存在");
                 return;
             }
-            if (!string.Equals(call["sign"], Sign(call, app.ClientSecret), StringComparison.Ordinal))
+            if (!string.Equals(call["sign"], PlatformData.Sign(call.Form, app.ClientSecret), StringComparison.Ordinal))
             {
                 Error(call, BadSign, "签名错误");
                 return;
@@ -60,17 +58,6 @@ namespace PlatformServer
                 return;
             }
             api(call, pdd);
-        }
-
-        private static string Sign(Call call, string secret)
-        {
-            var text = new StringBuilder(secret);
-            foreach (var key in call.Form.AllKeys.Where(k => k != null && k != "sign" && !string.IsNullOrEmpty(call[k])).OrderBy(k => k, StringComparer.Ordinal))
-            {
-                text.Append(key).Append(call[key]);
-            }
-            text.Append(secret);
-            return Cryp.GetMd5String(text.ToString());
         }
 
         private static void Error(Call call, int code, string msg)

@@ -1,7 +1,5 @@
 using System;
 using System.Linq;
-using System.Security.Cryptography;
-using System.Text;
 using System.Xml;
 using System.Xml.Linq;
 using Newtonsoft.Json.Linq;
@@ -45,7 +43,7 @@ namespace PlatformServer
                 Reply(call, service, Error("4002", "顾客编码不存在"));
                 return;
             }
-            if (VerifyCode(xml, customer.CheckWord) != call["verifyCode"])
+            if (PlatformData.Md5Base64(xml + customer.CheckWord) != call["verifyCode"])
             {
                 Reply(call, service, Error("4001", "校验码错误"));
                 return;
@@ -64,14 +62,6 @@ namespace PlatformServer
                     return;
             }
             Reply(call, service, Error("4004", "不支持的服务:" + service));
-        }
-
-        private static string VerifyCode(string xml, string checkWord)
-        {
-            using (var md5 = MD5.Create())
-            {
-                return Convert.ToBase64String(md5.ComputeHash(Encoding.UTF8.GetBytes(xml + checkWord)));
-            }
         }
 
         private static XElement Error(string code, string message)

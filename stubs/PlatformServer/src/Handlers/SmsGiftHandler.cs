@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.Linq;
 using Newtonsoft.Json.Linq;
 using ZENRIREN.Utility;
@@ -11,8 +10,8 @@ namespace PlatformServer
     /// ApiClientHttp.PostStringFor188): "yunqi/get_short_message" gives the gift recorded for a
     /// mobile (shopex_id 0 when there is none yet), "yunqi/give_short_message" records one for a
     /// ShopEx SMS account that has had its Prism present, once a mobile. A form posted to
-    /// "/vendor-188/yunqi/{api}", answered with {result, code, msg, data}, data as
-    /// ConfusionHelper.Confusion writes it.
+    /// "/vendor-188/yunqi/{api}", answered with the vendor's envelope (Vendor),
+    /// data as ConfusionHelper.Confusion writes it.
     /// </summary>
     public class SmsGiftHandler : Handler
     {
@@ -27,14 +26,14 @@ namespace PlatformServer
             var mobile = call["mobile"];
             if (string.IsNullOrWhiteSpace(mobile))
             {
-                Reply(call, false, VendorApiHandler.BadParameter, "mobile不能为空", null);
+                Vendor.Fail(call, VendorApiHandler.BadParameter, "mobile不能为空");
                 return;
             }
             var gift = sms.Gifts.FirstOrDefault(g => (string)g["mobile"] == mobile);
             switch (path)
             {
                 case "get_short_message":
-                    Reply(call, true, 0, "", gift ?? new JObject
+                    Vendor.OkJson(call, gift ?? new JObject
                     {
                         { "shopex_id", 0 }, { "request_id", "" }, { "mobile", mobile }, { "create", 0 },
                         { "goods_code", call["good_code"] }, { "product_code", call["product_code"] }
@@ -44,12 +43,12 @@ namespace PlatformServer
                     var shopexId = call["shopexId"];
                     if (gift != null)
                     {
-                        Reply(call, false, VendorApiHandler.Exists, "该手机号已领取过赠送短信", null);
+                        Vendor.Fail(call, VendorApiHandler.Exists, "该手机号已领取过赠送短信");
                         return;
                     }
                     if (!sms.Presents.Any(p => (string)p["shopexId"] == shopexId))
                     {
-                        Reply(call, false, VendorApiHandler.NotFound, "该短信账号没有赠送记录:" + shopexId, null);
+                        Vendor.Fail(call, VendorApiHandler.NotFound, "该短信账号没有赠送记录:" + shopexId);
                         return;
                     }
                     sms.Gifts.Add(new JObject
@@ -57,19 +56,10 @@ namespace PlatformServer
                         { "shopex_id", PlatformData.Long(shopexId, 0) }, { "request_id", call["requestId"] }, { "mobile", mobile },
                         { "create", TimeParse.ToTimeStamp(DateTime.Now) }, { "goods_code", call["good_code"] }, { "product_code", call["product_code"] }
                     });
-                    Reply(call, true, 0, "赠送成功", null);
+                    Vendor.Reply(call, true, 0, "赠送成功", null);
                     return;
             }
-            Reply(call, false, 404, "未知接口:yunqi/" + path, null, 404);
-        }
-
-        private static void Reply(Call call, bool result, int code, string msg, JObject data, int status = 200)
-        {
-            call.Json(new Dictionary<string, object>
-            {
-                { "result", result }, { "code", code }, { "msg", msg },
-                { "data", data == null ? null : ConfusionHelper.Confusion(data.ToString(Newtonsoft.Json.Formatting.None)) }
-            }, status);
+            Vendor.Fail(call, 404, "未知接口:yunqi/" + path, 404);
         }
     }
 }

@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
-using System.Security.Cryptography;
-using System.Text;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 
@@ -63,14 +61,13 @@ namespace PlatformServer
                 var app = top.Apps.FirstOrDefault(a => a.AppKey == call["app_key"]);
                 if (app == null) throw new TopError(29, "Invalid App Key");
                 if (string.IsNullOrEmpty(call["sign"])) throw new TopError(24, "Missing Signature");
-                var parameters = call.Form.AllKeys.Where(k => k != null && k != "sign").ToDictionary(k => k, k => call.Form[k]);
-                if (!string.Equals(Sign(parameters, app.AppSecret), call["sign"], StringComparison.OrdinalIgnoreCase))
+                if (!string.Equals(PlatformData.Sign(call.Form, app.AppSecret), call["sign"], StringComparison.OrdinalIgnoreCase))
                 {
                     throw new TopError(25, "Invalid Signature");
                 }
                 if (string.IsNullOrEmpty(call["timestamp"])) throw new TopError(30, "Missing Timestamp");
                 DateTime timestamp;
-                if (!DateTime.TryParseExact(call["timestamp"], TopData.TimeFormat, CultureInfo.InvariantCulture, DateTimeStyles.None, out timestamp)
+                if (!DateTime.TryParseExact(call["timestamp"], PlatformData.TimeFormat, CultureInfo.InvariantCulture, DateTimeStyles.None, out timestamp)
                     || Math.Abs((DateTime.Now - timestamp).TotalMinutes) > 10)
                 {
                     throw new TopError(31, "Invalid Timestamp");
@@ -97,25 +94,6 @@ namespace PlatformServer
                 if (error.SubMsg != null) body["sub_msg"] = error.SubMsg;
                 body["request_id"] = RequestId();
                 call.Json(new JObject { { "error_response", body } });
-            }
-        }
-
-        /// <summary>
-        /// TOP's md5 sign: MD5 (UTF-8) of secret + each non-empty key and value in ordinal key
-        /// order + secret, in hex.
-        /// </summary>
-        public static string Sign(IDictionary<string, string> parameters, string secret)
-        {
-            var text = new StringBuilder(secret);
-            foreach (var parameter in parameters.Where(p => !string.IsNullOrEmpty(p.Key) && !string.IsNullOrEmpty(p.Value))
-                         .OrderBy(p => p.Key, StringComparer.Ordinal))
-            {
-                text.Append(parameter.Key).Append(parameter.Value);
-            }
-            text.Append(secret);
-            using (var md5 = MD5.Create())
-            {
-                return string.Concat(md5.ComputeHash(Encoding.UTF8.GetBytes(text.ToString())).Select(b => b.ToString("X2")));
             }
         }
 
@@ -185,7 +163,7 @@ namespace PlatformServer
             var text = Call[name];
             if (string.IsNullOrWhiteSpace(text)) return null;
             DateTime time;
-            if (!DateTime.TryParseExact(text, TopData.TimeFormat, CultureInfo.InvariantCulture, DateTimeStyles.None, out time)) throw TopError.Invalid(name);
+            if (!DateTime.TryParseExact(text, PlatformData.TimeFormat, CultureInfo.InvariantCulture, DateTimeStyles.None, out time)) throw TopError.Invalid(name);
             return time;
         }
 
@@ -212,29 +190,10 @@ namespace PlatformServer
             return typed;
         }
 
-        /// <summary>The names in the fields parameter; null when it is not given.</summary>
-        public HashSet<string> Fields(bool required)
+        /// <summary>The names in the fields parameter; none when it is not given.</summary>
+        public List<string> Fields(bool required)
         {
-            var text = required ? Required("fields") : Call["fields"];
-            if (string.IsNullOrWhiteSpace(text)) return null;
-            return new HashSet<string>(text.Split(',').Select(f => f.Trim()).Where(f => f.Length > 0));
-        }
-
-        /// <summary>
-        /// A copy of the record with only the fields asked for (all when fields is null) and those
-        /// named always.
-        /// </summary>
-        public static JObject Pick(JObject record, HashSet<string> fields, params string[] always)
-        {
-            var copy = new JObject();
-            foreach (var property in record.Properties())
-            {
-                if (fields == null || fields.Contains(property.Name) || always.Contains(property.Name))
-                {
-                    copy[property.Name] = property.Value.DeepClone();
-                }
-            }
-            return copy;
+            return PlatformData.CommaList(required ? Required("fields") : Call["fields"]);
         }
     }
 

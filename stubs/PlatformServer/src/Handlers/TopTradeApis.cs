@@ -46,10 +46,10 @@ namespace PlatformServer
             Api("taobao.trade.memo.update", true, MemoUpdate);
             Api("taobao.items.onsale.get", true, ItemsOnsaleGet);
             Api("taobao.item.seller.get", true, ItemSellerGet);
-            Api("taobao.areas.get", false, c => new JObject { { "areas", new JArray(c.Top.Areas.Select(a => TopCall.Pick(a, c.Fields(true)))) } });
+            Api("taobao.areas.get", false, c => new JObject { { "areas", new JArray(c.Top.Areas.Select(a => PlatformData.Pick(a, c.Fields(true)))) } });
             Api("taobao.shop.seller.get", true, ShopSellerGet);
-            Api("taobao.shopcats.list.get", false, c => new JObject { { "shop_cats", new JArray(c.Top.ShopCats.Select(s => TopCall.Pick(s, c.Fields(true)))) } });
-            Api("taobao.logistics.address.search", true, c => new JObject { { "addresses", new JArray(TopState.Of(c.Top.Addresses, c.Shop).Select(a => TopCall.Pick(a, null))) } });
+            Api("taobao.shopcats.list.get", false, c => new JObject { { "shop_cats", new JArray(c.Top.ShopCats.Select(s => PlatformData.Pick(s, c.Fields(true)))) } });
+            Api("taobao.logistics.address.search", true, c => new JObject { { "addresses", new JArray(TopState.Of(c.Top.Addresses, c.Shop).Select(a => PlatformData.Pick(a, null))) } });
             Api("taobao.qimen.event.produce", true, QimenEventProduce);
         }
 
@@ -67,9 +67,9 @@ namespace PlatformServer
         /// buyer fields encrypted with the seller's secret, the oaid only when asked for (in
         /// fields, or by withOaid).
         /// </summary>
-        public static JObject TradeOut(TopShop shop, JObject trade, HashSet<string> fields, bool withOaid)
+        public static JObject TradeOut(TopShop shop, JObject trade, List<string> fields, bool withOaid)
         {
-            var copy = TopCall.Pick(trade, fields);
+            var copy = PlatformData.Pick(trade, fields);
             if (withOaid && trade["oaid"] != null) copy["oaid"] = trade["oaid"].DeepClone();
             foreach (var name in ProtectedFields)
             {
@@ -108,8 +108,8 @@ namespace PlatformServer
             var fields = c.Fields(true);
             var pageNo = c.Long("page_no", 1, 1, int.MaxValue);
             var pageSize = c.Long("page_size", 40, 1, 100);
-            var all = trades.OrderByDescending(t => TopData.Time(t[timeField])).ToList();
-            var page = TopData.Page(all, pageNo, pageSize);
+            var all = trades.OrderByDescending(t => PlatformData.Time(t[timeField])).ToList();
+            var page = PlatformData.Page(all, pageNo, pageSize, 1);
             var result = new JObject();
             if (c.Flag("use_has_next"))
             {
@@ -126,13 +126,13 @@ namespace PlatformServer
         private static JObject TradesSoldGet(TopCall c)
         {
             var status = c["status"];
-            var types = string.IsNullOrWhiteSpace(c["type"]) ? null : new HashSet<string>(c["type"].Split(',').Select(t => t.Trim()));
+            var types = string.IsNullOrWhiteSpace(c["type"]) ? null : PlatformData.CommaList(c["type"]);
             var buyer = c["buyer_nick"];
             var start = c.Time("start_created");
             var end = c.Time("end_created");
             var trades = c.Top.TradesOf(c.Shop).Where(t =>
             {
-                var created = TopData.Time(t["created"]);
+                var created = PlatformData.Time(t["created"]);
                 return StatusMatches(t, status)
                        && (types == null || types.Contains((string)t["type"]))
                        && (string.IsNullOrEmpty(buyer) || (string)t["buyer_nick"] == buyer)
@@ -158,7 +158,7 @@ namespace PlatformServer
             var status = c["status"];
             var trades = c.Top.TradesOf(c.Shop).Where(t =>
             {
-                var modified = TopData.Time(t["modified"]);
+                var modified = PlatformData.Time(t["modified"]);
                 return StatusMatches(t, status) && modified >= start && modified <= end;
             });
             return TradePage(c, trades, "modified");
@@ -192,28 +192,28 @@ namespace PlatformServer
                 var timeField = c["time_type"] == "update_time_type" ? "modified" : "created";
                 orders = orders.Where(o =>
                 {
-                    var time = TopData.Time(o[timeField]);
+                    var time = PlatformData.Time(o[timeField]);
                     return time >= start && time <= end;
                 });
             }
             var status = c["status"];
             if (!string.IsNullOrWhiteSpace(status)) orders = orders.Where(o => (string)o["status"] == status);
-            var all = orders.OrderByDescending(o => TopData.Time(o["created"])).ToList();
-            var page = TopData.Page(all, c.Long("page_no", 1, 1, int.MaxValue), c.Long("page_size", 50, 1, 50));
+            var all = orders.OrderByDescending(o => PlatformData.Time(o["created"])).ToList();
+            var page = PlatformData.Page(all, c.Long("page_no", 1, 1, int.MaxValue), c.Long("page_size", 50, 1, 50), 1);
             return new JObject
             {
                 { "total_results", all.Count },
-                { "purchase_orders", new JArray(page.Select(o => TopCall.Pick(o, fields, "fenxiao_id"))) }
+                { "purchase_orders", new JArray(page.Select(o => PlatformData.Pick(o, fields, "fenxiao_id"))) }
             };
         }
 
         private static JObject DealerOrdersQuery(TopCall c)
         {
             var fields = c.Fields(false);
-            var ids = c.Required("dealer_order_ids").Split(',').Select(i => i.Trim()).Where(i => i.Length > 0).ToList();
+            var ids = PlatformData.CommaList(c.Required("dealer_order_ids"));
             if (ids.Count > 50) throw TopError.Invalid("dealer_order_ids", "一次最多查询50个采购单");
             var orders = TopState.Of(c.Top.DealerOrders, c.Shop).Where(o => o["dealer_order_id"] != null && ids.Contains(o["dealer_order_id"].ToString()));
-            return new JObject { { "dealer_orders", new JArray(orders.Select(o => TopCall.Pick(o, fields, "dealer_order_id"))) } };
+            return new JObject { { "dealer_orders", new JArray(orders.Select(o => PlatformData.Pick(o, fields, "dealer_order_id"))) } };
         }
 
         #endregion
@@ -265,7 +265,7 @@ namespace PlatformServer
                 var trade = TradeByOaid(c, query["tid"], (string)query["oaid"]);
                 if (trade == null) continue;
                 var days = (int?)query["secret_no_days"];
-                if (days > 0) trade["secret_no_expire_time"] = TopData.Text(DateTime.Now.AddDays(days.Value));
+                if (days > 0) trade["secret_no_expire_time"] = PlatformData.Text(DateTime.Now.AddDays(days.Value));
                 receivers.Add(new JObject
                 {
                     { "oaid", trade["oaid"] },
@@ -293,9 +293,9 @@ namespace PlatformServer
             if (trade == null) throw TopError.Invalid("extend_request", "oaid与订单不匹配");
             var days = (int?)request["extend_days"] ?? 0;
             if (days <= 0) throw TopError.Invalid("extend_days");
-            var from = TopData.Time(trade["secret_no_expire_time"]);
+            var from = PlatformData.Time(trade["secret_no_expire_time"]);
             var expires = (from > DateTime.Now ? from.Value : DateTime.Now).AddDays(days);
-            trade["secret_no_expire_time"] = TopData.Text(expires);
+            trade["secret_no_expire_time"] = PlatformData.Text(expires);
             return new JObject
             {
                 {
@@ -304,7 +304,7 @@ namespace PlatformServer
                         { "oaid", trade["oaid"] },
                         { "order_id", trade["tid"] },
                         { "scene", request["scene"] },
-                        { "secret_no_expire_time", TopData.Text(expires) }
+                        { "secret_no_expire_time", PlatformData.Text(expires) }
                     }
                 }
             };
@@ -441,13 +441,13 @@ namespace PlatformServer
         }
 
         /// <summary>
-        /// Marks the orders shipped with the courier and number (none for a dummy send), the trade
-        /// shipped when no order is left waiting (else partly shipped), and keeps the shipment.
+        /// Marks the orders shipped with the courier and number (none for a dummy send), and the
+        /// trade shipped when no order is left waiting (else partly shipped).
         /// </summary>
-        private static void Ship(TopCall c, JObject trade, List<JObject> orders, string kind, string companyCode, string outSid)
+        private static void Ship(JObject trade, List<JObject> orders, string companyCode, string outSid)
         {
             if (orders.Count == 0) throw TopError.Service("isv.logistics-service-error:B04", "没有待发货的子订单");
-            var now = TopData.Text(DateTime.Now);
+            var now = PlatformData.Text(DateTime.Now);
             foreach (var order in orders)
             {
                 order["status"] = Sent;
@@ -458,16 +458,6 @@ namespace PlatformServer
             trade["status"] = OrdersOf(trade).Any(o => (string)o["status"] == WaitSend) ? PartSent : Sent;
             trade["consign_time"] = now;
             trade["modified"] = now;
-            c.Top.Shipments.Add(new TopShipment
-            {
-                SellerNick = c.Shop.SellerNick,
-                Tid = (long)trade["tid"],
-                Oids = orders.Select(o => o["oid"].ToString()).ToList(),
-                Kind = kind,
-                CompanyCode = companyCode,
-                OutSid = outSid,
-                Time = DateTime.Now
-            });
         }
 
         /// <summary>
@@ -491,7 +481,7 @@ namespace PlatformServer
                 var status = string.IsNullOrWhiteSpace(c["consign_status"]) ? new JArray() : c.Json<JArray>("consign_status");
                 oids = status.Where(s => (bool?)s["is_part_consign"] == true).Select(s => (string)s["sub_tid"]).ToList();
             }
-            Ship(c, trade, OrdersToShip(trade, oids, "sub_tid"), "offline", (string)package["company_code"], (string)package["out_sid"]);
+            Ship(trade, OrdersToShip(trade, oids, "sub_tid"), (string)package["company_code"], (string)package["out_sid"]);
             return new JObject { { "result", new JObject { { "success", true } } } };
         }
 
@@ -502,14 +492,14 @@ namespace PlatformServer
             var outSid = c["out_sid"];
             CheckPackage(c, trade, "logistics-online-service-error", companyCode, outSid);
             var oids = c.Long("is_split", 0, 0, 1) == 1 && !string.IsNullOrWhiteSpace(c["sub_tid"]) ? c["sub_tid"].Split(',') : null;
-            Ship(c, trade, OrdersToShip(trade, oids, "sub_tid"), "online", companyCode, outSid);
+            Ship(trade, OrdersToShip(trade, oids, "sub_tid"), companyCode, outSid);
             return new JObject { { "shipping", new JObject { { "is_success", true }, { "created", trade["consign_time"] } } } };
         }
 
         private static JObject DummySend(TopCall c)
         {
             var trade = ShippableTrade(c, c.Required("tid"), "logistics-dummy-service-error");
-            Ship(c, trade, OrdersToShip(trade, null, "tid"), "dummy", null, null);
+            Ship(trade, OrdersToShip(trade, null, "tid"), null, null);
             return new JObject { { "shipping", new JObject { { "is_success", true }, { "created", trade["consign_time"] } } } };
         }
 
@@ -529,7 +519,7 @@ namespace PlatformServer
             if (package == null) throw TopError.Missing("consign_pkgs");
             CheckPackage(c, trade, "logistics-resend-error", (string)package["company_code"], (string)package["out_sid"]);
             var orders = new List<JObject>();
-            foreach (var oid in (c["sub_tids"] ?? tid.ToString()).Split(',').Select(o => o.Trim()).Where(o => o.Length > 0))
+            foreach (var oid in PlatformData.CommaList(c["sub_tids"] ?? tid.ToString()))
             {
                 if (oid == tid.ToString())
                 {
@@ -546,17 +536,7 @@ namespace PlatformServer
                 order["logistics_company"] = (string)package["company_code"];
                 order["invoice_no"] = (string)package["out_sid"];
             }
-            trade["modified"] = TopData.Text(DateTime.Now);
-            c.Top.Shipments.Add(new TopShipment
-            {
-                SellerNick = c.Shop.SellerNick,
-                Tid = tid,
-                Oids = orders.Select(o => o["oid"].ToString()).ToList(),
-                Kind = "resend",
-                CompanyCode = (string)package["company_code"],
-                OutSid = (string)package["out_sid"],
-                Time = DateTime.Now
-            });
+            trade["modified"] = PlatformData.Text(DateTime.Now);
             return new JObject { { "result", new JObject { { "success", true } } } };
         }
 
@@ -604,13 +584,13 @@ namespace PlatformServer
             var disputes = TopState.Of(c.Top.Reshippings, c.Shop).Where(d => (long?)d["bizorder_id"] == bizOrderId);
             return new JObject
             {
-                { "result", new JObject { { "success", true }, { "data", new JArray(disputes.Select(d => TopCall.Pick(d, fields, "dispute_id"))) } } }
+                { "result", new JObject { { "success", true }, { "data", new JArray(disputes.Select(d => PlatformData.Pick(d, fields, "dispute_id"))) } } }
             };
         }
 
-        private static JObject DisputeResult(JObject dispute, HashSet<string> fields)
+        private static JObject DisputeResult(JObject dispute, List<string> fields)
         {
-            return new JObject { { "result", new JObject { { "success", true }, { "data", TopCall.Pick(dispute, fields, "dispute_id", "status") } } } };
+            return new JObject { { "result", new JObject { { "success", true }, { "data", PlatformData.Pick(dispute, fields, "dispute_id", "status") } } } };
         }
 
         private static JObject ReshippingAgree(TopCall c)
@@ -618,7 +598,7 @@ namespace PlatformServer
             var dispute = Dispute(c);
             if ((string)dispute["status"] != "WAIT_SELLER_AGREE") throw TopError.Service("isv.dispute-status-error", "补寄单状态不允许同意:" + dispute["status"]);
             dispute["status"] = "WAIT_SELLER_CONSIGN";
-            dispute["modified"] = TopData.Text(DateTime.Now);
+            dispute["modified"] = PlatformData.Text(DateTime.Now);
             return DisputeResult(dispute, c.Fields(false));
         }
 
@@ -632,17 +612,7 @@ namespace PlatformServer
             dispute["seller_logistic_no"] = number;
             dispute["seller_logistic_code"] = code;
             dispute["seller_logistic_name"] = c["logistics_company_name"];
-            dispute["modified"] = TopData.Text(DateTime.Now);
-            c.Top.Shipments.Add(new TopShipment
-            {
-                SellerNick = c.Shop.SellerNick,
-                Tid = (long?)dispute["bizorder_id"] ?? 0,
-                Oids = new List<string>(),
-                Kind = "reshipping",
-                CompanyCode = code,
-                OutSid = number,
-                Time = DateTime.Now
-            });
+            dispute["modified"] = PlatformData.Text(DateTime.Now);
             return DisputeResult(dispute, c.Fields(false));
         }
 
@@ -662,7 +632,7 @@ namespace PlatformServer
             if (memo != null && memo.Length > 1000) throw TopError.Invalid("memo", "备注不能超过1000个字符");
             if (memo != null) trade["seller_memo"] = memo;
             if (flag != null) trade["seller_flag"] = flag.Value;
-            trade["modified"] = TopData.Text(DateTime.Now);
+            trade["modified"] = PlatformData.Text(DateTime.Now);
             return new JObject { { "trade", new JObject { { "tid", trade["tid"] }, { "modified", trade["modified"] } } } };
         }
 
@@ -688,15 +658,15 @@ namespace PlatformServer
                 }
                 Func<JObject, IComparable> key = i => field == "num" || field == "price"
                     ? (IComparable)((decimal?)i[field] ?? 0)
-                    : TopData.Time(i[field]) ?? DateTime.MinValue;
+                    : PlatformData.Time(i[field]) ?? DateTime.MinValue;
                 items = parts.Length > 1 && parts[1] == "asc" ? items.OrderBy(key) : items.OrderByDescending(key);
             }
             var all = items.ToList();
-            var page = TopData.Page(all, c.Long("page_no", 1, 1, int.MaxValue), c.Long("page_size", 40, 1, 200));
+            var page = PlatformData.Page(all, c.Long("page_no", 1, 1, int.MaxValue), c.Long("page_size", 40, 1, 200), 1);
             return new JObject
             {
                 { "total_results", all.Count },
-                { "items", new JArray(page.Select(i => TopCall.Pick(i, fields))) }
+                { "items", new JArray(page.Select(i => PlatformData.Pick(i, fields))) }
             };
         }
 
@@ -705,14 +675,14 @@ namespace PlatformServer
             var numIid = c.Long("num_iid");
             var item = TopState.Of(c.Top.Items, c.Shop).FirstOrDefault(i => (long?)i["num_iid"] == numIid);
             if (item == null) throw TopError.Service("isv.item-not-exist", "商品不存在:" + numIid);
-            return new JObject { { "item", TopCall.Pick(item, c.Fields(true)) } };
+            return new JObject { { "item", PlatformData.Pick(item, c.Fields(true)) } };
         }
 
         private static JObject ShopSellerGet(TopCall c)
         {
             var shop = c.Shop.Shop == null ? new JObject() : (JObject)c.Shop.Shop.DeepClone();
             shop["nick"] = c.Shop.SellerNick;
-            return new JObject { { "shop", TopCall.Pick(shop, c.Fields(true)) } };
+            return new JObject { { "shop", PlatformData.Pick(shop, c.Fields(true)) } };
         }
 
         /// <summary>Keeps the Qimen event the program reports.</summary>

@@ -11,44 +11,31 @@ namespace PlatformServer
     /// <summary>
     /// Stand-in for the vendor's relay of Taobao trades and refunds (the program's VendorApiUrl,
     /// "/vendor/taotrade/*" and "/vendor/taorefund/*", called through ApiClientHttp.PostString;
-    /// one instance per prefix, listed before VendorApiHandler): the relay holds the sellers'
-    /// TOP sessions and knows the program's shop by its session_token (the token of
-    /// top_shops.json). Replies are the vendor's envelope {result, code, msg, data}, data as
-    /// ConfusionHelper.Confusion writes it; a trade goes out as the text of a
+    /// one instance per prefix): the relay holds the sellers' TOP sessions and knows the program's
+    /// shop by its session_token (the token of top_shops.json). Replies are the vendor's envelope,
+    /// data as ConfusionHelper.Confusion writes it; a trade goes out as the text of a
     /// taobao.trade.fullinfo.get reply, the buyer fields encrypted as the gateway does.
     /// </summary>
-    public class TopVendorHandler : Handler
+    public class TopVendorHandler : VendorShopHandler
     {
-        private readonly string _prefix;
-
         public TopVendorHandler(string prefix)
+            : base(prefix)
         {
-            _prefix = prefix;
         }
 
-        public override string Prefix
+        protected override bool Answer(Call call, string api, Store store)
         {
-            get { return _prefix; }
-        }
-
-        public override void Handle(Call call, string path, Store store)
-        {
-            var api = _prefix.Substring("/vendor/".Length) + path;
-            if (store.AccountByToken(call["token"]) == null)
-            {
-                Reply(call, false, VendorApiHandler.BadToken, "token无效,请重新登录", null);
-                return;
-            }
+            if (api != "taotrade/get_full_info" && api != "taotrade/get_batch_full_info" && api != "taorefund/get_refund_trades") return false;
             var shop = store.Top.ShopByToken(call["session_token"]);
             if (shop == null)
             {
-                Reply(call, false, VendorApiHandler.BadToken, "店铺授权无效:session_token", null);
-                return;
+                Vendor.Fail(call, VendorApiHandler.BadToken, "店铺授权无效:session_token");
+                return true;
             }
             if (shop.Expires <= DateTime.Now)
             {
-                Reply(call, false, VendorApiHandler.BadToken, "店铺授权已过期,请重新授权", null);
-                return;
+                Vendor.Fail(call, VendorApiHandler.BadToken, "店铺授权已过期,请重新授权");
+                return true;
             }
             switch (api)
             {
@@ -58,18 +45,11 @@ namespace PlatformServer
                 case "taotrade/get_batch_full_info":
                     BatchFullInfo(call, store, shop);
                     break;
-                case "taorefund/get_refund_trades":
+                default:
                     RefundTrades(call, store, shop);
                     break;
-                default:
-                    call.Json(new JObject { { "result", false }, { "code", 404 }, { "msg", "未知接口:" + api }, { "data", null } }, 404);
-                    break;
             }
-        }
-
-        private static void Reply(Call call, bool result, int code, string msg, string data)
-        {
-            call.Json(new JObject { { "result", result }, { "code", code }, { "msg", msg }, { "data", data } });
+            return true;
         }
 
         /// <summary>
@@ -102,10 +82,10 @@ namespace PlatformServer
             long tid;
             if (!long.TryParse(call["tid"], NumberStyles.Integer, CultureInfo.InvariantCulture, out tid))
             {
-                Reply(call, false, VendorApiHandler.BadParameter, "tid无效", null);
+                Vendor.Fail(call, VendorApiHandler.BadParameter, "tid无效");
                 return;
             }
-            Reply(call, true, 0, "", ConfusionHelper.Confusion(FullInfoText(store, shop, tid)));
+            Vendor.Reply(call, true, 0, "", ConfusionHelper.Confusion(FullInfoText(store, shop, tid)));
         }
 
         /// <summary>
@@ -114,19 +94,19 @@ namespace PlatformServer
         private static void BatchFullInfo(Call call, Store store, TopShop shop)
         {
             var tids = new List<long>();
-            foreach (var text in (call["tids"] ?? "").Split(',').Select(t => t.Trim()).Where(t => t.Length > 0))
+            foreach (var text in PlatformData.CommaList(call["tids"]))
             {
                 long tid;
                 if (!long.TryParse(text, NumberStyles.Integer, CultureInfo.InvariantCulture, out tid))
                 {
-                    Reply(call, false, VendorApiHandler.BadParameter, "tids无效:" + text, null);
+                    Vendor.Fail(call, VendorApiHandler.BadParameter, "tids无效:" + text);
                     return;
                 }
                 tids.Add(tid);
             }
             if (tids.Count == 0 || tids.Count > 50)
             {
-                Reply(call, false, VendorApiHandler.BadParameter, "tids需要1到50个订单号", null);
+                Vendor.Fail(call, VendorApiHandler.BadParameter, "tids需要1到50个订单号");
                 return;
             }
             var found = tids.Where(t => store.Top.Trade(shop, t) != null).Distinct().ToList();
@@ -135,7 +115,7 @@ namespace PlatformServer
                 { "trade_list", found.Select(t => FullInfoText(store, shop, t)).ToList() },
                 { "not_find_tids", string.Join(",", tids.Except(found)) }
             };
-            Reply(call, true, 0, "", ConfusionHelper.Confusion(data));
+            Vendor.Ok(call, data);
         }
 
         /// <summary>
@@ -144,23 +124,23 @@ namespace PlatformServer
         /// </summary>
         private static void RefundTrades(Call call, Store store, TopShop shop)
         {
-            var start = TopData.Time(call["start_modified"]);
-            var end = TopData.Time(call["end_modified"]);
+            var start = PlatformData.Time(call["start_modified"]);
+            var end = PlatformData.Time(call["end_modified"]);
             if (start == null || end == null || end < start)
             {
-                Reply(call, false, VendorApiHandler.BadParameter, "start_modified/end_modified无效", null);
+                Vendor.Fail(call, VendorApiHandler.BadParameter, "start_modified/end_modified无效");
                 return;
             }
             var status = call["status"];
             var refunds = new Dictionary<long, string>();
-            foreach (var refund in TopState.Of(store.Top.Refunds, shop).OrderBy(r => TopData.Time(r["modified"])))
+            foreach (var refund in TopState.Of(store.Top.Refunds, shop).OrderBy(r => PlatformData.Time(r["modified"])))
             {
-                var modified = TopData.Time(refund["modified"]);
+                var modified = PlatformData.Time(refund["modified"]);
                 if (modified < start || modified > end) continue;
                 if (!string.IsNullOrEmpty(status) && (string)refund["status"] != status) continue;
                 refunds[(long)refund["tid"]] = (string)refund["status"];
             }
-            Reply(call, true, 0, "", ConfusionHelper.Confusion(refunds));
+            Vendor.Ok(call, refunds);
         }
     }
 }

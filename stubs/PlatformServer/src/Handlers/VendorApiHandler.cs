@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
 using ZENRIREN.Utility;
 
 namespace PlatformServer
@@ -44,7 +45,7 @@ namespace PlatformServer
                 { "matrix/get_bind_api", BindShop },
                 { "matrix/get_session_info", BoundSession },
                 { "matrix/get_query_bind_url", QueryBindUrl },
-                { "system/get_time", (call, store) => Ok(call, TimeParse.ToTimeStamp(DateTime.Now).ToString(CultureInfo.InvariantCulture)) },
+                { "system/get_time", (call, store) => Vendor.Ok(call, TimeParse.ToTimeStamp(DateTime.Now).ToString(CultureInfo.InvariantCulture)) },
                 { "system/get_public_network_ip", PublicNetworkIp },
                 { "tools/get_short_url", ShortUrl },
                 { "statistic/set_stay_fun", (call, store) => KeepCall(call, store, "fun_id") },
@@ -64,58 +65,16 @@ namespace PlatformServer
 
         public override void Handle(Call call, string path, Store store)
         {
-            if (path.StartsWith("s/", StringComparison.Ordinal))
-            {
-                ResolveShortUrl(call, path.Substring(2), store);
-                return;
-            }
-            if (path == "matrix/bind_list")
-            {
-                BindList(call, store);
-                return;
-            }
             Action<Call, Store> api;
             if (!_apis.TryGetValue(path, out api))
             {
-                call.Json(Envelope(false, 404, "未知接口:" + path, null), 404);
+                Vendor.Fail(call, 404, "未知接口:" + path, 404);
                 return;
             }
             api(call, store);
         }
 
         #region 回复
-
-        private static Dictionary<string, object> Envelope(bool result, int code, string msg, string data)
-        {
-            return new Dictionary<string, object> { { "result", result }, { "code", code }, { "msg", msg }, { "data", data } };
-        }
-
-        /// <summary>
-        /// Success; data (when not null) goes out as ConfusionHelper.Confusion writes it.
-        /// </summary>
-        private static void Ok(Call call, object data)
-        {
-            call.Json(Envelope(true, 0, "", data == null ? null : ConfusionHelper.Confusion(data)));
-        }
-
-        private static void Fail(Call call, int code, string msg)
-        {
-            call.Json(Envelope(false, code, msg, null));
-        }
-
-        /// <summary>
-        /// The account whose token the call carries; answers the refusal and gives null when the
-        /// token is unknown.
-        /// </summary>
-        private static AccountRecord Account(Call call, Store store)
-        {
-            var account = store.AccountByToken(call["token"]);
-            if (account == null)
-            {
-                Fail(call, BadToken, "token无效,请重新登录");
-            }
-            return account;
-        }
 
         private static string Missing(Call call, params string[] names)
         {
@@ -136,12 +95,12 @@ namespace PlatformServer
             var mobile = call["mobile"];
             if (string.IsNullOrWhiteSpace(mobile))
             {
-                Fail(call, BadParameter, "手机号不能为空");
+                Vendor.Fail(call, BadParameter, "手机号不能为空");
                 return;
             }
             if (store.Accounts.Any(a => a.Mobile == mobile))
             {
-                Fail(call, Exists, "该手机号已注册");
+                Vendor.Fail(call, Exists, "该手机号已注册");
                 return;
             }
             var account = new AccountRecord
@@ -155,7 +114,7 @@ namespace PlatformServer
                 TempToken = RandomText("0123456789abcdef", 16)
             };
             store.Accounts.Add(account);
-            Ok(call, account);
+            Vendor.Ok(call, account);
         }
 
         /// <summary>
@@ -164,21 +123,20 @@ namespace PlatformServer
         /// </summary>
         private static void Login(Call call, Store store)
         {
-            long accountId;
-            long.TryParse(call["account_id"], NumberStyles.Integer, CultureInfo.InvariantCulture, out accountId);
+            var accountId = PlatformData.Long(call["account_id"], 0);
             var account = store.Accounts.FirstOrDefault(a => a.AccountId == accountId);
             if (account == null)
             {
-                Fail(call, BadLogin, "账号不存在");
+                Vendor.Fail(call, BadLogin, "账号不存在");
                 return;
             }
             if ((account.Pwd ?? "").ToLowerInvariant() != (call["pwd"] ?? ""))
             {
-                Fail(call, BadLogin, "密码错误");
+                Vendor.Fail(call, BadLogin, "密码错误");
                 return;
             }
             store.Keep(ServerName, "account/login", call);
-            Ok(call, new
+            Vendor.Ok(call, new
             {
                 LogId = store.KeptOf("account/login").Count,
                 account.Token,
@@ -191,7 +149,7 @@ namespace PlatformServer
             var mobile = call["mobile"];
             if (string.IsNullOrWhiteSpace(mobile))
             {
-                Fail(call, BadParameter, "手机号不能为空");
+                Vendor.Fail(call, BadParameter, "手机号不能为空");
                 return;
             }
             var code = Random.Next(100000, 1000000).ToString(CultureInfo.InvariantCulture);
@@ -199,7 +157,7 @@ namespace PlatformServer
             store.ValidCodes[mobile] = sms;
             store.SentSms.Add(sms);
             if (store.Log != null) store.Log.WriteLine("SMS to {0}: {1}", mobile, sms.Content);
-            Ok(call, null);
+            Vendor.Ok(call, null);
         }
 
         /// <summary>
@@ -211,16 +169,16 @@ namespace PlatformServer
             SmsCode sms;
             if (!store.ValidCodes.TryGetValue(mobile, out sms) || sms.Time.AddMinutes(10) < DateTime.Now)
             {
-                Fail(call, BadValidCode, "验证码不存在或已过期");
+                Vendor.Fail(call, BadValidCode, "验证码不存在或已过期");
                 return;
             }
             if (sms.Code != call["valid_code"])
             {
-                Fail(call, BadValidCode, "验证码错误");
+                Vendor.Fail(call, BadValidCode, "验证码错误");
                 return;
             }
             store.ValidCodes.Remove(mobile);
-            Ok(call, null);
+            Vendor.Ok(call, null);
         }
 
         /// <summary>
@@ -229,7 +187,7 @@ namespace PlatformServer
         /// </summary>
         private static void RefuseLicence(Call call, Store store)
         {
-            Fail(call, LicenceRefused, "授权服务拒绝:替身服务器不签发授权");
+            Vendor.Fail(call, LicenceRefused, "授权服务拒绝:替身服务器不签发授权");
         }
 
         #endregion
@@ -242,7 +200,7 @@ namespace PlatformServer
         /// </summary>
         private static void LoginYunQi(Call call, Store store)
         {
-            var account = Account(call, store);
+            var account = Vendor.Account(call, store);
             if (account == null) return;
             string userName, password;
             try
@@ -253,18 +211,18 @@ namespace PlatformServer
             }
             catch (Exception)
             {
-                Fail(call, BadParameter, "账号或密码无法解密");
+                Vendor.Fail(call, BadParameter, "账号或密码无法解密");
                 return;
             }
             var user = store.YunQiUsers.FirstOrDefault(u => u.LoginName == userName);
             if (user == null || user.Password != password)
             {
-                Fail(call, BadLogin, "云起账号或密码错误");
+                Vendor.Fail(call, BadLogin, "云起账号或密码错误");
                 return;
             }
-            user.LastLogin = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture);
+            user.LastLogin = PlatformData.Text(DateTime.Now);
             user.AccessToken = Guid.NewGuid().ToString("N");
-            Ok(call, new Dictionary<string, object>
+            Vendor.Ok(call, new Dictionary<string, object>
             {
                 { "access_token", user.AccessToken },
                 { "expires_in", 86400 },
@@ -295,12 +253,12 @@ namespace PlatformServer
         /// </summary>
         private static void BindShop(Call call, Store store)
         {
-            var account = Account(call, store);
+            var account = Vendor.Account(call, store);
             if (account == null) return;
             var missing = Missing(call, "guid", "user_name", "password");
             if (missing != null)
             {
-                Fail(call, BadParameter, missing + "不能为空");
+                Vendor.Fail(call, BadParameter, missing + "不能为空");
                 return;
             }
             string userName, password;
@@ -312,43 +270,32 @@ namespace PlatformServer
             }
             catch (Exception)
             {
-                Fail(call, BadParameter, "账号或密码无法解密");
+                Vendor.Fail(call, BadParameter, "账号或密码无法解密");
                 return;
             }
             var shop = store.MatrixShops.FirstOrDefault(s => s.UserName == userName && s.Password == password);
             if (shop == null)
             {
-                Fail(call, BadLogin, "店铺账号或密码错误");
+                Vendor.Fail(call, BadLogin, "店铺账号或密码错误");
                 return;
             }
             var session = JsonConvert.DeserializeObject<SellerSessionRecord>(JsonConvert.SerializeObject(shop.Session ?? new SellerSessionRecord()));
             session.Guid = call["guid"];
-            store.Bindings[session.Guid] = new BindingRecord
-            {
-                Guid = session.Guid,
-                AccountId = account.AccountId,
-                Eid = call["eid"],
-                ToEid = call["to_eid"],
-                NodeId = call["node_id"],
-                BindType = call["bind_type"],
-                ShopUrl = call["shop_url"],
-                Time = DateTime.Now,
-                Session = session
-            };
-            Ok(call, null);
+            store.Bindings[session.Guid] = new BindingRecord { AccountId = account.AccountId, Session = session };
+            Vendor.Ok(call, null);
         }
 
         private static void BoundSession(Call call, Store store)
         {
-            var account = Account(call, store);
+            var account = Vendor.Account(call, store);
             if (account == null) return;
             BindingRecord binding;
             if (!store.Bindings.TryGetValue(call["status_code"] ?? "", out binding) || binding.AccountId != account.AccountId)
             {
-                Fail(call, NotFound, "未找到该绑定");
+                Vendor.Fail(call, NotFound, "未找到该绑定");
                 return;
             }
-            Ok(call, binding.Session);
+            Vendor.Ok(call, binding.Session);
         }
 
         /// <summary>
@@ -357,23 +304,10 @@ namespace PlatformServer
         /// </summary>
         private void QueryBindUrl(Call call, Store store)
         {
-            var account = Account(call, store);
+            var account = Vendor.Account(call, store);
             if (account == null) return;
             var url = call.BaseAddress + Prefix + "matrix/bind_list?eid=" + Uri.EscapeDataString(call["eid"] ?? "");
-            call.Json(Envelope(true, 0, "", url));
-        }
-
-        private static void BindList(Call call, Store store)
-        {
-            var eid = call["eid"] ?? "";
-            call.Json(store.Bindings.Values.Where(b => b.Eid == eid).Select(b => new
-            {
-                b.Guid,
-                b.Session.SellerNick,
-                b.BindType,
-                b.ShopUrl,
-                Time = b.Time.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture)
-            }).ToList());
+            Vendor.Reply(call, true, 0, "", url);
         }
 
         #endregion
@@ -382,8 +316,8 @@ namespace PlatformServer
 
         private static void PublicNetworkIp(Call call, Store store)
         {
-            if (Account(call, store) == null) return;
-            Ok(call, call.RemoteAddress);
+            if (Vendor.Account(call, store) == null) return;
+            Vendor.Ok(call, call.RemoteAddress);
         }
 
         /// <summary>
@@ -391,11 +325,11 @@ namespace PlatformServer
         /// </summary>
         private void ShortUrl(Call call, Store store)
         {
-            if (Account(call, store) == null) return;
+            if (Vendor.Account(call, store) == null) return;
             var source = call["source_url"];
             if (string.IsNullOrWhiteSpace(source))
             {
-                Fail(call, BadParameter, "source_url不能为空");
+                Vendor.Fail(call, BadParameter, "source_url不能为空");
                 return;
             }
             var code = store.ShortUrls.Where(u => u.Value == source).Select(u => u.Key).FirstOrDefault();
@@ -407,18 +341,7 @@ namespace PlatformServer
                 } while (store.ShortUrls.ContainsKey(code));
                 store.ShortUrls[code] = source;
             }
-            Ok(call, call.BaseAddress + Prefix + "s/" + code);
-        }
-
-        private static void ResolveShortUrl(Call call, string code, Store store)
-        {
-            string url;
-            if (!store.ShortUrls.TryGetValue(code, out url))
-            {
-                call.Text("短链接不存在", 404);
-                return;
-            }
-            call.Redirect(url);
+            Vendor.Ok(call, call.BaseAddress + Prefix + "s/" + code);
         }
 
         /// <summary>
@@ -427,14 +350,14 @@ namespace PlatformServer
         /// </summary>
         private static void KeepCall(Call call, Store store, string required)
         {
-            if (Account(call, store) == null) return;
+            if (Vendor.Account(call, store) == null) return;
             if (string.IsNullOrWhiteSpace(call[required]))
             {
-                Fail(call, BadParameter, required + "不能为空");
+                Vendor.Fail(call, BadParameter, required + "不能为空");
                 return;
             }
             store.Keep(ServerName, call.Path.Substring("/vendor/".Length), call);
-            Ok(call, null);
+            Vendor.Ok(call, null);
         }
 
         #endregion
@@ -446,17 +369,17 @@ namespace PlatformServer
         /// </summary>
         private static void SystemNotice(Call call, Store store)
         {
-            if (Account(call, store) == null) return;
+            if (Vendor.Account(call, store) == null) return;
             var now = DateTime.Now;
             var notice = store.Notices
                 .Where(n =>
                 {
-                    DateTime expired;
-                    return string.IsNullOrWhiteSpace(n.ExpiredTime) || !DateTime.TryParse(n.ExpiredTime, out expired) || expired > now;
+                    var expired = PlatformData.Time(n.ExpiredTime);
+                    return expired == null || expired > now;
                 })
                 .OrderByDescending(n => n.NoticeId)
                 .FirstOrDefault();
-            Ok(call, notice);
+            Vendor.Ok(call, notice);
         }
 
         /// <summary>
@@ -465,7 +388,7 @@ namespace PlatformServer
         /// </summary>
         private static void SellerNotice(Call call, Store store)
         {
-            var account = Account(call, store);
+            var account = Vendor.Account(call, store);
             if (account == null) return;
             var nick = call["seller_nick"] ?? "";
             var now = DateTime.Now;
@@ -476,25 +399,25 @@ namespace PlatformServer
                 .FirstOrDefault();
             if (notice == null)
             {
-                Fail(call, NotFound, "暂无公告");
+                Vendor.Fail(call, NotFound, "暂无公告");
                 return;
             }
-            Ok(call, notice);
+            Vendor.Ok(call, notice);
         }
 
         private static void ReadSellerNotice(Call call, Store store)
         {
-            var account = Account(call, store);
+            var account = Vendor.Account(call, store);
             if (account == null) return;
             long msgId;
             if (!long.TryParse(call["msg_id"], NumberStyles.Integer, CultureInfo.InvariantCulture, out msgId)
                 || store.SellerNotices.All(n => n.MsgId != msgId))
             {
-                Fail(call, NotFound, "公告不存在");
+                Vendor.Fail(call, NotFound, "公告不存在");
                 return;
             }
             account.ReadNotices.Add(msgId);
-            Ok(call, null);
+            Vendor.Ok(call, null);
         }
 
         /// <summary>
@@ -502,17 +425,63 @@ namespace PlatformServer
         /// </summary>
         private static void Ad(Call call, Store store)
         {
-            if (Account(call, store) == null) return;
+            if (Vendor.Account(call, store) == null) return;
             if (store.Ads.Count == 0)
             {
-                Fail(call, NotFound, "暂无广告");
+                Vendor.Fail(call, NotFound, "暂无广告");
                 return;
             }
             var ad = store.Ads[store.AdTurn % store.Ads.Count];
             store.AdTurn++;
-            Ok(call, ad);
+            Vendor.Ok(call, ad);
         }
 
         #endregion
+    }
+
+    /// <summary>
+    /// The reply envelope of the vendor's servers, {result, code, msg, data}, and the desktop
+    /// account's token that their calls carry.
+    /// </summary>
+    public static class Vendor
+    {
+        public static void Reply(Call call, bool result, int code, string msg, object data, int status = 200)
+        {
+            call.Json(new Dictionary<string, object> { { "result", result }, { "code", code }, { "msg", msg }, { "data", data } }, status);
+        }
+
+        /// <summary>
+        /// Success; data (when not null) goes out as ConfusionHelper.Confusion writes it (the
+        /// callers undo it with UnConfusion).
+        /// </summary>
+        public static void Ok(Call call, object data)
+        {
+            Reply(call, true, 0, "", data == null ? null : ConfusionHelper.Confusion(data));
+        }
+
+        /// <summary>Success with a JSON payload, its text as ConfusionHelper.Confusion writes it.</summary>
+        public static void OkJson(Call call, JToken data)
+        {
+            Reply(call, true, 0, "", data == null ? null : ConfusionHelper.Confusion(data.ToString(Formatting.None)));
+        }
+
+        public static void Fail(Call call, int code, string msg, int status = 200)
+        {
+            Reply(call, false, code, msg, null, status);
+        }
+
+        /// <summary>
+        /// The account whose token the call carries; answers the refusal and gives null when the
+        /// token is unknown.
+        /// </summary>
+        public static AccountRecord Account(Call call, Store store)
+        {
+            var account = store.AccountByToken(call["token"]);
+            if (account == null)
+            {
+                Fail(call, VendorApiHandler.BadToken, "token无效,请重新登录");
+            }
+            return account;
+        }
     }
 }

@@ -10,13 +10,13 @@ namespace PlatformServer
     /// Stand-in for the vendor server's shop authorisation calls (VendorApiUrl through
     /// ApiClientHttp.PostString, Kuaishou's through VendorKuaiShouApiUrl): a form posted to
     /// "/vendor/{platform}/{api}" ("/vendor-ks/kuaishou/{api}") with the account's token, answered
-    /// with the envelope {result, code, msg, data} of VendorApiHandler, data as
-    /// ConfusionHelper.Confusion writes it. One instance per api path (the platforms' other calls
-    /// stay with their own handlers). The authorisation is a plain stand-in: get_login_info /
-    /// get_auth_info start one under a state code and give the address of a page
-    /// ("oauth/authorize?state=...&amp;code=...") that binds it to the shop whose auth_code is given
-    /// (auth_shops.json, Store.Auth); get_session_info takes that state, or an auth_code itself, and
-    /// gives the shop's session. The checks answer from the session's expiry; a lapsed session or
+    /// with the vendor's envelope (Vendor), data as ConfusionHelper.Confusion writes it. One
+    /// instance per api path (Handlers), so the platforms' other calls stay with their own
+    /// handlers. The authorisation is a plain stand-in: get_login_info / get_auth_info start one
+    /// under a state code and give the address of a page ("oauth/authorize?state=...&amp;code=...")
+    /// that binds it to the shop whose auth_code is given (auth_shops.json, Store.Auth; PDD's
+    /// pdd_shops.json); get_session_info takes that state, or an auth_code itself, and gives the
+    /// shop's session. The checks answer from the session's expiry; a lapsed session or
     /// subscription is reported as such.
     /// </summary>
     public class VendorAuthHandler : Handler
@@ -24,38 +24,50 @@ namespace PlatformServer
         /// <summary>Taobao: the session has expired (the client then refreshes it); the refresh has too.</summary>
         public const int SessionExpired = 3114, RefreshExpired = 3116;
 
+        private const string AuthorizePath = "/vendor/oauth/authorize";
+
         private static readonly Dictionary<string, Action<Call, Store, AccountRecord>> Apis = new Dictionary<string, Action<Call, Store, AccountRecord>>
         {
-            { "taoseller/get_login_info", (c, s, a) => Start(c, s, a, "taoseller", c["s_id"] ?? "") },
-            { "taoseller/get_session_info", (c, s, a) => Exchange(c, s, a, "taoseller") },
-            { "taoseller/check_session_expired", TaobaoCheck },
-            { "taoseller/get_access_token_info_v2", TaobaoAccessToken },
-            { "taoseller/resfresh_token", TaobaoRefresh },
-            { "taoseller/get_user_rank_info", TaobaoRank },
-            { "taoseller/is_just_subscribed", TaobaoJustSubscribed },
-            { "youzan/get_auth_info", (c, s, a) => Start(c, s, a, "youzan", null) },
-            { "youzan/get_session_info", (c, s, a) => Exchange(c, s, a, "youzan") },
-            { "youzan/get_access_token_info", (c, s, a) => ByQueryCode(c, s, a, "youzan", shop => Ok(c, Session(s, shop, ""))) },
-            { "youzan/check_session_expired", (c, s, a) => Check(c, s, a, "youzan") },
-            { "dy/get_session_info", (c, s, a) => Exchange(c, s, a, "dy") },
-            { "dy/check_session_expired", (c, s, a) => Check(c, s, a, "dy") },
-            { "kuaishou/get_session_info", (c, s, a) => Exchange(c, s, a, "kuaishou") },
-            { "kuaishou/check_session_expired", (c, s, a) => Check(c, s, a, "kuaishou") },
-            { "jd/get_session_info", (c, s, a) => Exchange(c, s, a, "jd") },
-            { "cainiao/get_auth_info", CainiaoStart },
-            { "cainiao/get_session_info", (c, s, a) => Exchange(c, s, a, "cainiao") },
-            { "ali1688/get_auth_login_info", (c, s, a) => Start(c, s, a, "ali1688", null) },
-            { "ali1688/check_session_expired", (c, s, a) => Check(c, s, a, "ali1688") },
-            { "ali1688c2m/check_session_expired", (c, s, a) => Check(c, s, a, "ali1688c2m") },
-            { "fxw/get_api_url", FxwApiUrl },
-            { "fxw/get_shop_info", FxwShopInfo }
+            { "/vendor/taoseller/get_login_info", (c, s, a) => Start(c, s, a, "taoseller", c["s_id"] ?? "") },
+            { "/vendor/taoseller/get_session_info", (c, s, a) => Exchange(c, s, a, "taoseller", (shop, code) => Session(s, (AuthShop)shop, code)) },
+            { "/vendor/taoseller/check_session_expired", TaobaoCheck },
+            { "/vendor/taoseller/get_access_token_info_v2", TaobaoAccessToken },
+            { "/vendor/taoseller/resfresh_token", TaobaoRefresh },
+            { "/vendor/taoseller/get_user_rank_info", TaobaoRank },
+            { "/vendor/taoseller/is_just_subscribed", TaobaoJustSubscribed },
+            { "/vendor/youzan/get_auth_info", (c, s, a) => Start(c, s, a, "youzan", null) },
+            { "/vendor/youzan/get_session_info", (c, s, a) => Exchange(c, s, a, "youzan", (shop, code) => Session(s, (AuthShop)shop, code)) },
+            { "/vendor/youzan/get_access_token_info", (c, s, a) => ByQueryCode(c, s, a, "youzan", shop => Vendor.Ok(c, Session(s, shop, ""))) },
+            { "/vendor/youzan/check_session_expired", (c, s, a) => Check(c, s, a, "youzan") },
+            { "/vendor/dy/get_session_info", (c, s, a) => Exchange(c, s, a, "dy", (shop, code) => Session(s, (AuthShop)shop, code)) },
+            { "/vendor/dy/check_session_expired", (c, s, a) => Check(c, s, a, "dy") },
+            { "/vendor-ks/kuaishou/get_session_info", (c, s, a) => Exchange(c, s, a, "kuaishou", (shop, code) => Session(s, (AuthShop)shop, code)) },
+            { "/vendor-ks/kuaishou/check_session_expired", (c, s, a) => Check(c, s, a, "kuaishou") },
+            { "/vendor/jd/get_session_info", (c, s, a) => Exchange(c, s, a, "jd", (shop, code) => Session(s, (AuthShop)shop, code)) },
+            { "/vendor/cainiao/get_auth_info", CainiaoStart },
+            { "/vendor/cainiao/get_session_info", (c, s, a) => Exchange(c, s, a, "cainiao", (shop, code) => Session(s, (AuthShop)shop, code)) },
+            { "/vendor/ali1688/get_auth_login_info", (c, s, a) => Start(c, s, a, "ali1688", null) },
+            { "/vendor/ali1688/check_session_expired", (c, s, a) => Check(c, s, a, "ali1688") },
+            { "/vendor/ali1688c2m/check_session_expired", (c, s, a) => Check(c, s, a, "ali1688c2m") },
+            { "/vendor/pdd/get_auth_info_v2", (c, s, a) => Start(c, s, a, "pdd", null) },
+            { "/vendor/pdd/get_session_info_v2", (c, s, a) => Exchange(c, s, a, "pdd", (shop, code) => PddSession((PddShopRecord)shop, code)) },
+            { "/vendor/pdd/get_access_token_info_v3", PddAccessToken },
+            { "/vendor/pdd/refresh_session_info_v2", PddRefresh },
+            { "/vendor/fxw/get_api_url", FxwApiUrl },
+            { "/vendor/fxw/get_shop_info", FxwShopInfo }
         };
 
         private readonly string _prefix;
 
-        public VendorAuthHandler(string prefix)
+        private VendorAuthHandler(string prefix)
         {
             _prefix = prefix;
+        }
+
+        /// <summary>One handler for each api path and one for the authorisation page.</summary>
+        public static IEnumerable<Handler> Handlers()
+        {
+            return Apis.Keys.Concat(new[] { AuthorizePath }).Select(p => new VendorAuthHandler(p));
         }
 
         public override string Prefix
@@ -65,44 +77,17 @@ namespace PlatformServer
 
         public override void Handle(Call call, string path, Store store)
         {
-            // The api is the path after the server's own prefix ("/vendor/", "/vendor-ks/").
-            var api = call.Path.Substring(call.Path.IndexOf('/', 1) + 1);
-            if (api == "oauth/authorize")
+            if (_prefix == AuthorizePath)
             {
                 Authorize(call, store.Auth);
                 return;
             }
-            Action<Call, Store, AccountRecord> answer;
-            if (!Apis.TryGetValue(api, out answer))
-            {
-                Fail(call, 404, "未知接口:" + api, 404);
-                return;
-            }
-            var account = store.AccountByToken(call["token"]);
-            if (account == null)
-            {
-                Fail(call, VendorApiHandler.BadToken, "token无效,请重新登录");
-                return;
-            }
-            answer(call, store, account);
+            var account = Vendor.Account(call, store);
+            if (account == null) return;
+            Apis[_prefix](call, store, account);
         }
 
         #region 回复
-
-        private static void Ok(Call call, object data)
-        {
-            call.Json(new Dictionary<string, object> { { "result", true }, { "code", 0 }, { "msg", "" }, { "data", data == null ? null : ConfusionHelper.Confusion(data) } });
-        }
-
-        private static void Fail(Call call, int code, string msg, int status = 200)
-        {
-            call.Json(new Dictionary<string, object> { { "result", false }, { "code", code }, { "msg", msg }, { "data", null } }, status);
-        }
-
-        private static string Text(DateTime time)
-        {
-            return time.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture);
-        }
 
         /// <summary>The program's SellerSession of a shop; ExpiresIn is the end of the session in Unix seconds.</summary>
         private static SellerSessionRecord Session(Store store, AuthShop shop, string guid)
@@ -126,6 +111,25 @@ namespace PlatformServer
             };
         }
 
+        /// <summary>The SellerSession of a PDD mall; Token is its refresh token.</summary>
+        private static SellerSessionRecord PddSession(PddShopRecord shop, string guid)
+        {
+            return new SellerSessionRecord
+            {
+                Guid = guid,
+                SellerNick = shop.MallName,
+                ShopId = shop.MallId,
+                UserId = shop.MallId,
+                SellerId = shop.SellerId,
+                AccessToken = shop.AccessToken,
+                ExpiresIn = shop.ExpiresAt.ToTimeStamp().ToString(CultureInfo.InvariantCulture),
+                Token = shop.RefreshToken,
+                TokenExpired = shop.ExpiresAt,
+                TokenExpiredLong = shop.ExpiresAt.ToTimeStampMilliseconds(),
+                SubTaobaoUserNick = ""
+            };
+        }
+
         /// <summary>Taobao's AccessTokenInfo; ExpiresIn and R2ExpiresTime are times as text.</summary>
         private static object AccessTokenInfo(Store store, AuthShop shop)
         {
@@ -134,17 +138,23 @@ namespace PlatformServer
             {
                 shop.SessionId,
                 session.AccessToken,
-                R2ExpiresTime = shop.RefreshExpiresAt == null ? "" : Text(shop.RefreshExpiresAt.Value),
-                ExpiresIn = Text(session.ExpiresAt),
+                R2ExpiresTime = shop.RefreshExpiresAt == null ? "" : PlatformData.Text(shop.RefreshExpiresAt.Value),
+                ExpiresIn = PlatformData.Text(session.ExpiresAt),
                 shop.UserId,
                 SellerId = (long)shop.SellerId,
                 SubTaobaoUserNick = shop.SubNick ?? shop.SellerNick ?? session.Nick
             };
         }
 
-        private static bool Mine(AuthShop shop, AccountRecord account)
+        private static bool Mine(IAuthorisable shop, AccountRecord account)
         {
             return shop.AccountId == 0 || shop.AccountId == account.AccountId;
+        }
+
+        /// <summary>The end of a refreshed session: seconds from now, 30 days when unset.</summary>
+        private static DateTime RenewedUntil(long seconds)
+        {
+            return DateTime.Now.AddSeconds(seconds > 0 ? seconds : 30 * 24 * 3600);
         }
 
         #endregion
@@ -156,30 +166,30 @@ namespace PlatformServer
         {
             if (state != null && string.IsNullOrWhiteSpace(state))
             {
-                Fail(call, VendorApiHandler.BadParameter, "状态码不能为空");
+                Vendor.Fail(call, VendorApiHandler.BadParameter, "状态码不能为空");
                 return;
             }
             state = Begin(store, account, platform, state);
-            Ok(call, new { Token = state, LoginUrl = LoginUrl(call, state) });
+            Vendor.Ok(call, new { Token = state, LoginUrl = LoginUrl(call, state) });
         }
 
         /// <summary>Cainiao's LoginInfo: Key is the state get_session_info takes.</summary>
         private static void CainiaoStart(Call call, Store store, AccountRecord account)
         {
             var state = Begin(store, account, "cainiao", null);
-            Ok(call, new { Key = state, LoginUrl = LoginUrl(call, state) });
+            Vendor.Ok(call, new { Key = state, LoginUrl = LoginUrl(call, state) });
         }
 
         private static string Begin(Store store, AccountRecord account, string platform, string state)
         {
             state = state ?? Guid.NewGuid().ToString("N");
-            store.Auth.Starts[state] = new AuthStart { State = state, Platform = platform, AccountId = account.AccountId };
+            store.Auth.Starts[state] = new AuthStart { Platform = platform, AccountId = account.AccountId };
             return state;
         }
 
         private static string LoginUrl(Call call, string state)
         {
-            return call.BaseAddress + "/vendor/oauth/authorize?state=" + Uri.EscapeDataString(state);
+            return call.BaseAddress + AuthorizePath + "?state=" + Uri.EscapeDataString(state);
         }
 
         /// <summary>The authorisation page: binds a started authorisation to the shop of the platform's code.</summary>
@@ -191,7 +201,7 @@ namespace PlatformServer
                 call.Text("授权请求不存在或已使用", 400);
                 return;
             }
-            var shop = auth.Shops.FirstOrDefault(s => s.Platform == start.Platform && !string.IsNullOrEmpty(s.AuthCode) && s.AuthCode == call["code"]);
+            var shop = auth.ByCode(start.Platform, call["code"]);
             if (shop == null)
             {
                 call.Text("授权码不正确", 400);
@@ -205,17 +215,17 @@ namespace PlatformServer
         /// The session of the shop that status_code stands for (a bound authorisation of this
         /// account, used once, or an auth_code); the shop then belongs to the account.
         /// </summary>
-        private static void Exchange(Call call, Store store, AccountRecord account, string platform)
+        private static void Exchange(Call call, Store store, AccountRecord account, string platform, Func<IAuthorisable, string, SellerSessionRecord> session)
         {
             var auth = store.Auth;
             var code = call["status_code"] ?? "";
-            AuthShop shop;
+            IAuthorisable shop;
             AuthStart start;
             if (auth.Starts.TryGetValue(code, out start) && start.Platform == platform)
             {
                 if (start.AccountId != account.AccountId || start.Shop == null)
                 {
-                    Fail(call, VendorApiHandler.NotFound, "授权尚未完成");
+                    Vendor.Fail(call, VendorApiHandler.NotFound, "授权尚未完成");
                     return;
                 }
                 auth.Starts.Remove(code);
@@ -223,20 +233,20 @@ namespace PlatformServer
             }
             else
             {
-                shop = auth.Shops.FirstOrDefault(s => s.Platform == platform && !string.IsNullOrEmpty(s.AuthCode) && s.AuthCode == code);
+                shop = auth.ByCode(platform, code);
                 if (shop == null)
                 {
-                    Fail(call, VendorApiHandler.NotFound, "授权码不存在");
+                    Vendor.Fail(call, VendorApiHandler.NotFound, "授权码不存在");
                     return;
                 }
             }
             if (!Mine(shop, account))
             {
-                Fail(call, VendorApiHandler.BadLogin, "该店铺已授权给其他账号");
+                Vendor.Fail(call, VendorApiHandler.BadLogin, "该店铺已授权给其他账号");
                 return;
             }
             shop.AccountId = account.AccountId;
-            Ok(call, Session(store, shop, code));
+            Vendor.Ok(call, session(shop, code));
         }
 
         #endregion
@@ -244,37 +254,44 @@ namespace PlatformServer
         #region 会话
 
         /// <summary>
+        /// Whether query_code is the lower-case token of "{sellerId},{ident}" under the vendor's
+        /// key; answers the refusal when it is not.
+        /// </summary>
+        private static bool QueryCode(Call call, AuthState auth, int sellerId, string ident)
+        {
+            var key = auth.QueryCodeKey;
+            var expected = string.IsNullOrEmpty(key) ? null : Cryp.CreateToken(sellerId.ToString(CultureInfo.InvariantCulture) + "," + ident, key).ToLowerInvariant();
+            if (expected == null || call["query_code"] != expected)
+            {
+                Vendor.Fail(call, VendorApiHandler.BadParameter, "query_code不正确");
+                return false;
+            }
+            return true;
+        }
+
+        /// <summary>
         /// The account's shop of the platform with this session_id (and, where sent, shop_ident and
-        /// seller_id); query_code must be the lower-case token of "{seller_id},{shop_ident}" under
-        /// the vendor's key.
+        /// seller_id) and a good query_code of "{seller_id},{shop_ident}".
         /// </summary>
         private static void ByQueryCode(Call call, Store store, AccountRecord account, string platform, Action<AuthShop> answer)
         {
             var auth = store.Auth;
-            long sessionId;
-            long.TryParse(call["session_id"], NumberStyles.Integer, CultureInfo.InvariantCulture, out sessionId);
+            var sessionId = PlatformData.Long(call["session_id"], 0);
             var shop = auth.Shops.FirstOrDefault(s => s.Platform == platform && s.SessionId == sessionId && sessionId != 0
                                                       && (call["shop_ident"] == null || call["shop_ident"] == s.ShopIdent)
                                                       && (call["seller_id"] == null || call["seller_id"] == s.SellerId.ToString(CultureInfo.InvariantCulture)));
             if (shop == null || !Mine(shop, account))
             {
-                Fail(call, VendorApiHandler.NotFound, "店铺不存在或未授权给该账号");
+                Vendor.Fail(call, VendorApiHandler.NotFound, "店铺不存在或未授权给该账号");
                 return;
             }
-            var key = auth.QueryCodeKey;
-            var expected = key == null ? null : Cryp.CreateToken(shop.SellerId.ToString(CultureInfo.InvariantCulture) + "," + shop.ShopIdent, key).ToLowerInvariant();
-            if (expected == null || call["query_code"] != expected)
-            {
-                Fail(call, VendorApiHandler.BadParameter, "query_code不正确");
-                return;
-            }
-            answer(shop);
+            if (QueryCode(call, auth, shop.SellerId, shop.ShopIdent)) answer(shop);
         }
 
         /// <summary>Data true while the shop's session is valid, false once it has expired.</summary>
         private static void Check(Call call, Store store, AccountRecord account, string platform)
         {
-            ByQueryCode(call, store, account, platform, shop => Ok(call, !store.Auth.Session(shop).Expired));
+            ByQueryCode(call, store, account, platform, shop => Vendor.Ok(call, !store.Auth.Session(shop).Expired));
         }
 
         /// <summary>The account's Taobao shop of the call's session_token; answers the refusal and gives null when there is none.</summary>
@@ -283,7 +300,7 @@ namespace PlatformServer
             var shop = store.Auth.ByToken("taoseller", call["session_token"]);
             if (shop == null || !Mine(shop, account))
             {
-                Fail(call, VendorApiHandler.NotFound, "店铺授权不存在,请重新授权");
+                Vendor.Fail(call, VendorApiHandler.NotFound, "店铺授权不存在,请重新授权");
                 return null;
             }
             return shop;
@@ -295,10 +312,10 @@ namespace PlatformServer
             if (shop == null) return;
             if (store.Auth.Session(shop).Expired)
             {
-                Fail(call, SessionExpired, "session已过期");
+                Vendor.Fail(call, SessionExpired, "session已过期");
                 return;
             }
-            Ok(call, true);
+            Vendor.Ok(call, true);
         }
 
         private static void TaobaoAccessToken(Call call, Store store, AccountRecord account)
@@ -307,15 +324,15 @@ namespace PlatformServer
             if (shop == null) return;
             if (call["session_id"] != shop.SessionId.ToString(CultureInfo.InvariantCulture))
             {
-                Fail(call, VendorApiHandler.NotFound, "session_id与店铺不符");
+                Vendor.Fail(call, VendorApiHandler.NotFound, "session_id与店铺不符");
                 return;
             }
             if (store.Auth.Session(shop).Expired)
             {
-                Fail(call, SessionExpired, "session已过期");
+                Vendor.Fail(call, SessionExpired, "session已过期");
                 return;
             }
-            Ok(call, AccessTokenInfo(store, shop));
+            Vendor.Ok(call, AccessTokenInfo(store, shop));
         }
 
         /// <summary>A new session for the shop, while it can still be refreshed (refresh_expires_at).</summary>
@@ -325,11 +342,48 @@ namespace PlatformServer
             if (shop == null) return;
             if (shop.RefreshExpiresAt != null && shop.RefreshExpiresAt <= DateTime.Now)
             {
-                Fail(call, RefreshExpired, "授权已过期,请重新授权");
+                Vendor.Fail(call, RefreshExpired, "授权已过期,请重新授权");
                 return;
             }
-            store.Auth.Session(shop).Renew(Guid.NewGuid().ToString("N"), DateTime.Now.AddSeconds(shop.SessionSeconds > 0 ? shop.SessionSeconds : 30 * 24 * 3600));
-            Ok(call, AccessTokenInfo(store, shop));
+            store.Auth.Session(shop).Renew(Guid.NewGuid().ToString("N"), RenewedUntil(shop.SessionSeconds));
+            Vendor.Ok(call, AccessTokenInfo(store, shop));
+        }
+
+        /// <summary>The account's PDD mall with the seller id the call names; answers the refusal and gives null when there is none.</summary>
+        private static PddShopRecord PddShop(Call call, Store store, AccountRecord account, string sellerIdName)
+        {
+            var sellerId = PlatformData.Int(call[sellerIdName], 0);
+            var shop = store.Pdd.Shops.FirstOrDefault(s => s.SellerId == sellerId && sellerId != 0);
+            if (shop == null || !Mine(shop, account))
+            {
+                Vendor.Fail(call, VendorApiHandler.NotFound, "店铺不存在或未授权给该账号");
+                return null;
+            }
+            return shop;
+        }
+
+        /// <summary>The mall's current session; query_code is that of "{sellerId},{mallId}".</summary>
+        private static void PddAccessToken(Call call, Store store, AccountRecord account)
+        {
+            var shop = PddShop(call, store, account, "sellerId");
+            if (shop == null || !QueryCode(call, store.Auth, shop.SellerId, shop.MallId.ToString(CultureInfo.InvariantCulture))) return;
+            Vendor.Ok(call, PddSession(shop, ""));
+        }
+
+        /// <summary>A new session for the account's mall, while its refresh token lasts.</summary>
+        private static void PddRefresh(Call call, Store store, AccountRecord account)
+        {
+            var shop = PddShop(call, store, account, "seller_id");
+            if (shop == null) return;
+            if (shop.RefreshExpiresAt != null && shop.RefreshExpiresAt <= DateTime.Now)
+            {
+                Vendor.Fail(call, VendorApiHandler.BadLogin, "refresh_token已过期,请重新授权");
+                return;
+            }
+            shop.AccessToken = Guid.NewGuid().ToString("N");
+            shop.RefreshToken = Guid.NewGuid().ToString("N");
+            shop.ExpiresAt = RenewedUntil(shop.SessionSeconds);
+            Vendor.Ok(call, null);
         }
 
         #endregion
@@ -341,7 +395,7 @@ namespace PlatformServer
         {
             var shop = TaobaoShop(call, store, account);
             if (shop == null) return;
-            Ok(call, new
+            Vendor.Ok(call, new
             {
                 SellerId = shop.UserId,
                 SellerNick = shop.SellerNick ?? store.Auth.Session(shop).Nick,
@@ -356,7 +410,7 @@ namespace PlatformServer
         {
             var shop = TaobaoShop(call, store, account);
             if (shop == null) return;
-            Ok(call, shop.VersionNow > 0 && shop.SubscribedAt != null && shop.SubscribedAt > DateTime.Now.AddDays(-1));
+            Vendor.Ok(call, shop.VersionNow > 0 && shop.SubscribedAt != null && shop.SubscribedAt > DateTime.Now.AddDays(-1));
         }
 
         #endregion
@@ -374,10 +428,10 @@ namespace PlatformServer
             var shop = FxwShop(store, call["shopex_id"]);
             if (shop == null)
             {
-                Fail(call, VendorApiHandler.NotFound, "分销王店铺不存在");
+                Vendor.Fail(call, VendorApiHandler.NotFound, "分销王店铺不存在");
                 return;
             }
-            Ok(call, (string)shop["api_url"]);
+            Vendor.Ok(call, (string)shop["api_url"]);
         }
 
         /// <summary>FXW's shop info ({result, msg, msg_code, info: {data: {store_name, area, address}}, shopex_time}).</summary>
@@ -386,10 +440,10 @@ namespace PlatformServer
             var shop = FxwShop(store, call["shopex_id"]);
             if (shop == null || (string)shop["api_url"] != call["api_url"])
             {
-                Fail(call, VendorApiHandler.NotFound, "分销王店铺不存在或接口地址不符");
+                Vendor.Fail(call, VendorApiHandler.NotFound, "分销王店铺不存在或接口地址不符");
                 return;
             }
-            Ok(call, new
+            Vendor.Ok(call, new
             {
                 result = "success",
                 msg = "",

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
-using System.Globalization;
 using System.Linq;
-using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using ZENRIREN.Utility;
 
@@ -11,10 +9,10 @@ namespace PlatformServer
     /// <summary>
     /// The vendor server's calls that reach a shop platform for the program (VendorApiUrl,
     /// ApiClientHttp.PostString): a form posted to "/vendor/{platform}/{api}" with the account's
-    /// token, answered with {result, code, msg, data}, data as ConfusionHelper.Confusion writes
-    /// the platform's reply. Each handler is given the prefix of the calls it answers (several
-    /// instances of one class may share a platform), so that the platform's other calls stay
-    /// with their own handlers.
+    /// token, answered with the vendor's envelope (Vendor), data as ConfusionHelper.Confusion
+    /// writes the platform's reply. Each handler is given the prefix of the calls it answers
+    /// (several instances of one class may share a platform), so that the platform's other calls
+    /// stay with their own handlers.
     /// </summary>
     public abstract class VendorShopHandler : Handler
     {
@@ -35,35 +33,18 @@ namespace PlatformServer
 
         public override void Handle(Call call, string path, Store store)
         {
-            if (store.AccountByToken(call["token"]) == null)
-            {
-                Fail(call, VendorApiHandler.BadToken, "token无效,请重新登录");
-                return;
-            }
-            // The api is the path after the server's own prefix ("/vendor/", "/vendor-v2/").
+            if (Vendor.Account(call, store) == null) return;
+            // The api is the path after the server's own prefix ("/vendor/").
             var api = call.Path.Substring(call.Path.IndexOf('/', 1) + 1);
             if (!Answer(call, api, store))
             {
-                Fail(call, 404, "未知接口:" + api, 404);
+                Vendor.Fail(call, 404, "未知接口:" + api, 404);
             }
         }
 
         /// <summary>Answers the call; false when the api is not one of this handler's.</summary>
         protected abstract bool Answer(Call call, string api, Store store);
 
-        protected static void Ok(Call call, JToken data)
-        {
-            call.Json(new Dictionary<string, object>
-            {
-                { "result", true }, { "code", 0 }, { "msg", "" },
-                { "data", data == null ? null : ConfusionHelper.Confusion(data.ToString(Formatting.None)) }
-            });
-        }
-
-        protected static void Fail(Call call, int code, string msg, int status = 200)
-        {
-            call.Json(new Dictionary<string, object> { { "result", false }, { "code", code }, { "msg", msg }, { "data", null } }, status);
-        }
 
         /// <summary>
         /// The shop of the call's access_token; answers the refusal and gives null when the
@@ -74,19 +55,10 @@ namespace PlatformServer
             var shop = shops.FirstOrDefault(s => s.AccessToken == call["access_token"]);
             if (shop == null || shop.ExpiresAt <= DateTime.Now)
             {
-                Fail(call, BadSession, shop == null ? "店铺授权无效,请重新授权" : "店铺授权已过期,请重新授权");
+                Vendor.Fail(call, BadSession, shop == null ? "店铺授权无效,请重新授权" : "店铺授权已过期,请重新授权");
                 return null;
             }
             return shop;
-        }
-
-        protected static void Shipped(Store store, string platform, string orderId, string company, string number)
-        {
-            store.VendorShops.Shipments.Add(new JObject
-            {
-                { "platform", platform }, { "order_id", orderId }, { "company", company }, { "number", number },
-                { "time", PlatformData.Text(DateTime.Now) }
-            });
         }
     }
 
@@ -127,10 +99,10 @@ namespace PlatformServer
             var shop = state.YouzanShops.FirstOrDefault(s => s.SellerId == call["seller_id"] && s.AccessToken == call["access_token"]);
             if (shop == null || shop.ExpiresAt <= DateTime.Now)
             {
-                Ok(call, Payload(false, 4201, shop == null ? "access_token无效" : "access_token已过期", null));
+                Vendor.OkJson(call, Payload(false, 4201, shop == null ? "access_token无效" : "access_token已过期", null));
                 return;
             }
-            Ok(call, api(call, shop, store));
+            Vendor.OkJson(call, api(call, shop, store));
         }
 
         private static JObject Payload(bool success, int code, string message, JToken data)
@@ -202,7 +174,6 @@ namespace PlatformServer
             {
                 { "express_no", call["out_sid"] }, { "express_company", call["company_code"] }
             });
-            Shipped(store, "youzan", call["tid"], call["company_code"], call["out_sid"]);
             return Payload(true, 200, "发货成功", null);
         }
     }

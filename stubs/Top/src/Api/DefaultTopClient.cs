@@ -16,20 +16,13 @@ namespace Top.Api
         private readonly string serverUrl;
         private readonly string appKey;
         private readonly string appSecret;
-        private readonly string format;
         private readonly WebUtils webUtils = new WebUtils();
 
         public DefaultTopClient(string serverUrl, string appKey, string appSecret)
-            : this(serverUrl, appKey, appSecret, "json")
-        {
-        }
-
-        public DefaultTopClient(string serverUrl, string appKey, string appSecret, string format)
         {
             this.serverUrl = serverUrl;
             this.appKey = appKey;
             this.appSecret = appSecret;
-            this.format = format;
         }
 
         public T Execute<T>(ITopRequest<T> request) where T : TopResponse
@@ -55,7 +48,7 @@ namespace Top.Api
             parameters["method"] = request.GetApiName();
             parameters["app_key"] = appKey;
             parameters["timestamp"] = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture);
-            parameters["format"] = format;
+            parameters["format"] = "json";
             parameters["v"] = "2.0";
             parameters["sign_method"] = "md5";
             if (!string.IsNullOrEmpty(session))
