@@ -1,3 +1,4 @@
+// Part of the stand-in for the platforms' servers (stubs/PlatformServer), written from this project's calls; not any platform's code.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -13,7 +14,7 @@ namespace PlatformServer
     /// platforms' servers"): one HttpListener on 127.0.0.1 that hands each call to the handler of
     /// the server whose path prefix it starts with. The handlers work on one Store, seeded from a
     /// data folder; calls are served one at a time, so the store needs no locking of its own.
-    /// Tests start it in-process: new Server().Start(0, dataDir) picks a free port.
+    /// Tests start it in-process on the fixed port that their settings name; a port of 0 picks a free one.
     /// </summary>
     public class Server : IDisposable
     {

@@ -1,3 +1,4 @@
+// Part of the stand-in for the platforms' servers (stubs/PlatformServer), written from this project's calls; not any platform's code.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
