@@ -264,13 +264,6 @@ namespace ZENRIREN.UpdateDB
                IniAccessHelper.WriteString(System.IO.Path.Combine(ZENRIREN.Utility.SystemPathHelper.RootPath, "pp\\settings.ini"), "appSetting", "version", "5.0.190403.0");
                Logger.InfoFormat("==结束更新版本==：5.0.190403.0");
            }
-           if (curVer <= new Version("5.0.190403.0"))
-           {
-               Logger.InfoFormat("==开始更新版本==：5.0.190403.0");
-               Up50190403();
-               IniAccessHelper.WriteString(System.IO.Path.Combine(ZENRIREN.Utility.SystemPathHelper.RootPath, "pp\\settings.ini"), "appSetting", "version", "5.0.190403.0");
-               Logger.InfoFormat("==结束更新版本==：5.0.190403.0");
-           }
            if (curVer <= new Version("5.0.190527.0"))
            {
                Logger.InfoFormat("==开始更新版本==：5.0.190527.0");

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Net;
 using Xunit;
 using ZENRIREN.DoMain.Model;
 using ZENRIREN.DoMain.Model.Customers;
@@ -145,7 +146,10 @@ namespace ZENRIREN.Tests
                 Assert.InRange((TimeService.ServerTime - DateTime.Now).TotalSeconds, -5, 5);
                 Assert.Equal("127.0.0.1", system.GetPublicNetworkIP().Data);
                 var shortUrl = system.GetShortUrl("http://127.0.0.1:1/x?y=1").Data;
-                Assert.Equal("http://127.0.0.1:1/x?y=1", server.Store.ShortUrls[shortUrl.Substring(shortUrl.LastIndexOf('/') + 1)]);
+                var open = (HttpWebRequest)WebRequest.Create(shortUrl);
+                open.AllowAutoRedirect = false;
+                using (var reply = (HttpWebResponse)open.GetResponse())
+                    Assert.Equal("http://127.0.0.1:1/x?y=1", reply.Headers["Location"]);
                 Assert.True(system.StatisticSetStayFun(new StayFun { StayTime = 30, Describe = "打印", SellerId = 1 }).IsSuccess);
                 Assert.Equal("30", server.Store.KeptOf("statistic/set_stay_fun").Single().Parameters["stay_time"]);
             }

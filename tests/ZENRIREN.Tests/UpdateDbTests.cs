@@ -2,19 +2,17 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using System.Runtime.CompilerServices;
 using System.Text.RegularExpressions;
 using MySql.Data.MySqlClient;
 using Xunit;
-using ZENRIREN.UpdateDB;
 using ZENRIREN.Utility;
 
 namespace ZENRIREN.Tests
 {
     /// <summary>
     /// UpdateDB on the MariaDB that .ci/run starts. These tests rebuild ppserver from the base schema and
-    /// leave it up to date. UpdateHelper reads the stored version once per process (ClientVer), so only
-    /// Job touches it in this process; the other starts run the program in a fresh mono process.
+    /// leave it up to date. UpdateHelper reads the stored version once per process (ClientVer), so each
+    /// start runs the program in a fresh mono process.
     /// </summary>
     [Collection("ppserver")]
     public class UpdateDbTests
@@ -30,7 +28,7 @@ namespace ZENRIREN.Tests
             ResetDatabase();
             File.Delete(Settings);
 
-            Start();
+            Assert.DoesNotContain(" ERROR ", RunProgram());
 
             var source = File.ReadAllText(FindUp("008_ZENRIRENUpdateDB/src/UpdateHelper.cs"));
             foreach (Match m in Regex.Matches(source, @"CREATE TABLE (?:IF NOT EXISTS )?`(\w+)`"))
@@ -65,12 +63,6 @@ namespace ZENRIREN.Tests
             File.Delete(Settings);
             RunProgram();
             Assert.Equal(1, Count("TABLES", "tradelabel", null));
-        }
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        static void Start()
-        {
-            UpdateHelper.Start();
         }
 
         internal static void ResetDatabase()

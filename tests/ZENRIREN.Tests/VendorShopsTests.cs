@@ -63,7 +63,7 @@ namespace ZENRIREN.Tests
             ("mall_apps.json", new[] { new { app_key = "standin-mall-key", app_secret = "standin-mall-secret", saas_ids = new[] { "S1" } } }),
             ("mall_orders.json", new[] { "O1", "O2" }.Select((no, i) => new
             {
-                orderInfo = new { saasId = "S1", orderNo = no, orderStatus = "WAIT_DELIVER", updateTime = "2024-05-0" + (i + 1) + " 10:00:00" },
+                orderInfo = new { saasId = "S1", orderNo = no, orderStatus = "WAIT_DELIVERY", updateTime = "2024-05-0" + (i + 1) + " 10:00:00" },
                 addressInfo = new { receiverName = "王五", receiverPhone = "13700000003", receiverAddress = "古墩路3号" }
             }).ToArray()));
 
@@ -192,7 +192,7 @@ namespace ZENRIREN.Tests
         {
             using (Start())
             {
-                var page = _trades.GetYunMallTrades("S1", "2024-05-01 00:00:00", "2024-05-03 00:00:00", 2, 1, "WAIT_DELIVER");
+                var page = _trades.GetYunMallTrades("S1", "2024-05-01 00:00:00", "2024-05-03 00:00:00", 2, 1, "WAIT_DELIVERY");
                 var one = _trades.GetYunMallTrade("S1", "O1");
                 var plain = _trades.GetDecrypt(new List<string> { one.Data.addressInfo.receiverPhone }, "S1");
                 var trade = new Trade
@@ -210,7 +210,7 @@ namespace ZENRIREN.Tests
                 Assert.Equal("13700000003", plain.Data.decryptRet.Values.Single());
                 Assert.True(sent.IsSuccess, sent.Message);
                 Assert.False(again.IsSuccess);
-                Assert.Equal("DELIVERED", _trades.GetYunMallTrade("S1", "O1").Data.orderInfo.orderStatus);
+                Assert.Equal("WAIT_SIGN", _trades.GetYunMallTrade("S1", "O1").Data.orderInfo.orderStatus);
                 Assert.False(otherShop.IsSuccess);
             }
         }

@@ -145,9 +145,7 @@ namespace ZENRIREN.DoMain.Model.Shop
             assembleOrders.Add(assemble);
             request.AssembleOrders_ = assembleOrders;
             var resp = TBApi.TaobaoClient.Execute(request, baseShop.SessionKey, logParams);
-            // The first argument is resp.IsError and the second is ErrMsg. The meaning of the
-            // returned flag follows that order, so callers depend on it as it stands.
-            return CreateResponse(resp.IsError, resp.ErrMsg);
+            return CreateResponse(!resp.IsError, resp.ErrMsg);
         }
         #endregion
 

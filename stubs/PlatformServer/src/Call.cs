@@ -75,6 +75,12 @@ namespace PlatformServer
             Reply(status, "text/plain;charset=utf-8", text);
         }
 
+        public void Redirect(string url)
+        {
+            _context.Response.RedirectLocation = url;
+            Text(url, 302);
+        }
+
         private void Reply(int status, string contentType, string text)
         {
             Status = status;

@@ -11,7 +11,7 @@ namespace PlatformServer
     /// mall_apps.json      [{app_key, app_secret, saas_ids: [..]}]: the YunMall apps whose calls
     ///                     are accepted, and the shops (saasId) each is authorised for.
     /// mall_orders.json    YunMall orders (orderInfo with saasId naming the shop, orderNo,
-    ///                     orderStatus WAIT_DELIVER/DELIVERED..., updateTime; userInfo, goodsInfos,
+    ///                     orderStatus WAIT_DELIVERY/WAIT_SIGN..., updateTime; userInfo, goodsInfos,
     ///                     addressInfo with the receiver in plain, which replies carry encrypted).
     /// matrix_trades.json  ECShop trades as the matrix gives them (tid, status, created ...), each
     ///                     with to_node_id and from_type.

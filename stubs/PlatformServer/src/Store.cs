@@ -211,6 +211,7 @@ namespace PlatformServer
     public class BindingRecord
     {
         public long AccountId { get; set; }
+        public string Eid { get; set; }
         public SellerSessionRecord Session { get; set; }
     }
 

@@ -16,7 +16,7 @@ namespace PlatformServer
     /// The order list pages (PageNum from 1) the shop's orders updated between
     /// OrderUpdateTimeFrom and OrderUpdateTimeTo, of Status; the receiver is encrypted and
     /// /tradeapi/v2/secret/decrypt opens the shop's own ciphers. Delivery ships an order
-    /// WAIT_DELIVER → DELIVERED.
+    /// WAIT_DELIVERY → WAIT_SIGN.
     /// </summary>
     public class MallHandler : Handler
     {
@@ -143,7 +143,7 @@ namespace PlatformServer
         private static void Deliver(Call call, List<JObject> orders, string orderNo, JObject p)
         {
             var order = orders.FirstOrDefault(o => (string)o["orderInfo"]["orderNo"] == orderNo);
-            if (order == null || (string)order["orderInfo"]["orderStatus"] != "WAIT_DELIVER")
+            if (order == null || (string)order["orderInfo"]["orderStatus"] != "WAIT_DELIVERY")
             {
                 Fail(call, "409", order == null ? "订单不存在:" + orderNo : "订单状态不是待发货");
                 return;
@@ -155,8 +155,8 @@ namespace PlatformServer
                 return;
             }
             var now = PlatformData.Text(DateTime.Now);
-            order["orderInfo"]["orderStatus"] = "DELIVERED";
-            order["orderInfo"]["orderStatusName"] = "已发货";
+            order["orderInfo"]["orderStatus"] = "WAIT_SIGN";
+            order["orderInfo"]["orderStatusName"] = "等待签收";
             order["orderInfo"]["orderDeliverySendTime"] = now;
             order["orderInfo"]["updateTime"] = now;
             order["logisticsInfos"] = new JArray(details.Select(d =>

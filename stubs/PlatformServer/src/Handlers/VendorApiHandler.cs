@@ -46,6 +46,7 @@ namespace PlatformServer
                 { "matrix/get_bind_api", BindShop },
                 { "matrix/get_session_info", BoundSession },
                 { "matrix/get_query_bind_url", QueryBindUrl },
+                { "matrix/bind_list", BindList },
                 { "system/get_time", (call, store) => Vendor.Ok(call, TimeParse.ToTimeStamp(DateTime.Now).ToString(CultureInfo.InvariantCulture)) },
                 { "system/get_public_network_ip", PublicNetworkIp },
                 { "tools/get_short_url", ShortUrl },
@@ -67,7 +68,10 @@ namespace PlatformServer
         public override void Handle(Call call, string path, Store store)
         {
             Action<Call, Store> api;
-            if (!_apis.TryGetValue(path, out api))
+            string source;
+            if (path.StartsWith("s/", StringComparison.Ordinal) && store.ShortUrls.TryGetValue(path.Substring(2), out source))
+                api = (c, s) => c.Redirect(source);
+            else if (!_apis.TryGetValue(path, out api))
             {
                 Vendor.Fail(call, 404, "未知接口:" + path, 404);
                 return;
@@ -282,7 +286,7 @@ namespace PlatformServer
             }
             var session = JsonConvert.DeserializeObject<SellerSessionRecord>(JsonConvert.SerializeObject(shop.Session ?? new SellerSessionRecord()));
             session.Guid = call["guid"];
-            store.Bindings[session.Guid] = new BindingRecord { AccountId = account.AccountId, Session = session };
+            store.Bindings[session.Guid] = new BindingRecord { AccountId = account.AccountId, Eid = call["eid"], Session = session };
             Vendor.Ok(call, null);
         }
 
@@ -309,6 +313,15 @@ namespace PlatformServer
             if (account == null) return;
             var url = call.BaseAddress + Prefix + "matrix/bind_list?eid=" + Uri.EscapeDataString(call["eid"] ?? "");
             Vendor.Reply(call, true, 0, "", url);
+        }
+
+        /// <summary>
+        /// The page that QueryBindUrl's address opens: the shops bound under the eid, as JSON.
+        /// </summary>
+        private static void BindList(Call call, Store store)
+        {
+            call.Json(store.Bindings.Values.Where(b => b.Eid == call["eid"])
+                .Select(b => new { guid = b.Session.Guid, seller_nick = b.Session.SellerNick, shop_id = b.Session.ShopId }).ToList());
         }
 
         #endregion
