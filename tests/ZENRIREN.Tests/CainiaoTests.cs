@@ -16,8 +16,8 @@ namespace ZENRIREN.Tests
     /// <summary>
     /// Cainiao (issue 13): cloud-print waybills through the TOP gateway, the LINK TMS and LPC messages, and
     /// GuoGuo door-to-door pickup, through ShopService as the program joins it, against the stand-in server;
-    /// the waybill numbers are saved on trades of ppserver. Pickup results the SDK passes on without members
-    /// are checked in the stand-in's store.
+    /// the waybill numbers are saved on trades of ppserver, the other jobs' results are read as the caller
+    /// gets them.
     /// </summary>
     [Collection("ppserver")]
     public class CainiaoTests
@@ -75,7 +75,7 @@ namespace ZENRIREN.Tests
         // --- waybills through TOP ---
 
         [Fact]
-        public void Waybill_IsSavedOnTheTrade_AndCancelled_AnEmptyStockAndAnUnknownNumberAreRefused()
+        public void Waybill_IsSavedOnTheTrade_CountedInTheSubscriptionAndCancelled_AnEmptyStockAndAnUnknownNumberAreRefused()
         {
             using (Start(stock: 1))
             {
@@ -83,11 +83,15 @@ namespace ZENRIREN.Tests
 
                 var got = GetWaybill(a);
                 var exhausted = GetWaybill(SaveTrade("7102"));
+                var search = Shops.SearchCainiaoWayBill(_shop, "YTO");
                 var cancelled = Shops.CancelCainiaoWayBill(SavedNumber(a), "YTO", _shop);
                 var unknown = Shops.CancelCainiaoWayBill("YT9999", "YTO", _shop);
 
                 Assert.True(got.IsSuccess, got.Message);
                 Assert.Equal("YT1000", SavedNumber(a));
+                Assert.Equal("YTO", search.Data.Single().CpCode);
+                Assert.Equal(new[] { "571001:0:1" }, search.Data[0].BranchAccountCols.Select(b => b.BranchCode + ":" + b.Quantity + ":" + b.AllocatedQuantity));
+                Assert.Equal("仓库1号", search.Data[0].BranchAccountCols[0].ShippAddressCols.Single().Detail);
                 Assert.False(exhausted.IsSuccess);
                 Assert.Contains("电子面单余额不足", exhausted.Message);
                 Assert.True(cancelled.IsSuccess, cancelled.Message);
@@ -122,15 +126,22 @@ namespace ZENRIREN.Tests
         {
             using (Start())
             {
+                var trades = new ObservableCollection<Trade>
+                {
+                    new Trade { TradeId = 7121, ReceiverState = "浙江省", ReceiverCity = "杭州市", ReceiverAddress = "文三路1号" },
+                    new Trade { TradeId = 7122, ReceiverState = "西藏自治区", ReceiverCity = "拉萨市", ReceiverAddress = "北京路1号" }
+                };
                 var templates = Shops.GetStdTemplates();
-                var reachable = Shops.CainiaoReachableBatchjudgeRequest(new ObservableCollection<Trade> { SaveTrade("7121") }, NewTemplate(), _shop);
+                var reachable = Shops.CainiaoReachableBatchjudgeRequest(trades, NewTemplate(), _shop);
                 var template = NewTemplate();
                 template.CpCode = "NOPE";
-                var unknown = Shops.CainiaoReachableBatchjudgeRequest(new ObservableCollection<Trade> { SaveTrade("7122") }, template, _shop);
+                var unknown = Shops.CainiaoReachableBatchjudgeRequest(trades, template, _shop);
 
                 Assert.Equal(new[] { "圆通标准模板" }, templates.Data.Select(t => t.TemplateName));
                 Assert.True(reachable.IsSuccess, reachable.Message);
+                Assert.Equal(new[] { "7121:1", "7122:0" }, reachable.Data.ReachableResultList.Select(r => r.ObjectId + ":" + r.Reachable));
                 Assert.False(unknown.IsSuccess);
+                Assert.Contains("NOPE", unknown.Message);
             }
         }
 
@@ -155,10 +166,15 @@ namespace ZENRIREN.Tests
                 Assert.Equal("YT1000", saved.DlyBillNo);
                 Assert.Equal("杭州市 西湖区", saved.MailnoPosition);
                 Assert.Equal("杭州余杭网点", saved.ShippingBranchName);
-                Assert.Single(search.Data);
+                Assert.Equal("YTO", search.Data.Single().cpCode);
+                Assert.Equal(new[] { "杭州余杭网点:1:1" }, search.Data[0].branchAccountCols.Select(b => b.branchName + ":" + b.quantity + ":" + b.allocatedQuantity));
+                Assert.Equal("余杭区", search.Data[0].branchAccountCols[0].shippAddressCols.Single().district);
                 Assert.True(updated.IsSuccess, updated.Message);
                 Assert.True(packed.IsSuccess, packed.Message);
                 Assert.True(queried.IsSuccess, queried.Message);
+                Assert.Equal("YT1000", queried.Data.mailNo);
+                Assert.True(queried.Data.subscribed);
+                Assert.Equal("张三", queried.Data.receiverName);
                 Assert.True(cancelled.IsSuccess, cancelled.Message);
                 Assert.False(cancelledTwice.IsSuccess);
                 Assert.False(Shops.LpcPackPubQuery("YT0000", "YTO").IsSuccess);
@@ -170,41 +186,53 @@ namespace ZENRIREN.Tests
         static readonly AddressLibrary Sender = new AddressLibrary { Name = "卖家", Mobile = "13900000000", State = "浙江省", City = "杭州市", District = "余杭区", AddressDetail = "仓库1号" };
 
         [Fact]
-        public void Pickup_CalledOrder_CanBeReadBackAndCancelled()
+        public void Pickup_CalledOrder_CanBeReadBackBilledAndCancelled()
         {
-            using (var server = Start())
+            using (Start())
             {
                 var trades = new List<Trade> { new Trade { TradeNo = "7141", Title = "杯子", ReceiverName = "张三", ReceiverMobile = "138", ReceiverState = "浙江省", ReceiverCity = "杭州市", ReceiverAddress = "文三路1号", TradeMemo = "OAID-7141" } };
                 var called = Shops.CainiaoPickupBusinessCallguoguoRequest(trades, _shop, Sender, true, false);
-                var order = server.Store.Cainiao.PickupOrders.Single();
+                var order = called.Data.Single();
                 var status = Shops.CainiaoPickupBusinessOrderstatusGetRequest(order.TdOrderId, _shop);
+                var bills = Shops.CainiaoPickupPaymentorderGetRequest(0, DateTime.Now.AddMinutes(1).ToTimeStampMilliseconds(), new List<string> { order.TdOrderId.ToString() }, 1, 10, _shop);
                 trades[0].WuliuId = order.TdOrderId.ToString();
                 var cancelled = Shops.CainiaoPickupBusinessOrderBatchcancelRequest(trades, _shop, "R1", "不想寄了");
+                var after = Shops.CainiaoPickupBusinessOrderstatusGetRequest(order.TdOrderId, _shop);
 
                 Assert.True(called.IsSuccess, called.Message);
-                Assert.Single(called.Data);
-                Assert.True(status.IsSuccess, status.Message);
-                Assert.True(cancelled.IsSuccess, cancelled.Message);
-                Assert.Equal("CANCELLED", order.Status);
+                Assert.True(order.Success, order.ErrorMsg);
+                Assert.Equal("7141", order.PackageId);
+                Assert.Equal("YT1000", order.MailNo);
+                Assert.Equal("CREATED", status.Data.OrderStatus);
+                Assert.Equal("YT1000", status.Data.MailNo);
+                Assert.Equal(order.TdOrderId.ToString(), bills.Data.PaymentList.Single().GuoguoOrderId);
+                Assert.Equal(800, bills.Data.PaymentList[0].Amount);
+                Assert.Equal(order.TdOrderId, cancelled.Data.Single().TdOrderId);
+                Assert.True(cancelled.Data[0].Success, cancelled.Data[0].ErrorMsg);
+                Assert.Equal("CANCELLED", after.Data.OrderStatus);
+                Assert.Equal("不想寄了", after.Data.CancelReason);
                 Assert.False(Shops.CainiaoPickupBusinessOrderstatusGetRequest(1, _shop).IsSuccess);
             }
         }
 
         [Fact]
-        public void Pickup_ServicesNoticesPricesCouponsReasonsAndPayments()
+        public void Pickup_ServicesNoticesPricesCouponsAndReasons()
         {
             using (Start())
             {
                 var trades = new List<Trade> { new Trade { TradeNo = "7151", ReceiverName = "张三", ReceiverMobile = "138", ReceiverAddress = "文三路1号" } };
 
-                Assert.True(Shops.CainiaoPickupBusinessUsableservicesRequest(_shop).IsSuccess);
-                Assert.True(Shops.CainiaoPickupBusinessNoticeinfoGetRequest(_shop).IsSuccess);
-                Assert.True(Shops.CainiaoPickupBusinessAdvGetRequest(_shop).IsSuccess);
-                Assert.True(Shops.CainiaoPickupBusinessPrecheckRequest(_shop).IsSuccess);
-                Assert.True(Shops.CainiaoPickupBusinessPreorderviewGetRequest(trades, _shop, Sender, 3).IsSuccess);
-                Assert.True(Shops.CainiaoPickupBusinessCouponsGetRequest(_shop, CouponsEnum.未使用, 10, 1).IsSuccess);
-                Assert.Single(Shops.CainiaoPickupBusinessUniversalCancelreasonGetRequest(_shop).Data);
-                Assert.True(Shops.CainiaoPickupPaymentorderGetRequest(0, DateTime.Now.ToTimeStampMilliseconds(), new List<string>(), 1, 10, _shop).IsSuccess);
+                var service = Shops.CainiaoPickupBusinessUsableservicesRequest(_shop).Data.ServiceList.Single();
+                Assert.Equal("YTO:圆通上门取件", service.CpCode + ":" + service.ServiceName);
+                Assert.Equal("春节停运", Shops.CainiaoPickupBusinessNoticeinfoGetRequest(_shop).Data.Title);
+                Assert.Equal("首单立减", Shops.CainiaoPickupBusinessAdvGetRequest(_shop).Data.Content);
+                Assert.True(Shops.CainiaoPickupBusinessPrecheckRequest(_shop).Data.HasContract);
+                var view = Shops.CainiaoPickupBusinessPreorderviewGetRequest(trades, _shop, Sender, 3).Data;
+                Assert.Equal(1200, view.TotalPrice);
+                Assert.Equal("7151", view.PackageViewList.Single().PackageId);
+                var coupons = Shops.CainiaoPickupBusinessCouponsGetRequest(_shop, CouponsEnum.未使用, 10, 1).Data.Data;
+                Assert.Equal("C1:200", coupons.CouponList.Single().CouponId + ":" + coupons.CouponList[0].Amount);
+                Assert.Equal("R1", Shops.CainiaoPickupBusinessUniversalCancelreasonGetRequest(_shop).Data.Single().ReasonCode);
             }
         }
 

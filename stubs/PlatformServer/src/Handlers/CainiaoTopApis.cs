@@ -265,7 +265,7 @@ namespace PlatformServer
         private static JObject PickupEntry(TopCall c, string kind)
         {
             var entry = c.Store.Cainiao.PickupNotices.FirstOrDefault(n => (string)n["kind"] == kind);
-            return entry == null ? null : PlatformData.Pick(entry, null);
+            return entry == null ? null : PlatformData.Pick(entry, new[] { "title", "content", "link" });
         }
 
         private static JObject PickupUsableServices(TopCall c)

@@ -15,6 +15,8 @@ namespace Top.Api.Response
         /// </summary>
         public class CloudPrintBaseResultDomain
         {
+            public bool Success { get; set; }
+
             public List<StandardTemplateResultDomain> Datas { get; set; }
         }
 

@@ -21,10 +21,15 @@ namespace Top.Api.Response
         }
 
         /// <summary>
-        /// The marketing entry; the project passes it on.
+        /// The marketing entry.
         /// </summary>
         public class MarketingSenseEntryInfoDomain
         {
+            public string Title { get; set; }
+
+            public string Content { get; set; }
+
+            public string Link { get; set; }
         }
     }
 }

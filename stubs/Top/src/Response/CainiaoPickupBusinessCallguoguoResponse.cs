@@ -23,10 +23,24 @@ namespace Top.Api.Response
         }
 
         /// <summary>
-        /// The result for one package; the project passes it on.
+        /// The result for one package: its pickup order (TdOrderId, which status and cancel
+        /// take) and, when printing, the courier's waybill number and print data.
         /// </summary>
         public class TdInterResultDomain
         {
+            public string PackageId { get; set; }
+
+            public bool Success { get; set; }
+
+            public long TdOrderId { get; set; }
+
+            public string CpCode { get; set; }
+
+            public string MailNo { get; set; }
+
+            public string PrintData { get; set; }
+
+            public string ErrorMsg { get; set; }
         }
     }
 }

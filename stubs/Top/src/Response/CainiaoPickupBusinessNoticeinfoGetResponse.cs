@@ -21,10 +21,15 @@ namespace Top.Api.Response
         }
 
         /// <summary>
-        /// The notice; the project passes it on.
+        /// The notice.
         /// </summary>
         public class MarketingSenseEntryInfoDomain
         {
+            public string Title { get; set; }
+
+            public string Content { get; set; }
+
+            public string Link { get; set; }
         }
     }
 }

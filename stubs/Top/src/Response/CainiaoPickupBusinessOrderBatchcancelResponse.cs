@@ -23,10 +23,15 @@ namespace Top.Api.Response
         }
 
         /// <summary>
-        /// The result for one pickup order; the project passes it on.
+        /// The result for one pickup order.
         /// </summary>
         public class TdInterResultDomain
         {
+            public long TdOrderId { get; set; }
+
+            public bool Success { get; set; }
+
+            public string ErrorMsg { get; set; }
         }
     }
 }

@@ -21,10 +21,25 @@ namespace Top.Api.Response
         }
 
         /// <summary>
-        /// The pickup order's status; the project passes it on.
+        /// The pickup order's status.
         /// </summary>
         public class OrderStatusSimpleDTOV2Domain
         {
+            public long TdOrderId { get; set; }
+
+            public string OrderStatus { get; set; }
+
+            public string OrderStatusDesc { get; set; }
+
+            public string CpCode { get; set; }
+
+            public string MailNo { get; set; }
+
+            public string GmtCreate { get; set; }
+
+            public string GmtModified { get; set; }
+
+            public string CancelReason { get; set; }
         }
     }
 }

@@ -21,10 +21,13 @@ namespace Top.Api.Response
         }
 
         /// <summary>
-        /// The seller's contract state; the project passes it on.
+        /// The seller's contract state.
         /// </summary>
         public class ContractAndLicenseDomain
         {
+            public bool HasContract { get; set; }
+
+            public bool HasLicense { get; set; }
         }
     }
 }

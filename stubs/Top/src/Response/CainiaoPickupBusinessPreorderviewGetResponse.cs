@@ -1,4 +1,6 @@
 // Stand-in for the Taobao open platform (TOP) SDK, written from this project's calls; not the vendor's code.
+using System.Collections.Generic;
+
 namespace Top.Api.Response
 {
     /// <summary>
@@ -21,10 +23,27 @@ namespace Top.Api.Response
         }
 
         /// <summary>
-        /// The preview; the project passes it on.
+        /// The preview: the total price in fen and each package's.
         /// </summary>
         public class OrderViewDtoDomain
         {
+            public long TotalPrice { get; set; }
+
+            public List<PackageViewDomain> PackageViewList { get; set; }
+        }
+
+        /// <summary>
+        /// One package's weight in grams, price in fen and courier.
+        /// </summary>
+        public class PackageViewDomain
+        {
+            public string PackageId { get; set; }
+
+            public long Weight { get; set; }
+
+            public long Price { get; set; }
+
+            public string CpCode { get; set; }
         }
     }
 }

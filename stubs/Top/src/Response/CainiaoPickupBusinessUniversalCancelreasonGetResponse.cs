@@ -23,10 +23,13 @@ namespace Top.Api.Response
         }
 
         /// <summary>
-        /// One cancel reason; the project passes it on.
+        /// One cancel reason.
         /// </summary>
         public class OrderCancelReasonDomain
         {
+            public string ReasonCode { get; set; }
+
+            public string ReasonDesc { get; set; }
         }
     }
 }

@@ -1,4 +1,6 @@
 // Stand-in for the Taobao open platform (TOP) SDK, written from this project's calls; not the vendor's code.
+using System.Collections.Generic;
+
 namespace Top.Api.Response
 {
     /// <summary>
@@ -21,10 +23,25 @@ namespace Top.Api.Response
         }
 
         /// <summary>
-        /// The usable services; the project passes them on.
+        /// The usable services.
         /// </summary>
         public class ExternalIntegrationServiceDomain
         {
+            public List<ServiceDomain> ServiceList { get; set; }
+        }
+
+        /// <summary>
+        /// One courier's pickup service and its prices in fen (first kg, each further kg).
+        /// </summary>
+        public class ServiceDomain
+        {
+            public string CpCode { get; set; }
+
+            public string ServiceName { get; set; }
+
+            public long FirstWeightPrice { get; set; }
+
+            public long ExtraWeightPrice { get; set; }
         }
     }
 }

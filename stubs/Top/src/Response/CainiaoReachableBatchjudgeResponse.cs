@@ -1,4 +1,6 @@
 // Stand-in for the Taobao open platform (TOP) SDK, written from this project's calls; not the vendor's code.
+using System.Collections.Generic;
+
 namespace Top.Api.Response
 {
     /// <summary>
@@ -21,10 +23,23 @@ namespace Top.Api.Response
         }
 
         /// <summary>
-        /// The reachability of each address; the project passes it on.
+        /// The reachability of each address.
         /// </summary>
         public class ReachableServiceWaybillForTopResponseDtoDomain
         {
+            public List<ReachableResultDomain> ReachableResultList { get; set; }
+        }
+
+        /// <summary>
+        /// Whether the courier reaches one address (Reachable 1) or not (0).
+        /// </summary>
+        public class ReachableResultDomain
+        {
+            public string ObjectId { get; set; }
+
+            public string CpCode { get; set; }
+
+            public long Reachable { get; set; }
         }
 
         /// <summary>
@@ -32,6 +47,8 @@ namespace Top.Api.Response
         /// </summary>
         public class ErrorInfoDomain
         {
+            public string ErrorCode { get; set; }
+
             public string ErrorMessage { get; set; }
         }
     }

@@ -15,6 +15,8 @@ namespace Top.Api.Response
         /// </summary>
         public class WaybillCloudPrintResponseDomain
         {
+            public string ObjectId { get; set; }
+
             public string WaybillCode { get; set; }
 
             public string ParentWaybillCode { get; set; }

@@ -15,6 +15,8 @@ namespace Top.Api.Response
         /// </summary>
         public class WaybillDetailQueryByBizSubCodeResponseDomain
         {
+            public string ObjectId { get; set; }
+
             public WaybillCloudPrintResponseDomain WaybillCloudPrintResponse { get; set; }
         }
 
@@ -23,6 +25,8 @@ namespace Top.Api.Response
         /// </summary>
         public class WaybillCloudPrintResponseDomain
         {
+            public string ObjectId { get; set; }
+
             public string WaybillCode { get; set; }
 
             public string PrintData { get; set; }

@@ -11,10 +11,49 @@ namespace Top.Api.Response
         public List<WaybillApplySubscriptionInfoDomain> WaybillApplySubscriptionCols { get; set; }
 
         /// <summary>
-        /// One waybill subscription; the project passes it on.
+        /// The seller's subscription at one courier: its branch accounts.
         /// </summary>
         public class WaybillApplySubscriptionInfoDomain
         {
+            public string CpCode { get; set; }
+
+            public long CpType { get; set; }
+
+            public List<WaybillBranchAccountDomain> BranchAccountCols { get; set; }
+        }
+
+        /// <summary>
+        /// A waybill account at one branch: its stock and counts, and its shipping addresses.
+        /// </summary>
+        public class WaybillBranchAccountDomain
+        {
+            public string BranchCode { get; set; }
+
+            public string BranchName { get; set; }
+
+            public long Quantity { get; set; }
+
+            public long AllocatedQuantity { get; set; }
+
+            public long CancelQuantity { get; set; }
+
+            public long PrintQuantity { get; set; }
+
+            public List<AddressDtoDomain> ShippAddressCols { get; set; }
+        }
+
+        /// <summary>
+        /// A shipping address of a branch account.
+        /// </summary>
+        public class AddressDtoDomain
+        {
+            public string Province { get; set; }
+
+            public string City { get; set; }
+
+            public string District { get; set; }
+
+            public string Detail { get; set; }
         }
     }
 }

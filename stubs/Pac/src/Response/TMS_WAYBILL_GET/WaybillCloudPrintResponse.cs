@@ -6,6 +6,8 @@ namespace Pac.Api.Dataobject.Response.TMS_WAYBILL_GET
     /// </summary>
     public class WaybillCloudPrintResponse
     {
+        public string objectId { get; set; }
+
         public string waybillCode { get; set; }
 
         public string printData { get; set; }
