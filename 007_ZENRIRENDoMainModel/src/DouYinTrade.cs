@@ -10,4 +10,13 @@ public class DouYinTrade : ZENRIREN.DoMain.Model.douyin.ShopOrderDetail
 /// </summary>
 public class Mall_Info_Get_Response
 {
+    public long mall_id { get; set; }
+
+    public string mall_name { get; set; }
+
+    public string mall_desc { get; set; }
+
+    public string logo { get; set; }
+
+    public int merchant_type { get; set; }
 }

@@ -22,6 +22,7 @@ namespace ZENRIREN.Tests
     {
         const long ShopId = 1001;
         const string Token = "dy-at-1001";
+        const long SkuId = 1786543210987654321, RoomId = 7301234567890123456;
         readonly int _localShop = Db.NewShopId();
 
         readonly TradeService _trades;
@@ -43,8 +44,8 @@ namespace ZENRIREN.Tests
             post_addr = new { province = new { id = "31", name = "上海市" }, city = new { id = "310100", name = "上海市" }, detail },
             sku_order_list = new[]
             {
-                new { order_id = id + "01", product_id = 3001, product_name = "保温杯", item_num = 1, order_amount = 5000 },
-                new { order_id = id + "02", product_id = 3002, product_name = "杯套", item_num = 1, order_amount = 4900 }
+                new { order_id = id + "01", product_id = 3001, product_name = "保温杯", sku_id = SkuId, room_id = RoomId, item_num = 1, order_amount = 5000 },
+                new { order_id = id + "02", product_id = 3002, product_name = "杯套", sku_id = SkuId + 1, room_id = 0L, item_num = 1, order_amount = 4900 }
             }
         };
 
@@ -80,7 +81,11 @@ namespace ZENRIREN.Tests
                 new { shop_id = ShopId, order_id = "690101", pid = "6901", aftersale_id = 7101, status = "PENDING_MERCHANT_USER", apply_time = "2023-11-15 10:00:00",
                       refund_status = 1, reason_desc = "不想要了", aftersale_items = new[] { new { product_id = 3001, num = 1, refund_amount = 5000 } } }
             }),
-            ("douyin_address_notices.json", new[] { new { pid = "6901", shopId = "1001" }, new { pid = "6902", shopId = "1001" } }),
+            ("douyin_address_notices.json", new object[]
+            {
+                new { pid = "6901", shopId = "1001", post_receiver = "张三", post_tel = "13812345678", post_addr = new { province = new { id = "31", name = "上海市" }, detail = "世纪大道200号" } },
+                new { pid = "6902", shopId = "1001" }
+            }),
             ("douyin_refund_tags.json", new[] { new { pid = "6901", shopId = "1001", tag = 1, aftersaleId = 7101 }, new { pid = "6902", shopId = "1001", tag = 2, aftersaleId = 7102 } }));
 
         DouYinTrade Detail(string id) => _trades.GetDouyinOrderDetail(Token, id).Data.shop_order_detail;
@@ -100,6 +105,7 @@ namespace ZENRIREN.Tests
                 Assert.True(first.IsSuccess, first.Message);
                 Assert.Equal(2, first.Data.total);
                 Assert.Equal("6901", first.Data.shop_order_list.Single().order_id);
+                Assert.Equal(RoomId, first.Data.shop_order_list.Single().sku_order_list.First().room_id);
                 Assert.Equal("6902", second.Data.shop_order_list.Single().order_id);
                 Assert.Equal("138****5678", detail.post_tel);
                 Assert.Equal("13812345678", plain.Data.Single().decrypt_text);
@@ -139,6 +145,9 @@ namespace ZENRIREN.Tests
                 Assert.Equal(5000, process.Data.refund_total_amount);
                 Assert.Equal(7101, process.Data.process_info.aftersale_id);
                 Assert.Equal(2, notices.Data.Count);
+                Assert.Equal("6901", notices.Data[0].pid);
+                Assert.Equal("1001", notices.Data[0].shopId);
+                Assert.Equal("世纪大道200号", notices.Data[0].post_addr.detail);
                 Assert.True(saved.IsSuccess, saved.Message);
                 Assert.Single(left.Data);
                 Assert.Equal("6902", tagged.Data.Single().pid);
@@ -218,6 +227,7 @@ namespace ZENRIREN.Tests
                 Assert.Equal(4, first.order_status);
                 Assert.Equal("SF2", first.logistics_info.Single().tracking_no);
                 Assert.Equal("shunfeng", first.logistics_info.Single().company);
+                Assert.Equal(SkuId, first.logistics_info.Single().product_info.First().sku_id);
                 Assert.Equal(new[] { "ZT3", "ZT4" }, Detail("6902").logistics_info.Select(l => l.tracking_no));
                 Assert.Equal("加急", Detail("6903").seller_words);
                 Assert.Equal(5, Detail("6903").seller_remark_stars);

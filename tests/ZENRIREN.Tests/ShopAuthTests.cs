@@ -311,7 +311,7 @@ namespace ZENRIREN.Tests
                 var url = _shops.GetFxwApiUrl("fx-1");
                 var fxw = _shops.GetFxwShopInfo("http://fx.example/api", "fx-1");
 
-                Assert.True(_shops.PddMallInfoGet(49, "pdd-token").IsSuccess);
+                Assert.Equal("拼店", _shops.PddMallInfoGet(49, "pdd-token").Data.mall_name);
                 Assert.False(_shops.PddMallInfoGet(49, "no-such-token").IsSuccess);
                 Assert.Equal("快店", _shops.GetKuaiShouShopInfo("ks-token").Data.ShopName);
                 Assert.True(_shops.DouyinAddressList("dy-token", "701", 10, 0).IsSuccess);

@@ -47,7 +47,12 @@ namespace ZENRIREN.Tests
             ("youzan_shops.json", new object[] { new { seller_id = "61", access_token = "yz-1", expires_at = DateTime.Now.AddDays(1) }, new { seller_id = "62", access_token = "yz-old", expires_at = DateTime.Now.AddDays(-1) } }),
             ("youzan_trades.json", new[] { "E1", "E2", "E3" }.Select((tid, i) => new
             {
-                seller_id = "61", full_order_info = new { order_info = new { tid, status = "WAIT_SELLER_SEND_GOODS", created = "2024-05-01 0" + (i + 1) + ":00:00" }, orders = new[] { new { oid = tid + "1", title = "杯子", num = 1 } } }
+                seller_id = "61", full_order_info = new
+                {
+                    order_info = new { tid, status = "WAIT_SELLER_SEND_GOODS", created = "2024-05-01 0" + (i + 1) + ":00:00", pay_time = "2024-05-01 0" + (i + 1) + ":05:00" },
+                    address_info = new { receiver_name = "赵六", receiver_tel = "13600000004", delivery_province = "浙江省", delivery_city = "杭州市", delivery_district = "西湖区", delivery_address = "文三路" + i + "号" },
+                    orders = new[] { new { oid = tid + "1", title = "杯子", num = 1 } }
+                }
             }).ToArray()),
             ("ali1688_shops.json", new[] { new { seller_id = "ali-1", access_token = "ali-t", expires_at = DateTime.Now.AddDays(1) } }),
             ("ali1688_orders.json", new[] { Ali("1001", "waitsellersend", "20240501100000000+0800", "oaid-1"), Ali("1002", "waitbuyerreceive", "20240502100000000+0800") }),
@@ -85,6 +90,10 @@ namespace ZENRIREN.Tests
                 Assert.True(sent.IsSuccess, sent.Message);
                 Assert.False(twice.IsSuccess);
                 Assert.Equal("WAIT_BUYER_CONFIRM_GOODS", one.Data.order_info.status);
+                Assert.Equal("E1", one.Data.order_info.tid);
+                Assert.Equal("2024-05-01 01:05:00", one.Data.order_info.pay_time);
+                Assert.False(string.IsNullOrEmpty(one.Data.order_info.consign_time));
+                Assert.Equal("文三路0号", one.Data.address_info.delivery_address);
                 Assert.False(expired.IsSuccess);
                 Assert.Contains("过期", expired.Message);
             }
@@ -117,10 +126,14 @@ namespace ZENRIREN.Tests
                 Assert.Equal(1001, waiting.Data.result.Single().baseInfo.id);
                 Assert.StartsWith("#", one.Data.result.encryptOutOrderInfo.encryptReceiverMobile);
                 Assert.True(decrypted.IsSuccess, decrypted.Message);
+                Assert.Equal("张三", decrypted.Data.receiverName);
+                Assert.Equal("13812345678", decrypted.Data.receiverMobile);
+                Assert.Equal("文三路1号", decrypted.Data.receiverAddress);
                 Assert.False(wrongCaid.IsSuccess);
                 Assert.True(memo.IsSuccess, memo.Message);
                 Assert.Equal("送礼", _trades.GetA1688Trade(shop, "1001").Data.result.baseInfo.sellerMemo);
                 Assert.True(sent.IsSuccess, sent.Message);
+                Assert.Equal("waitbuyerreceive", sent.Data.result.Single(r => r.orderId == "1001").status);
                 Assert.False(again.IsSuccess);
                 Assert.Equal("waitbuyerreceive", _trades.GetA1688Trade(shop, "1001").Data.result.baseInfo.status);
                 Assert.True(ebill.IsSuccess, ebill.Message);

@@ -8,6 +8,12 @@ namespace ZENRIREN.DoMain.Model.Models
         public bool success { get; set; }
 
         public string errorMessage { get; set; }
+
+        public string receiverName { get; set; }
+
+        public string receiverMobile { get; set; }
+
+        public string receiverAddress { get; set; }
     }
 
     /// <summary>

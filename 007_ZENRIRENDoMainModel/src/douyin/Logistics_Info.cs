@@ -14,16 +14,12 @@ namespace ZENRIREN.DoMain.Model.douyin
         public string company_name { get; set; }
         public List<Product_Info> product_info { get; set; }
     }
-    /// <summary>
-    /// sku_id is int here, so a value above int range fails to bind even though Sku_Order_List
-    /// reads it as long.
-    /// </summary>
     public class Product_Info
     {
         public string product_name { get; set; }
         public int price { get; set; }
         public string outer_sku_id { get; set; }
-        public int sku_id { get; set; }
+        public long sku_id { get; set; }
         /// <summary>
         /// Spec pairs for this line, in the same name/value shape as Spec.
         /// </summary>

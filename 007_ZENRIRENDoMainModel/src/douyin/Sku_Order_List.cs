@@ -94,15 +94,12 @@ namespace ZENRIREN.DoMain.Model.douyin
         public int promotion_talent_amount { get; set; }
         public int reduce_stock_type { get; set; }
         public string reduce_stock_type_desc { get; set; }
-        public int room_id { get; set; }
+        public long room_id { get; set; }
         public int second_cid { get; set; }
         public int send_pay { get; set; }
         public string send_pay_desc { get; set; }
         public long ship_time { get; set; }
         public int shop_cost_amount { get; set; }
-        /// <summary>
-        /// sku_id and product_id are long here, unlike Product_Info.sku_id, which is int.
-        /// </summary>
         public long sku_id { get; set; }
         public Sku_Order_Tag_Ui[] sku_order_tag_ui { get; set; }
         public string source_platform { get; set; }

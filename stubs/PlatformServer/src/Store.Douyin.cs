@@ -25,7 +25,8 @@ namespace PlatformServer
     /// douyin_aftersales.json trade.refundListSearch's aftersale_list items, each with shop_id
     ///                        and status (PENDING_MERCHANT_USER and so on).
     /// douyin_address_notices.json / douyin_refund_notices.json / douyin_refund_tags.json: the
-    ///                        relay's notices [{pid, shopId, ...}] (tags also carry tag).
+    ///                        relay's notices [{pid, shopId, ...}] (tags also carry tag, address
+    ///                        notices the receiver as changed: post_receiver, post_tel, post_addr).
     /// </summary>
     public partial class Store
     {

@@ -11,7 +11,8 @@ namespace PlatformServer
     /// ali1688c2m/*, fxw/*, logistics/*). Seeded from the data folder, each file a JSON array:
     /// youzan_shops.json        [{seller_id, access_token, expires_at}]
     /// youzan_trades.json       [{seller_id, full_order_info}]: full_order_info as Youzan gives it
-    ///                          (order_info.tid, .status, .created ...).
+    ///                          (order_info.tid, .status, .created, .pay_time ...;
+    ///                          address_info.receiver_name ...).
     /// ali1688_shops.json       [{seller_id, access_token, expires_at}] (1688 一件代发)
     /// ali1688_orders.json      orders as 1688 gives them (baseInfo.id, .sellerID, .status,
     ///                          .createTime ...); encryptOutOrderInfo holds oaid and the receiver
