@@ -267,9 +267,9 @@ namespace ZENRIREN.Tests
             {
                 var shop = new BaseShop { ShopType = ShopType.TB, SessionKey = "tb-sess", SubTaobaoUserNick = "淘店" };
 
-                Assert.True(_shops.GetTaoBaoShopInfo(shop).IsSuccess);
-                Assert.Equal(2, _shops.GetTaoBaoShopCat(shop).Data.Count);
-                Assert.Single(_shops.GetTaoBaoAddress(shop).Data);
+                Assert.Equal("淘店", _shops.GetTaoBaoShopInfo(shop).Data.Nick);
+                Assert.Equal(new[] { "杯子", "盘子" }, _shops.GetTaoBaoShopCat(shop).Data.Select(c => c.Name));
+                Assert.Equal(new[] { "仓库", "浙江省", "文一西路1号" }, _shops.GetTaoBaoAddress(shop).Data.Select(a => new[] { a.ContactName, a.Province, a.Addr }).Single());
                 shop.SessionKey = "no-such-session";
                 Assert.False(_shops.GetTaoBaoAddress(shop).IsSuccess);
             }

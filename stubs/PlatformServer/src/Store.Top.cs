@@ -31,8 +31,8 @@ namespace PlatformServer
     ///                          them encrypted the way SecurityClientV2 decrypts.
     /// top_refunds.json         [{seller_nick, refund_id, tid, oid, status, modified}].
     /// top_fenxiao_orders.json  purchase orders (fenxiao_id, status, created, modified, buyer_nick,
-    ///                          receiver {name, mobile_phone, phone, address}, ...), each with
-    ///                          seller_nick.
+    ///                          receiver {name, mobile_phone, phone, state, city, district,
+    ///                          address}, ...), each with seller_nick.
     /// top_dealer_orders.json   dealer orders (dealer_order_id, order_status, receiver {...}, ...),
     ///                          each with seller_nick.
     /// top_items.json           items (num_iid, title, approve_status onsale|instock, outer_id,

@@ -2,9 +2,26 @@
 namespace Top.Api.Domain
 {
     /// <summary>
-    /// A seller address (taobao.logistics.address.search). The project passes it on without reading its fields.
+    /// A seller address (taobao.logistics.address.search); country is the district.
     /// </summary>
     public class AddressResult
     {
+        public long ContactId { get; set; }
+
+        public string ContactName { get; set; }
+
+        public string Province { get; set; }
+
+        public string City { get; set; }
+
+        public string Country { get; set; }
+
+        public string Addr { get; set; }
+
+        public string ZipCode { get; set; }
+
+        public string Phone { get; set; }
+
+        public string MobilePhone { get; set; }
     }
 }

@@ -6,6 +6,10 @@ namespace Top.Api.Domain
     /// </summary>
     public class DealerOrder
     {
+        public long DealerOrderId { get; set; }
+
+        public string OrderStatus { get; set; }
+
         public Receiver Receiver { get; set; }
     }
 }

@@ -2,7 +2,7 @@
 namespace Top.Api.Domain
 {
     /// <summary>
-    /// The receiver of a dealer order.
+    /// The receiver of a dealer order; address is the street part.
     /// </summary>
     public class Receiver
     {
@@ -11,6 +11,12 @@ namespace Top.Api.Domain
         public string MobilePhone { get; set; }
 
         public string Phone { get; set; }
+
+        public string State { get; set; }
+
+        public string City { get; set; }
+
+        public string District { get; set; }
 
         public string Address { get; set; }
 

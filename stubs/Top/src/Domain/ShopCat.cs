@@ -2,9 +2,16 @@
 namespace Top.Api.Domain
 {
     /// <summary>
-    /// A shop category (taobao.shopcats.list.get). The project passes it on without reading its fields.
+    /// A shop category (taobao.shopcats.list.get).
     /// </summary>
     public class ShopCat
     {
+        public long Cid { get; set; }
+
+        public long ParentCid { get; set; }
+
+        public string Name { get; set; }
+
+        public bool IsParent { get; set; }
     }
 }

@@ -17,10 +17,13 @@ namespace Top.Api.Request
         }
 
         /// <summary>
-        /// One trade to check; the project passes its callers' list on.
+        /// One trade to check: its tid and the oaid of its receiver.
         /// </summary>
         public class OrderMergeDomain
         {
+            public string Oaid { get; set; }
+
+            public string Tid { get; set; }
         }
     }
 }

@@ -8,6 +8,8 @@ namespace Top.Api.Response
     /// </summary>
     public class FenxiaoOrdersGetResponse : TopResponse
     {
+        public long TotalResults { get; set; }
+
         public List<TopDpOrderDoDomain> PurchaseOrders { get; set; }
 
         /// <summary>
@@ -15,6 +17,14 @@ namespace Top.Api.Response
         /// </summary>
         public class TopDpOrderDoDomain
         {
+            public long FenxiaoId { get; set; }
+
+            public string Status { get; set; }
+
+            public string Created { get; set; }
+
+            public string Modified { get; set; }
+
             public string BuyerNick { get; set; }
 
             public ReceiverDomain Receiver { get; set; }
@@ -30,6 +40,12 @@ namespace Top.Api.Response
             public string MobilePhone { get; set; }
 
             public string Phone { get; set; }
+
+            public string State { get; set; }
+
+            public string City { get; set; }
+
+            public string District { get; set; }
 
             public string Address { get; set; }
         }

@@ -1,4 +1,6 @@
 // Stand-in for the Taobao open platform (TOP) SDK, written from this project's calls; not the vendor's code.
+using Top.Api.Domain;
+
 namespace Top.Api.Response
 {
     /// <summary>
@@ -6,5 +8,6 @@ namespace Top.Api.Response
     /// </summary>
     public class ItemSellerGetResponse : TopResponse
     {
+        public Item Item { get; set; }
     }
 }

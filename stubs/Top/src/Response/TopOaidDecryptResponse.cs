@@ -11,10 +11,34 @@ namespace Top.Api.Response
         public List<ReceiverDomain> ReceiverList { get; set; }
 
         /// <summary>
-        /// One decrypted receiver; the project passes it on.
+        /// One decrypted receiver of a trade (tid, oaid), in plain text; address_detail is the
+        /// street part, secret_no_expire_time when the receiver's secret number lapses.
         /// </summary>
         public class ReceiverDomain
         {
+            public string Oaid { get; set; }
+
+            public string Tid { get; set; }
+
+            public string Name { get; set; }
+
+            public string Mobile { get; set; }
+
+            public string Phone { get; set; }
+
+            public string State { get; set; }
+
+            public string City { get; set; }
+
+            public string District { get; set; }
+
+            public string Town { get; set; }
+
+            public string AddressDetail { get; set; }
+
+            public string Zip { get; set; }
+
+            public string SecretNoExpireTime { get; set; }
         }
     }
 }

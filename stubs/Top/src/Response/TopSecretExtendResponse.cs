@@ -9,10 +9,17 @@ namespace Top.Api.Response
         public SecretNoDomain Result { get; set; }
 
         /// <summary>
-        /// The extended secret number; the project passes it on.
+        /// The extended secret number of a trade's receiver and when it now lapses.
         /// </summary>
         public class SecretNoDomain
         {
+            public string Oaid { get; set; }
+
+            public long OrderId { get; set; }
+
+            public string Scene { get; set; }
+
+            public string SecretNoExpireTime { get; set; }
         }
     }
 }
