@@ -265,6 +265,22 @@ namespace ZENRIREN.Tests
         }
 
         [Fact]
+        public void MergedShipment_Assemble_ReportsThePlatformsAnswer()
+        {
+            using (var server = Start())
+            {
+                Trade Merged(string no) => new Trade { TradeNo = no, Orders = new System.Collections.ObjectModel.ObservableCollection<Order> { new Order { OrderNo = no } } };
+                var shops = Service<ShopService>();
+                var accepted = shops.FulfillmentOrderAssemble(Merged("7001"), new List<Trade> { Merged("7001"), Merged("7004") }, _shop);
+                var refused = shops.FulfillmentOrderAssemble(Merged("7001"), new List<Trade> { Merged("7001"), Merged("9999") }, _shop);
+
+                Assert.True(accepted.IsSuccess, accepted.Message);
+                Assert.False(refused.IsSuccess);
+                Assert.Equal("7001", (string)server.Store.Top.Assembles.Single()["group_id"]);
+            }
+        }
+
+        [Fact]
         public void OnlineSend_DummySend_AndResend()
         {
             using (Start())
