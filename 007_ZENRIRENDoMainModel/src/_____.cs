@@ -46,8 +46,8 @@ public class Fulfillment_Info_Get_Response
     public Fulfillment_Info fulfillment_info { get; set; }
 }
 /// <summary>
-/// One fulfilment record. The Int32 ids and counts fail to deserialize if a reply carries a number
-/// beyond Int32 range or a non-numeric value.
+/// One fulfilment record. Goods and sku ids are long (PDD's run past Int32); the Int32 ids and
+/// counts fail to deserialize if a reply carries a number beyond Int32 range or a non-numeric value.
 /// </summary>
 public class Fulfillment_Info
 {
@@ -63,7 +63,7 @@ public class Fulfillment_Info
 
     public Int32 goods_count { get; set; }
 
-    public Int32 goods_id { get; set; }
+    public long goods_id { get; set; }
 
     public string goods_img { get; set; }
 
@@ -94,7 +94,7 @@ public class Fulfillment_Info
 
     public string shipping_time { get; set; }
 
-    public Int32 sku_id { get; set; }
+    public long sku_id { get; set; }
 
     public string spec { get; set; }
 

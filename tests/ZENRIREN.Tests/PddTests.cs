@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
 using System.Net;
-using Newtonsoft.Json.Linq;
 using Xunit;
 using ZENRIREN.DoMain.Model;
 using ZENRIREN.DoMain.Model.Assist;
@@ -82,10 +81,9 @@ namespace ZENRIREN.Tests
             return plain.Data.Single().decrypted_data;
         }
 
-        JObject Served(string sn, string page)
+        PddTrade Served(string sn, string page)
         {
-            var all = _trades.GetPddCloudTrades("2024-01-01 00:00:00", "2099-01-01 00:00:00", 1, 100, "5", 5, Shop(), Ati, page);
-            return JObject.Parse(all.Data.trades.Single(t => t.OrderSn == sn).PdpResponse);
+            return _trades.GetPddCloudTrade(Shop(), sn, Ati, page).Data;
         }
 
         [Fact]
@@ -108,6 +106,10 @@ namespace ZENRIREN.Tests
                 Assert.Equal(2, waiting.Data.total_count);
                 Assert.Equal(new DateTime(2024, 5, 1, 12, 0, 0), second.Data.trades[0].PdpModified);
                 Assert.Equal("PDD-3", one.Data.order_sn);
+                Assert.Equal(2, one.Data.order_status);
+                Assert.Equal("浙江省", one.Data.province);
+                Assert.Equal("2024-05-01 12:00:00", one.Data.updated_at);
+                Assert.Equal("杯子", one.Data.item_list.Single().goods_name);
                 Assert.StartsWith("~", one.Data.receiver_name);
                 Assert.Equal("李四", Decrypt(one.Data.receiver_name, page));
             }
@@ -148,9 +150,9 @@ namespace ZENRIREN.Tests
                 Assert.False(again.IsSuccess);
                 Assert.Contains("待发货", again.Message);
                 var served = Served("PDD-1", page);
-                Assert.Equal(2, (int)served["order_status"]);
-                Assert.Equal("ZT1001", (string)served["tracking_number"]);
-                Assert.Equal(115, (int)served["logistics_id"]);
+                Assert.Equal(2, served.order_status);
+                Assert.Equal("ZT1001", served.tracking_number);
+                Assert.Equal(115, served.logistics_id);
             }
         }
 
@@ -178,11 +180,11 @@ namespace ZENRIREN.Tests
                 Assert.False(shipped.IsSuccess);
                 Assert.Contains("已发货", shipped.Message);
                 var served = Served("PDD-1", page);
-                Assert.Equal("加急", (string)served["remark"]);
-                Assert.Equal(3, (int)served["remark_tag"]);
-                Assert.Equal("王五", Decrypt((string)served["receiver_name"], page));
-                Assert.Equal("浙江省杭州市拱墅区古墩路3号", Decrypt((string)served["address"], page));
-                Assert.Equal(110102, (int)served["town_id"]);
+                Assert.Equal("加急", served.remark);
+                Assert.Equal(3, served.remark_tag);
+                Assert.Equal("王五", Decrypt(served.receiver_name, page));
+                Assert.Equal("浙江省杭州市拱墅区古墩路3号", Decrypt(served.address, page));
+                Assert.Equal(110102, served.town_id);
             }
         }
 
@@ -192,7 +194,7 @@ namespace ZENRIREN.Tests
             var fulfilment = new
             {
                 mall_id = Mall, fulfillment_sn = "F-1", fulfillment_status = 1, confirm_time = "2024-05-02 09:00:00",
-                updated_at = "2024-05-03 09:00:00", goods_name = "杯子", receiver_name = "张三", receiver_phone = "13800000001"
+                updated_at = "2024-05-03 09:00:00", goods_id = 600000000001L, goods_name = "杯子", receiver_name = "张三", receiver_phone = "13800000001"
             };
             var address = new { mall_id = Mall, id = 501, refund_address = "退货路1号", refund_name = "仓库", is_default = "1" };
             using (Start(null, ("pdd_fulfilments.json", new[] { fulfilment }), ("pdd_refund_addresses.json", new[] { address })))
@@ -213,6 +215,7 @@ namespace ZENRIREN.Tests
                 Assert.True(sent.IsSuccess, sent.Message);
                 Assert.Equal(2, one.Data.fulfillment_info_get_response.fulfillment_info.fulfillment_status);
                 Assert.Equal("ZT2001", one.Data.fulfillment_info_get_response.fulfillment_info.tracking_number);
+                Assert.Equal(600000000001L, one.Data.fulfillment_info_get_response.fulfillment_info.goods_id);
             }
         }
 
@@ -263,7 +266,7 @@ namespace ZENRIREN.Tests
                 var notVirtual = _trades.PddOpenVirtualNumberCheckRequest(Shop(), "PDD-1", "13800000001");
 
                 Assert.Equal(new[] { true, false }, report.Data.open_waybill_type_report_response.result_list.Select(r => r.success));
-                Assert.Equal("2", (string)Served("PDD-1", page)["waybill_type"]);
+                Assert.Equal("2", Served("PDD-1", page).waybill_type);
                 Assert.True(isVirtual.Data);
                 Assert.False(notVirtual.Data);
             }
