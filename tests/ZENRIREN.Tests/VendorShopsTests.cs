@@ -151,6 +151,7 @@ namespace ZENRIREN.Tests
                 Assert.True(ecList.IsSuccess, ecList.Message);
                 Assert.Equal("M1", ecList.Data.TradeList.Single().Tid);
                 Assert.Equal("M1", ecOne.Data.tid);
+                Assert.Equal("ecshop", ecOne.Data.from_type);
                 Assert.False(ecSent.IsSuccess); // matrix shipping needs the licence's AccountNode
                 Assert.Equal("F1", fxwIds.Data.info.data.Single().tid);
                 Assert.True(fxwSent.IsSuccess, fxwSent.Message);

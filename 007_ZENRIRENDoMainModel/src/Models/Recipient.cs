@@ -1,10 +1,19 @@
+using Pac.Api.Dataobject.Request.TMS_WAYBILL_GET;
+
 namespace ZENRIREN.DoMain.Model.Models
 {
     /// <summary>
-    /// 面单打印数据收件人 (CaiNiaoData.recipient)
+    /// 面单打印数据收件人 (CaiNiaoData.recipient): the recipient the waybill was taken for.
     /// </summary>
     public class Recipient
     {
+        public string name { get; set; }
+
+        public string mobile { get; set; }
+
+        public string phone { get; set; }
+
+        public AddressDto address { get; set; }
     }
 
     /// <summary>
@@ -12,5 +21,12 @@ namespace ZENRIREN.DoMain.Model.Models
     /// </summary>
     public class Sender
     {
+        public string name { get; set; }
+
+        public string mobile { get; set; }
+
+        public string phone { get; set; }
+
+        public AddressDto address { get; set; }
     }
 }

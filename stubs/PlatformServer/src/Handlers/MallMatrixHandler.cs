@@ -58,7 +58,6 @@ namespace PlatformServer
             {
                 var shown = (JObject)trade.DeepClone();
                 shown.Remove("to_node_id");
-                shown.Remove("from_type");
                 Vendor.OkJson(call, shown);
                 return true;
             }
