@@ -12,12 +12,15 @@ namespace PlatformServer
     /// The JD part of the stand-in's data (JdHandler, JdCloudTemplateHandler), loaded on first use
     /// from these files of the data folder (each a JSON array; a missing file is an empty list):
     /// jd_apps.json (app_key, app_secret), jd_shops.json (vendors and their sessions),
-    /// jd_orders.json (orders in JD's wire shape with venderId, the consignee in plain text: the
-    /// stand-in serves it TDE-encrypted), jd_wares.json (wares with venderId and their skus),
-    /// jd_areas.json (areaId, areaName, level, parentId, status), jd_waybill_ranges.json (LDOP
-    /// carrier contracts and their number ranges), jd_providers.json (carriers),
-    /// jd_delivery_companies.json (id, name, description), jd_templates.json (standard print
-    /// templates).
+    /// jd_orders.json (orders in JD's wire shape with venderId and oaid: orderId, orderState,
+    /// amounts and times as text, consigneeInfo in plain text, which the stand-in serves
+    /// TDE-encrypted, itemInfoList), jd_wares.json (wareId, venderId, title, wareStatus, outerId,
+    /// logo, shopId, jdPrice, stockNum, modified, skus: skuId, wareId, skuName, outerId, jdPrice,
+    /// stockNum), jd_areas.json (areaId, areaName, level, parentId, status),
+    /// jd_waybill_ranges.json (LDOP carrier contracts and their number ranges), jd_providers.json
+    /// (carriers: id, providerCode, providerName, providerState), jd_delivery_companies.json (id,
+    /// name, description), jd_templates.json (standard print templates: cpCode,
+    /// standardTemplateId, standardTemplateName, standardTemplateUrl, standardWaybillType).
     /// </summary>
     public partial class Store
     {
@@ -165,7 +168,11 @@ namespace PlatformServer
         [JsonProperty("vas")]
         public List<JObject> Vas { get; set; }
 
-        /// <summary>The vendor's address book (jingdong.vender.shipAddress.query), as served.</summary>
+        /// <summary>
+        /// The vendor's address book (jingdong.vender.shipAddress.query), as served: addressId,
+        /// contactName, mobile, phone, provinceId, provinceName, cityId, cityName, countyId,
+        /// countyName, address, isDefault.
+        /// </summary>
         [JsonProperty("ship_addresses")]
         public List<JObject> ShipAddresses { get; set; }
 

@@ -26,9 +26,20 @@ namespace JdSdk.Request.Address
 
 namespace JdSdk.Response.Address
 {
-    /// <summary>One region as JD returns it; the project passes it on without reading it.</summary>
+    /// <summary>One region as JD returns it.</summary>
     public class Area
     {
+        public int AreaId { get; set; }
+
+        public string AreaName { get; set; }
+
+        /// <summary>1 province, 2 city, 3 county, 4 town.</summary>
+        public int Level { get; set; }
+
+        public int ParentId { get; set; }
+
+        /// <summary>1 a valid address, 0 not.</summary>
+        public int Status { get; set; }
     }
 
     public class AreaProvinceGetResponse : JdResponse

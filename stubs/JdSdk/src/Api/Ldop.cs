@@ -164,11 +164,16 @@ namespace JdSdk.response.ldop
 
         public string message { get; set; }
 
+        public string objectId { get; set; }
+
         public List<PrePrintData> prePrintDatas { get; set; }
     }
 
     public class PrePrintData
     {
+        public string wayBillNo { get; set; }
+
+        /// <summary>The waybill's print data, TDE cipher text.</summary>
         public string perPrintData { get; set; }
     }
 
@@ -187,9 +192,42 @@ namespace JdSdk.response.ldop
         }
     }
 
-    /// <summary>The shop's print templates; handed to the caller as received.</summary>
+    /// <summary>The print templates: JD's standard ones by carrier and the vendor's own.</summary>
     public class Datas
     {
+        public List<StandardTemplateResult> sDatas { get; set; }
+
+        public List<UserTemplate> uDatas { get; set; }
+    }
+
+    public class StandardTemplateResult
+    {
+        public string cpCode { get; set; }
+
+        public List<StandardTemplate> standardTemplates { get; set; }
+    }
+
+    public class StandardTemplate
+    {
+        public int standardTemplateId { get; set; }
+
+        public string standardTemplateName { get; set; }
+
+        public string standardTemplateUrl { get; set; }
+
+        public int standardWaybillType { get; set; }
+    }
+
+    /// <summary>A template of the vendor's own, as put through the vendor's cloud store.</summary>
+    public class UserTemplate
+    {
+        public int templateId { get; set; }
+
+        public long vendorId { get; set; }
+
+        public string content { get; set; }
+
+        public string modified { get; set; }
     }
 }
 
@@ -211,6 +249,10 @@ namespace JdSdk.domain.ldop
     public class WaybillResultInfoDTO
     {
         public List<string> WaybillCodeList { get; set; }
+
+        public string PlatformOrderNo { get; set; }
+
+        public string VendorCode { get; set; }
     }
 
     public class BigShotDTO
@@ -347,23 +389,52 @@ namespace JdSdk.domain.ldop
     {
     }
 
-    /// <summary>One recharge record; handed to the caller as received.</summary>
+    /// <summary>One recharge of a carrier contract: how many numbers, and when.</summary>
     public class RechargeRecord
     {
+        public int ProviderId { get; set; }
+
+        public string ProviderCode { get; set; }
+
+        public string BranchCode { get; set; }
+
+        public int Amount { get; set; }
+
+        public string RechargeTime { get; set; }
     }
 
-    /// <summary>One approved courier contract; handed to the caller as received.</summary>
+    /// <summary>One approved carrier contract: the carrier, its branch and the numbers left.</summary>
     public class SignSuccessQuery
     {
+        public int ProviderId { get; set; }
+
+        public string ProviderCode { get; set; }
+
+        public string ProviderName { get; set; }
+
+        public string BranchCode { get; set; }
+
+        public string BranchName { get; set; }
+
+        public string SettlementCode { get; set; }
+
+        public int Amount { get; set; }
     }
 
-    /// <summary>One carrier; handed to the caller as received.</summary>
+    /// <summary>One carrier.</summary>
     public class Provider
     {
+        public int Id { get; set; }
+
+        public string ProviderCode { get; set; }
+
+        public string ProviderName { get; set; }
+
+        public int ProviderState { get; set; }
     }
 
-    /// <summary>The remaining waybill stock of one carrier; handed to the caller as received.</summary>
-    public class WaybillStock
+    /// <summary>The remaining waybill stock of one carrier contract.</summary>
+    public class WaybillStock : SignSuccessQuery
     {
     }
 }

@@ -1,4 +1,5 @@
 // Stand-in for the JD open platform SDK (JdSdk), written from the project's calls; not the vendor's code.
+using System.Runtime.Serialization;
 using JdSdk.response.log;
 
 namespace JdSdk.request.log
@@ -35,5 +36,12 @@ namespace JdSdk.response.log
         public string ErrorMessage { get; set; }
 
         public string ErrorSolution { get; set; }
+
+        /// <summary>A refusal of the gateway itself (error_response) carries its message in zh_desc.</summary>
+        [OnDeserialized]
+        internal void OnDeserialized(StreamingContext context)
+        {
+            if (string.IsNullOrEmpty(ErrorMessage)) ErrorMessage = ZhErrMsg;
+        }
     }
 }

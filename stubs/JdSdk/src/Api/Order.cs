@@ -173,9 +173,14 @@ namespace JdSdk.response.order
         }
     }
 
-    /// <summary>The receiver of one order as getmobilelist returns it; handed to the caller as received.</summary>
+    /// <summary>The consignee phones of one order as getmobilelist returns them, in plain text.</summary>
     public class value
     {
+        public string orderId { get; set; }
+
+        public string consMobilePhone { get; set; }
+
+        public string customerPhone { get; set; }
     }
 
     public class JingdongOrderOaidDecryptResponse : JdResponse
@@ -200,6 +205,8 @@ namespace JdSdk.response.order
     /// <summary>One decrypted receiver; its fields still carry TDE cipher text.</summary>
     public class Datum
     {
+        public string orderId { get; set; }
+
         public string customerName { get; set; }
 
         public string consMobilePhone { get; set; }
@@ -213,16 +220,94 @@ namespace JdSdk.domain.order
     public class OrderListResult
     {
         public List<JdPopOrderSearchInfo> OrderInfoList { get; set; }
+
+        /// <summary>How many orders match the query, over all pages.</summary>
+        public int OrderTotal { get; set; }
+
+        public ApiResult ApiResult { get; set; }
     }
 
     public class OrderDetailInfo
     {
         public JdPopOrderSearchInfo OrderSearchInfo { get; set; }
+
+        public ApiResult ApiResult { get; set; }
     }
 
+    /// <summary>The outcome of a call as the order APIs report it beside their data.</summary>
+    public class ApiResult
+    {
+        public bool Success { get; set; }
+
+        public string ChineseErrCode { get; set; }
+
+        public string EnglishErrCode { get; set; }
+
+        public int NumberCode { get; set; }
+    }
+
+    /// <summary>One order; JD sends amounts and times as text ("yyyy-MM-dd HH:mm:ss").</summary>
     public class JdPopOrderSearchInfo
     {
+        public string OrderId { get; set; }
+
+        /// <summary>WAIT_SELLER_STOCK_OUT, WAIT_GOODS_RECEIVE_CONFIRM, FINISHED_L, TRADE_CANCELED and the like.</summary>
+        public string OrderState { get; set; }
+
+        public string OrderStateRemark { get; set; }
+
+        public string PayType { get; set; }
+
+        public string OrderTotalPrice { get; set; }
+
+        public string OrderSellerPrice { get; set; }
+
+        public string OrderPayment { get; set; }
+
+        public string FreightPrice { get; set; }
+
+        public string SellerDiscount { get; set; }
+
+        /// <summary>The buyer's message.</summary>
+        public string OrderRemark { get; set; }
+
+        public string VenderRemark { get; set; }
+
+        /// <summary>The buyer's account.</summary>
+        public string Pin { get; set; }
+
+        public string OrderStartTime { get; set; }
+
+        public string OrderEndTime { get; set; }
+
+        public string PaymentConfirmTime { get; set; }
+
+        public string Modified { get; set; }
+
+        public string LogisticsId { get; set; }
+
+        public string Waybill { get; set; }
+
         public UserInfo ConsigneeInfo { get; set; }
+
+        public List<ItemInfo> ItemInfoList { get; set; }
+    }
+
+    /// <summary>One item line of an order.</summary>
+    public class ItemInfo
+    {
+        public string SkuId { get; set; }
+
+        public string OuterSkuId { get; set; }
+
+        public string SkuName { get; set; }
+
+        public string WareId { get; set; }
+
+        public string JdPrice { get; set; }
+
+        /// <summary>The quantity.</summary>
+        public string ItemTotal { get; set; }
     }
 
     /// <summary>The consignee of an order; JD sends these fields as TDE cipher text.</summary>
@@ -235,6 +320,20 @@ namespace JdSdk.domain.order
         public string Mobile { get; set; }
 
         public string FullAddress { get; set; }
+
+        public string Province { get; set; }
+
+        public string City { get; set; }
+
+        public string County { get; set; }
+
+        public string ProvinceId { get; set; }
+
+        public string CityId { get; set; }
+
+        public string CountyId { get; set; }
+
+        public string TownId { get; set; }
     }
 
     public class SopJosShipmentResult
@@ -242,6 +341,10 @@ namespace JdSdk.domain.order
         public bool Success { get; set; }
 
         public string ChineseErrCode { get; set; }
+
+        public string EnglishErrCode { get; set; }
+
+        public string ErrorCode { get; set; }
     }
 }
 
@@ -254,7 +357,17 @@ namespace JdSdk.Domain.Order
 
     public class OrderPrintData
     {
+        public string OrderId { get; set; }
+
         public Csnee Csnee { get; set; }
+
+        public List<ItemInfo> Items { get; set; }
+
+        public string VenderRemark { get; set; }
+
+        public string OrderRemark { get; set; }
+
+        public string OrderPayment { get; set; }
     }
 
     /// <summary>The consignee on an order's print data; JD sends these fields as TDE cipher text.</summary>

@@ -86,12 +86,28 @@ namespace JdSdk.domain.secret
     /// <summary>The key service's answer: the master keys granted to the voucher.</summary>
     public class JosMasterResponse
     {
+        /// <summary>0 when the keys are granted.</summary>
+        [JsonProperty("status_code")]
+        public int StatusCode { get; set; }
+
+        [JsonProperty("tid")]
+        public string Tid { get; set; }
+
+        [JsonProperty("ts")]
+        public long Ts { get; set; }
+
         [JsonProperty("service_key_list")]
         public List<ServiceKeyInfo> ServiceKeyList { get; set; }
     }
 
     public class ServiceKeyInfo
     {
+        [JsonProperty("service")]
+        public string Service { get; set; }
+
+        [JsonProperty("grant_usage")]
+        public string GrantUsage { get; set; }
+
         [JsonProperty("keys")]
         public List<KeyInfo> Keys { get; set; }
     }
@@ -104,5 +120,22 @@ namespace JdSdk.domain.secret
 
         [JsonProperty("key_string")]
         public string KeyString { get; set; }
+
+        [JsonProperty("key_status")]
+        public int KeyStatus { get; set; }
+
+        [JsonProperty("key_type")]
+        public string KeyType { get; set; }
+
+        /// <summary>Unix milliseconds.</summary>
+        [JsonProperty("key_effective")]
+        public long KeyEffective { get; set; }
+
+        /// <summary>Unix milliseconds.</summary>
+        [JsonProperty("key_exp")]
+        public long KeyExp { get; set; }
+
+        [JsonProperty("version")]
+        public int Version { get; set; }
     }
 }

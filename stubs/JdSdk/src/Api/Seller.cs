@@ -20,8 +20,15 @@ namespace JdSdk.Response.Seller
 
 namespace JdSdk.Domain.Seller.ShopSafService
 {
-    /// <summary>The vendor's shop details; handed to the caller as received.</summary>
+    /// <summary>The vendor's shop details.</summary>
     public class ShopJosResult
     {
+        public long VenderId { get; set; }
+
+        public long ShopId { get; set; }
+
+        public string ShopName { get; set; }
+
+        public string LogoUrl { get; set; }
     }
 }

@@ -18,8 +18,22 @@ namespace JdSdk.Response.Sku
         public VenderRemarkQueryResult VenderRemarkQueryResult { get; set; }
     }
 
-    /// <summary>The vendor's remark on an order; handed to the caller as received.</summary>
     public class VenderRemarkQueryResult
     {
+        public JdSdk.domain.order.ApiResult ApiResult { get; set; }
+
+        public VenderRemark VenderRemark { get; set; }
+    }
+
+    /// <summary>The vendor's remark on an order and its flag (0 grey to 5 purple).</summary>
+    public class VenderRemark
+    {
+        public string OrderId { get; set; }
+
+        public string Remark { get; set; }
+
+        public int Flag { get; set; }
+
+        public string Modified { get; set; }
     }
 }

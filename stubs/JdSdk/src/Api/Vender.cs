@@ -38,8 +38,31 @@ namespace JdSdk.Domain.Vender
         public List<ShipAddressVO> ShipAddressList { get; set; }
     }
 
-    /// <summary>One address of the vendor's address book; handed to the caller as received.</summary>
+    /// <summary>One address of the vendor's address book.</summary>
     public class ShipAddressVO
     {
+        public long AddressId { get; set; }
+
+        public string ContactName { get; set; }
+
+        public string Mobile { get; set; }
+
+        public string Phone { get; set; }
+
+        public int ProvinceId { get; set; }
+
+        public string ProvinceName { get; set; }
+
+        public int CityId { get; set; }
+
+        public string CityName { get; set; }
+
+        public int CountyId { get; set; }
+
+        public string CountyName { get; set; }
+
+        public string Address { get; set; }
+
+        public bool IsDefault { get; set; }
     }
 }

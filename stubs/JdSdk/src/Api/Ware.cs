@@ -1,4 +1,6 @@
 // Stand-in for the JD open platform SDK (JdSdk), written from the project's calls; not the vendor's code.
+using System.Collections.Generic;
+using JdSdk.domain.ware;
 using JdSdk.Response.Ware;
 
 namespace JdSdk.Request.Ware
@@ -40,17 +42,32 @@ namespace JdSdk.Response.Ware
 
     public class WareListingGetResponse : JdResponse
     {
+        public List<global::JdSdk.Domain.Ware.Ware> WareInfos { get; set; }
+
+        public int Total { get; set; }
     }
 
     public class WareDelistingGetResponse : JdResponse
     {
+        public List<global::JdSdk.Domain.Ware.Ware> WareInfos { get; set; }
+
+        public int Total { get; set; }
     }
 }
 
 namespace JdSdk.Domain.Ware
 {
-    /// <summary>One ware; handed to the caller as received.</summary>
+    /// <summary>One ware, with the fields that the call asked for (wareId always).</summary>
     public class Ware
     {
+        public long WareId { get; set; }
+
+        public string Title { get; set; }
+
+        public int WareStatus { get; set; }
+
+        public string Logo { get; set; }
+
+        public List<SkuV2> Skus { get; set; }
     }
 }

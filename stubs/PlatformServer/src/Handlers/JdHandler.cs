@@ -968,13 +968,13 @@ namespace PlatformServer
             return new JObject { ["data"] = new JArray(data), ["pageNo"] = page, ["pageSize"] = size, ["totalItem"] = total };
         }
 
-        /// <summary>The skus of the vendor's wares, of wareId and skuId where given.</summary>
+        /// <summary>The skus (with their ware's title as wareTitle) of the vendor's wares, of wareId and skuId where given.</summary>
         private void SkuSearch(JdCall c)
         {
             var skuId = c["skuId"];
             var skus = WaresOf(c)
                 .Where(w => string.IsNullOrEmpty(c["wareId"]) || (string)w["wareId"] == c["wareId"])
-                .SelectMany(w => (w["skus"] as JArray ?? new JArray()).OfType<JObject>())
+                .SelectMany(w => (w["skus"] as JArray ?? new JArray()).OfType<JObject>().Select(s => new JObject(s.Properties()) { ["wareTitle"] = w["title"] }))
                 .Where(s => string.IsNullOrEmpty(skuId) || skuId == "0" || (string)s["skuId"] == skuId)
                 .Select(s => PlatformData.Pick(s, PlatformData.CommaList(c["field"]), "skuId"))
                 .ToList();
