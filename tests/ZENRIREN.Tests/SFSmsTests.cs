@@ -43,7 +43,7 @@ namespace ZENRIREN.Tests
             ("sf_waybill_ranges.json", new[] { new { shop = "SFC1", cp_code = "SF", prefix = "SF", start = 1300000001L, quantity = 5 } }),
             ("sf_cities.json", new[] { new { province = "上海市", city = "上海市", code = "021" }, new { province = "浙江省", city = "杭州市", code = "571" } }),
             ("sf_products.json", new[] { new { express_type = "1", pro_code = "T1", pro_name = "顺丰特快" } }),
-            ("logistics_orders.json", new[] { new { session_token = "tb-sess", Tid = 5001, Shopid = 7, CompanyName = "圆通", Sid = "YT1001", ConsignTime = 1700000000, traces = new[] { new { time = "2023-11-15 10:00:00", desc = "已揽收" } } } }),
+            ("logistics_orders.json", new[] { new { session_token = "tb-sess", Tid = 5001, Shopid = 7, CompanyName = "圆通", Sid = "YT1001", ConsignTime = 1700000000 } }),
             ("kuaidiniao_apps.json", new[] { new { ebusiness_id = "EB1", app_key = "kdn-key" } }),
             ("shopex_sms_tokens.json", new[]
             {

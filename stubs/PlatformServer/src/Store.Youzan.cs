@@ -27,8 +27,8 @@ namespace PlatformServer
     /// fxw_shops.json           [{shopex_id, api_url}]
     /// fxw_trades.json          trades as FXW gives them (tid, status, modified ...), each with
     ///                          shopex_id.
-    /// logistics_orders.json    [{session_token, Tid, Shopid, CompanyName, Sid, ConsignTime,
-    ///                          traces: [{time, desc}]}]: the tracking logistics/get_logistics_info gives.
+    /// logistics_orders.json    [{session_token, Tid, Shopid, CompanyName, Sid, ConsignTime}]: the
+    ///                          shipment logistics/get_logistics_info gives.
     /// </summary>
     public partial class Store
     {

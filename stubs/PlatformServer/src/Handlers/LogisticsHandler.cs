@@ -7,9 +7,9 @@ namespace PlatformServer
 {
     /// <summary>
     /// Logistics tracking through the vendor (logistics/get_logistics_info: token, session_token,
-    /// tid): the shipment of a trade the shop session shipped, with its tracking events
-    /// (logistics_orders.json); data is plain JSON (the caller reads it as it is). A trade the
-    /// session has no shipment for is refused.
+    /// tid): the shipment of a trade the shop session shipped (logistics_orders.json); data is
+    /// plain JSON (the caller reads it as it is). A trade the session has no shipment for is
+    /// refused.
     /// </summary>
     public class LogisticsHandler : VendorShopHandler
     {
