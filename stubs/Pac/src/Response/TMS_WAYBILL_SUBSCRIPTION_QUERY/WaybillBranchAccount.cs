@@ -20,6 +20,6 @@ namespace Pac.Api.Dataobject.Response.TMS_WAYBILL_SUBSCRIPTION_QUERY
 
         public long printQuantity { get; set; }
 
-        public List<WaybillAddress> shippAddressCols { get; set; }
+        public List<Request.TMS_WAYBILL_GET.AddressDto> shippAddressCols { get; set; }
     }
 }
