@@ -101,6 +101,8 @@ namespace ZENRIREN.DoMain.Repository.Customers
             string sql = @" select * from `TradeLabel` ";
             DbDataReader dr = DBHelperFactory.DbHelper.ExcuteReader(sql,CommandType.Text);
             
+            try
+            {
             while (dr.Read())
             {
                 TradeLabel model = new TradeLabel 
@@ -117,7 +119,11 @@ namespace ZENRIREN.DoMain.Repository.Customers
                 };
                 yield return model;
             }
-            dr.Close();
+            }
+            finally
+            {
+                dr.Close();
+            }
         }
 
      
