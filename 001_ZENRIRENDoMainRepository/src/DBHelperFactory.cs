@@ -219,8 +219,8 @@ namespace ZENRIREN.DoMain.Repository
             }
 
             /// <summary>
-            /// The reader runs on a new connection opened from ConnectionString, not on the
-            /// transaction's connection. A missing transaction raises AggregateException, which the
+            /// The reader runs on the transaction's own connection, which stays open when the
+            /// reader is closed. A missing transaction raises AggregateException, which the
             /// MySqlException handler does not catch.
             /// </summary>
             public DbDataReader ExcuteReader(string cmdText, CommandType cmdType, DbTransaction transaction, params DbParameter[] cmdParms)
@@ -231,14 +231,14 @@ namespace ZENRIREN.DoMain.Repository
                     {
                         throw new AggregateException("事务对象为空!");
                     }
-                    MySqlConnection conn = new MySqlConnection(ConnectionString);
+                    MySqlConnection conn = (MySqlConnection)transaction.Connection;
                     MySqlCommand cmd = new MySqlCommand(cmdText, conn) { Transaction = (MySqlTransaction)transaction };
                     cmd.Parameters.AddRange(cmdParms);
                     if (conn.State != ConnectionState.Open)
                     {
                         conn.Open();
                     }
-                    DbDataReader rdr = cmd.ExecuteReader(CommandBehavior.CloseConnection);
+                    DbDataReader rdr = cmd.ExecuteReader();
                     return rdr;
                 }
                 catch (MySqlException)
