@@ -39,6 +39,7 @@ namespace ZENRIREN.DoMain.Repository.Shop
             throw new InvalidOperationException();
         }
         static readonly object LockObj = new object();
+        static long lastId;
         /// <summary>
         /// Builds the Id in code from the current time plus a random offset, so a clash with an
         /// existing key makes the insert fail at the database.
@@ -49,13 +50,15 @@ namespace ZENRIREN.DoMain.Repository.Shop
             // instant.
             lock (LockObj)
             {
-                // A new Random is created each call; instances made close together can give the
-                // same sequence, so the lock and the changing clock carry most of the spread.
-                Random random = new Random();
+                // A new Random is created each call with its own seed, and each Id is kept above the
+                // last one issued in this process.
+                Random random = new Random(Guid.NewGuid().GetHashCode());
+                long id = Math.Max(DateTime.Now.Ticks + random.Next(100, 1000), lastId + 1);
+                lastId = id;
                 DbParameter[] param = new DbParameter[]
                                           {
                                               new MySqlParameter("@Id", MySqlDbType.Int64)
-                                                  {Value = DateTime.Now.Ticks + random.Next(100, 1000)},
+                                                  {Value = id},
                                               new MySqlParameter("@TradeNo", MySqlDbType.VarChar, 100)
                                                   {Value = entity.TradeNo},
                                               new MySqlParameter("@DeliveryTime", MySqlDbType.Int64)
