@@ -82,7 +82,7 @@ namespace ZENRIREN.Tests
             Assert.Null(service.GetLogisticsForCode("TESTEXP").Data);
             stored = service.GetLogistics().Data.Single(l => l.Id == logistics.Id);
             Assert.Equal("测试快递二", stored.Name);
-            Assert.True(stored.IsEnable); // UpdateCode writes only the name and the code
+            Assert.False(stored.IsEnable); // UpdateCode writes the enable flags too
 
             Assert.True(service.Remove(logistics).IsSuccess);
             Assert.Null(service.GetLogisticsForCode("TESTEXP2").Data);

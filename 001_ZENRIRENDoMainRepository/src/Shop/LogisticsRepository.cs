@@ -75,11 +75,14 @@ namespace ZENRIREN.DoMain.Repository.Shop
             {                
                 new MySqlParameter("@Name",MySqlDbType.VarChar,100){Value=entity.Name},
                 new MySqlParameter("@Code",MySqlDbType.VarChar,50){Value=entity.Code },
+				new MySqlParameter("@RegDlyNo",MySqlDbType.VarChar,500){ Value=entity.RegDlyNo ?? "" },
+				new MySqlParameter("@IsEnable",MySqlDbType.Bit){ Value=entity.IsEnable },
+                new MySqlParameter("@IsDzEnable",MySqlDbType.Bit){ Value=entity.IsDzEnable },
+                new MySqlParameter("@IsPtEnable",MySqlDbType.Bit){ Value=entity.IsPtEnable },
 				new MySqlParameter("@Id",MySqlDbType.Int32) { Value=entity.Id }
             };
-            // Only Name and Code are written; RegDlyNo and the three enable flags are left as
-            // stored.
-            return DBHelperFactory.DbHelper.ExecuteNonQuery("update `logistics` set `Name`=@Name,`Code`=@Code  where Id=@Id ", System.Data.CommandType.Text, parameters);
+            // Name, Code, RegDlyNo and the three enable flags are all written.
+            return DBHelperFactory.DbHelper.ExecuteNonQuery("update `logistics` set `Name`=@Name,`Code`=@Code,`RegDlyNo`=@RegDlyNo,`IsEnable`=@IsEnable,`IsDzEnable`=@IsDzEnable,`IsPtEnable`=@IsPtEnable  where Id=@Id ", System.Data.CommandType.Text, parameters);
         }
 
         public bool Add(Logistics entity)
