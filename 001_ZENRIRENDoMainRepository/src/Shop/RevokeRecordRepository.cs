@@ -24,6 +24,11 @@ namespace ZENRIREN.DoMain.Repository.Shop
        private static readonly object LockObj = new object();
 
        /// <summary>
+       /// The last id handed out by Add in this process; guarded by LockObj.
+       /// </summary>
+       private static long lastId;
+
+       /// <summary>
         /// 检索快递回收记录
        /// </summary>
        /// <param name="tradeNo"></param>
@@ -69,9 +74,11 @@ namespace ZENRIREN.DoMain.Repository.Shop
             // can still produce the same Id.
             lock (LockObj)
             {
+				long id = Math.Max(Convert.ToInt64(TimeService.ServerTime.ToString("yyyyMMddHHmmssfff")), lastId + 1);
+				lastId = id;
 				
 				MySqlParameter[] parameters = {
-					new MySqlParameter("@Id", MySqlDbType.Int64){Value=Convert.ToInt64(TimeService.ServerTime.ToString("yyyyMMddHHmmssfff"))},
+					new MySqlParameter("@Id", MySqlDbType.Int64){Value=id},
 					new MySqlParameter("@CpCode", MySqlDbType.VarChar,50){Value=entity.CpCode??"未知"},
 					new MySqlParameter("@Corp", MySqlDbType.VarChar,50){Value=entity.Corp??"未知"},
 					new MySqlParameter("@DlyBillNo", MySqlDbType.VarChar,200){Value=entity.DlyBillNo??""},
