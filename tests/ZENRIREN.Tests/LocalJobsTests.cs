@@ -196,7 +196,7 @@ namespace ZENRIREN.Tests
             var invoice = new InvoiceTemplate
             {
                 TemplateName = "inv" + _tag, Printer = "P" + _tag, MdType = MdType.发货单, Width = 210, Height = 297,
-                CreateTime = DateTime.Now.Date, UpdateTime = DateTime.Now.Date, IsEnable = true, Top = 1.5f, Left = 2f
+                CreateTime = DateTime.Now.Date, UpdateTime = DateTime.Now.Date, IsEnable = true, Top = 1.5f, Left = 2.5f
             };
 
             Assert.True(templates.AddInvoiceTemplate(invoice).IsSuccess);
@@ -204,16 +204,18 @@ namespace ZENRIREN.Tests
             Assert.Equal(invoice.TemplateId, stored.TemplateId);
             Assert.Equal(210, stored.Width);
             Assert.Equal(1.5f, stored.Top);
-            Assert.Equal(2f, stored.Left);
+            Assert.Equal(2.5f, stored.Left);
 
             stored.Printer = "Q" + _tag;
             stored.Index = 5;
+            stored.Left = 3.5f;
             Assert.True(templates.UpdateInvoiceTemplate(stored).IsSuccess);
             stored.Index = 6;
             Assert.True(templates.UpdateInvoiceIndex(stored).IsSuccess);
             var edited = templates.GetInvoiceTemplates().Data.Single(t => t.TemplateId == invoice.TemplateId);
             Assert.Equal("Q" + _tag, edited.Printer);
             Assert.Equal(6, edited.Index);
+            Assert.Equal(3.5f, edited.Left);
 
             var file = Path.Combine(SystemPathHelper.InvoiceTemplatesPath, $"{invoice.TemplateId}.xml");
             var setting = Path.Combine(SystemPathHelper.InvoiceTemplatesSettingsPath, $"{invoice.TemplateId}.txt");

@@ -41,7 +41,7 @@ namespace ZENRIREN.DoMain.Repository.Shop
                         new MySqlParameter("@printer",MySqlDbType.VarChar,100){Value=invoiceTemplate.Printer},
                      new MySqlParameter("@mdType",MySqlDbType.Int32){Value=(int)invoiceTemplate.MdType},
                     new MySqlParameter("@top",MySqlDbType.Float){Value=invoiceTemplate.Top},
-                    new MySqlParameter("@left",MySqlDbType.Float){Value=(int)invoiceTemplate.Left}
+                    new MySqlParameter("@left",MySqlDbType.Float){Value=invoiceTemplate.Left}
         };
 
             // The insert and LAST_INSERT_ID run in one command, so the id comes from the same
@@ -149,7 +149,7 @@ namespace ZENRIREN.DoMain.Repository.Shop
                     new MySqlParameter("@Printer",MySqlDbType.VarChar,100) { Value = invoiceTemplate.Printer },
                     new MySqlParameter("@MdType",MySqlDbType.Int32) { Value = (int)invoiceTemplate.MdType },
                     new MySqlParameter("@Top",MySqlDbType.Float) { Value = invoiceTemplate.Top },
-                    new MySqlParameter("@Left",MySqlDbType.Float) { Value = (int)invoiceTemplate.Left },
+                    new MySqlParameter("@Left",MySqlDbType.Float) { Value = invoiceTemplate.Left },
                     new MySqlParameter("@TemplateId",MySqlDbType.Int32) { Value = invoiceTemplate.TemplateId }
 
             };
@@ -234,7 +234,7 @@ namespace ZENRIREN.DoMain.Repository.Shop
                     new MySqlParameter("@IsTriplet",MySqlDbType.Bit) { Value = entity.IsTriplet },
                     new MySqlParameter("@IsDefaultPrintAddress",MySqlDbType.Bit) { Value = entity.IsDefaultPrintAddress },
                     new MySqlParameter("@TemplateType",MySqlDbType.Int32) { Value = (int)entity.TemplateType },
-                    new MySqlParameter("@TemplateId",MySqlDbType.Bit) { Value = entity.TemplateId },
+                    new MySqlParameter("@TemplateId",MySqlDbType.Int32) { Value = entity.TemplateId },
 
             };
 
