@@ -115,6 +115,8 @@ namespace ZENRIREN.DoMain.Repository.Systems
         public IEnumerable<Notification> FindAll()
         {
             var reader = DBHelperFactory.DbHelper.ExcuteReader(@" select * from `Notification`  where IsReader = 0 ", CommandType.Text);
+            try
+            {
             while (reader.Read())
                 yield return new Notification()
                                    {
@@ -128,9 +130,13 @@ namespace ZENRIREN.DoMain.Repository.Systems
                                        IsRepeat = reader.GetBoolean("IsRepeat", false)
 
                                    };
-            // Reached only when the caller enumerates to the end; stopping early leaves this Close
-            // unrun.
-            reader.Close();
+            }
+            finally
+            {
+                // Runs also when the caller stops enumerating early, since disposing the
+                // enumerator runs this block.
+                reader.Close();
+            }
         }
 
         #endregion
