@@ -100,6 +100,7 @@ namespace ZENRIREN.DoMain.Controls
         public BasicButton()
             : base()
         {
+            this.AddHandler(UIElement.MouseLeftButtonDownEvent, new MouseButtonEventHandler(path_MouseEnter), true);
         }
 
         static BasicButton()
@@ -115,7 +116,7 @@ namespace ZENRIREN.DoMain.Controls
         }
 
         /// <summary>
-        /// Raises the event declared above; nothing shown subscribes this handler to a mouse event.
+        /// Raises the event declared above; the constructor subscribes this handler to the routed left-button-down event.
         /// </summary>
         private void path_MouseEnter(object sender, MouseButtonEventArgs e)
         {
