@@ -21,7 +21,7 @@ namespace ZENRIREN.DoMain.Controls.Extension
             // Order matters: MultiValueConverterAdapter reads the value at index 0, the parameter
             // at 1 and the converter at 2.
             multiBinding.Bindings.Add(Binding);//绑定值
-            multiBinding.Bindings.Add(ConverterParameterBinding);//绑定参数
+            multiBinding.Bindings.Add(ConverterParameterBinding ?? new Binding { Source = null });//绑定参数
 
             if (ConverterBinding != null)
             {
