@@ -25,7 +25,7 @@ namespace ZENRIREN.DoMain.Controls.Extension
                 lastParameter = values[1];
             }
 
-            if (values.Length > 2)
+            if (values.Length > 2 && (values[2] == null || values[2] is IValueConverter))
             {
                 // A bound converter at index 2 takes precedence over the Converter property.
                 lastConverter = (IValueConverter)values[2];
