@@ -59,9 +59,8 @@ namespace ZENRIREN.DoMain.Controls
                     }
                 };
             }
-            // Every template application starts in the Stop state without a transition, whatever
-            // IsPlay holds.
-            ChangeVisualState(false);
+            // Every template application starts in the state matching IsPlay without a transition.
+            VisualStateManager.GoToState(this as FrameworkElement, IsPlay ? "Run" : "Stop", false);
         }
 
         /// <summary>
