@@ -12,11 +12,12 @@ namespace ZENRIREN.DoMain.Controls
     public class SizeButton : Control
     {
         /// <summary>
-        /// Registered without metadata, so setting IsMax through a binding or SetValue skips the
-        /// setter and leaves the visual state unchanged.
+        /// Registered with a change callback, so setting IsMax through a binding or SetValue also
+        /// updates the visual state.
         /// </summary>
         public static DependencyProperty IsMaxProperty =
-            DependencyProperty.Register("IsMax", typeof(bool), typeof(SizeButton), null);
+            DependencyProperty.Register("IsMax", typeof(bool), typeof(SizeButton),
+                new PropertyMetadata(false, (d, e) => ((SizeButton)d).ChangeVisualState(true)));
 
         public bool IsMax
         {
