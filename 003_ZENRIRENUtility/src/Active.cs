@@ -133,9 +133,9 @@ namespace ZENRIREN.Utility
 
         public static bool IsInstallNewPdd
         {
-            // The "" default is returned when the key exists but the value does not, so this is
-            // true whenever the Run key is present.
-            get { return Registry.GetValue(PddSystem, "PDDPrintClient", "") != null; }
+            // The null default is returned when the key or the value is missing, so this is
+            // true only when the PDDPrintClient value is present.
+            get { return Registry.GetValue(PddSystem, "PDDPrintClient", null) != null; }
         }
 
         public static bool IsInstallNewCaiNiao
