@@ -13,7 +13,7 @@ namespace ZENRIREN.Utility
         /// Border that shows a Code 128 barcode as its background and can draw the value as text
         /// below it.
         /// </summary>
-        private readonly BarCode _barCode;
+        private BarCode _barCode;
 
         public string DrawValue { get; set; }
 
@@ -25,12 +25,13 @@ namespace ZENRIREN.Utility
         public BarCodeBorder()
         {
             // This runs in the constructor, before any property can be set, so BarCodeType still
-            // has its default value here and later changes have no effect.
+            // has its default value here; the encoder is chosen again when the image is drawn.
             _barCode = BarCodeType == BarCodeType.Code128B ? (BarCode) new BarCode128B() : new BarCode128C();
         }
 
         public void DrawingImage()
         {
+            _barCode = BarCodeType == BarCodeType.Code128B ? (BarCode) new BarCode128B() : new BarCode128C();
             _barCode.Value = DrawValue;
             var drawingImage = new DrawingImage();
             var drawingGroup = new DrawingGroup();
