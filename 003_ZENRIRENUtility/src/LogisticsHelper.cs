@@ -116,8 +116,8 @@ namespace ZENRIREN.Utility
                     return "黔西南布依族苗族自治州";
                 case "黔东南苗族侗族自治州":
                     return "黔东南州";
-                case "黔南布依族苗族自治":
-                    return "州黔南州";
+                case "黔南布依族苗族自治州":
+                    return "黔南州";
                 case "楚雄彝族自治州":
                     return "楚雄州";
                 case "阿坝藏族羌族自治州":
