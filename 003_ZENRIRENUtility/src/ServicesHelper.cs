@@ -89,8 +89,8 @@ namespace ZENRIREN.Utility
                         Thread.Sleep(1000);
                         srv.Refresh();
                     }
-                    // Returns true even if the service has still not stopped after the polling.
-                    return true;
+                    // Returns true only if the service has stopped by the end of the polling.
+                    return srv.Status == ServiceControllerStatus.Stopped;
                 }
             }
             catch
