@@ -144,8 +144,8 @@ namespace ZENRIREN.Utility
         {
             Type o = typeof (T);
             // Adds a LAST_INSERT_ID select to the same command text so one execution also returns
-            // the new identity. Here the table name has no backticks.
-            return string.Format("{0}; SELECT LAST_INSERT_ID() FROM {1} limit 1;", GetInsertSqlString<T>(), o.Name);
+            // the new identity. Here the table name is quoted with backticks as in the insert.
+            return string.Format("{0}; SELECT LAST_INSERT_ID() FROM `{1}` limit 1;", GetInsertSqlString<T>(), o.Name);
         }
 
         /// <summary>
