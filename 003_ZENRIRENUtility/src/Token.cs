@@ -7,16 +7,19 @@ namespace ZENRIREN.Utility
     {
         /// <summary>
         /// These are shared static instances. Reset, Update and Value are not synchronized, so
-        /// concurrent calls can mix their results.
+        /// GetCrc32 uses them under a lock.
         /// </summary>
         private static readonly Crc32 Crc = new Crc32();
         private static readonly Random Random = new Random();
         public static string GetCrc32(string str)
         {
-            Crc.Reset();
-            Crc.Update(Encoding.UTF8.GetBytes(str));
-            // Hex is written without leading zeros, so the length of the output varies.
-            return Crc.Value.ToString("X");
+            lock (Crc)
+            {
+                Crc.Reset();
+                Crc.Update(Encoding.UTF8.GetBytes(str));
+                // Hex is written without leading zeros, so the length of the output varies.
+                return Crc.Value.ToString("X");
+            }
         }
 
         /// <summary>
