@@ -217,7 +217,7 @@ namespace ZENRIREN.DoMain.Presentation.Model
         自主下架待审=0x202,
         系统下架待审=0x204,
         上架待审核=0x208,
-        系统下架审核失败=0x0402
+        系统下架审核失败=0x0404
     }
 
     /// <summary>
