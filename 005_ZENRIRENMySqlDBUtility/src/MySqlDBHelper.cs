@@ -152,7 +152,15 @@ namespace ZENRIREN.MySqlDBUtility
 				conn.Open();
 				// The connection is not in a using block because the reader still needs it after
 				// this method returns; CloseConnection closes it when the reader is closed.
-				return cmd.ExecuteReader(CommandBehavior.CloseConnection);
+				try
+				{
+					return cmd.ExecuteReader(CommandBehavior.CloseConnection);
+				}
+				catch
+				{
+					conn.Dispose();
+					throw;
+				}
 			}
 			catch (MySqlException ex)
 			{
@@ -171,18 +179,18 @@ namespace ZENRIREN.MySqlDBUtility
 			{
 				if (transaction == null)
 					throw new AggregateException("事务对象为空!");
-				// The command gets its own new connection, not the transaction's, so the
-				// transaction has to be bound to this connection for the command to run.
-				var conn = new MySqlConnection(_connectionString);
+				// The command runs on the transaction's own connection so that it takes part in
+				// the transaction.
+				var conn = (MySqlConnection)transaction.Connection;
 				var cmd = new MySqlCommand(cmdText, conn);
 				cmd.Transaction = (MySqlTransaction)transaction;
 				cmd.CommandType = cmdType;
 				cmd.Parameters.AddRange(cmdParms);
-				conn.Open();
-				// CloseConnection ties the connection's lifetime to the reader: disposing or
-				// closing the reader is the only thing that closes it, so callers must always
-				// dispose the reader.
-				return cmd.ExecuteReader(CommandBehavior.CloseConnection);// 返回对IDataReader流读取器事务操作对象
+				if (conn.State != ConnectionState.Open)
+					conn.Open();
+				// The connection belongs to the transaction, so closing the reader leaves it open;
+				// callers must still dispose the reader before committing or rolling back.
+				return cmd.ExecuteReader();// 返回对IDataReader流读取器事务操作对象
 			}
 			catch (MySqlException ex)
 			{
