@@ -103,13 +103,13 @@ namespace ZENRIREN.DoMain.MEF
                 Foreground = Brushes.Black
             });
 
-            // Binds to SellCode. GridOrder has no property by that name, only ItemCode.
+            // Binds to the GridOrder ItemCode property.
             dataGrid.Columns.Add(new DataGridTextColumn()
             {
                 Header = "货号",
-                SortMemberPath = "SellCode",
+                SortMemberPath = "ItemCode",
                 Width = 80,
-                Binding = new System.Windows.Data.Binding("SellCode"),
+                Binding = new System.Windows.Data.Binding("ItemCode"),
                 Foreground = Brushes.Black
             });
 
