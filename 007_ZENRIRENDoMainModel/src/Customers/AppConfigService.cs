@@ -16,12 +16,11 @@ namespace ZENRIREN.DoMain.Model.Customers
         /// </summary>
         private static readonly ILog Logger = LogManager.GetLogger(MethodBase.GetCurrentMethod().DeclaringType);
 
-        private static IAppConfigRepository _appConfigRepository;
+        private IAppConfigRepository _appConfigRepository;
 
         public AppConfigService(IAppConfigRepository appConfigRepository)
         {
-            // The field is static, so the repository passed to the most recently built instance is
-            // the one every instance uses.
+            // Each instance keeps the repository it was built with.
             _appConfigRepository = appConfigRepository;
         }
 
