@@ -16,10 +16,9 @@ namespace ZENRIREN.DoMain.Model.Shop
     public class FiliterHistoryService : BaseService
     {
         /// <summary>
-        /// Static, so constructing a second service replaces the repository for every existing
-        /// instance too.
+        /// Per instance, so each service keeps the repository it was constructed with.
         /// </summary>
-        static IFiliterHistoryRepository _filiterHistoryRepository;
+        IFiliterHistoryRepository _filiterHistoryRepository;
         private static readonly ILog Logger = LogManager.GetLogger(MethodBase.GetCurrentMethod().DeclaringType);
 
         public FiliterHistoryService(IFiliterHistoryRepository filiterHistoryRepository)
