@@ -34,15 +34,15 @@ namespace ZENRIREN.DoMain.Model.Shop
         private static readonly ILog Logger = LogManager.GetLogger(MethodBase.GetCurrentMethod().DeclaringType);
 
         /// <summary>
-        /// The repository is held in a static field, so every construction replaces it for all
-        /// instances of this service.
+        /// The repository is held per instance, so each service uses the repository it was
+        /// constructed with.
         /// </summary>
-        private static IGoodsRepository _goodsRepository;
+        private readonly IGoodsRepository _goodsRepository;
         /// <param name="goodsRepository"></param>
         public GoodsService(IGoodsRepository goodsRepository)
         {
-            // A later GoodsService built with another repository redirects calls made through
-            // earlier instances too.
+            // Each GoodsService keeps its own repository; later instances do not affect earlier
+            // ones.
             _goodsRepository = goodsRepository;
         }
         /// <summary>
