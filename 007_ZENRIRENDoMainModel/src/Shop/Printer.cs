@@ -111,7 +111,7 @@ namespace ZENRIREN.DoMain.Model.Shop
         /// </summary>
         public bool Equals(Printer other)
         {
-            return other != null && PrinterName.Equals(other.PrinterName);
+            return other != null && string.Equals(PrinterName, other.PrinterName);
         }
     }
 }
