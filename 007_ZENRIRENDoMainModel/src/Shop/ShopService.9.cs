@@ -722,7 +722,7 @@ namespace ZENRIREN.DoMain.Model.Shop
                 request.RCounty = trade.ReceiverDistrict;
                 request.RMobile = trade.ReceiverMobile;
                 request.RTel = trade.ReceiverPhone;
-                request.Tel = trade.ReceiverPhone;
+                request.Tel = template.DeliveryAddress.Phone;
                 request.RProvince = trade.ReceiverState;
                 var response = TBApi.SFHttpClient.DoExecute<SFWayBillNoGetResponse>(request);
                 if (response.Error != null)
