@@ -504,7 +504,7 @@ namespace ZENRIREN.DoMain.Model.Shop
                             {
                                 services.Add("\"SVC-BESTQJT-RECEIVER-PAY\": {\"value\": \"" + totalAmount + "\" }");
                             }
-                            if (template.CpCode.Equals("3108002701_1011"))
+                            else if (template.CpCode.Equals("3108002701_1011"))
                             {
                                 services.Add("\"SVC-ZTOKY-COD\": {\"value\": \"" + totalAmount + "\" }");
                             }
