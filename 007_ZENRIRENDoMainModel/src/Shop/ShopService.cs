@@ -407,6 +407,7 @@ namespace ZENRIREN.DoMain.Model.Shop
                         var _result = ResfreshTBToken(baseShop);
                         return CreateResponse(_result.IsSuccess, _result.Message);
                     }
+                    return CreateResponse(false, string.Format("获取授权信息失败code:{0} msg:{1}", result.Code, result.Msg));
                 }
                 var info = ConfusionHelper.UnConfusion<AccessTokenInfo>(result.Data);
                 baseShop.SellerId = info.UserId;
