@@ -24,5 +24,10 @@ namespace ZENRIREN.DoMain.Model.User
         {
             return other != null && other.PP.Equals(this.PP);
         }
+
+        public override int GetHashCode()
+        {
+            return PP.GetHashCode();
+        }
     }
 }
