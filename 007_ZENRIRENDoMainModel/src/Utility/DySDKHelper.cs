@@ -14,8 +14,8 @@ namespace ZENRIREN.DoMain.Model.Utility
         /// </summary>
         public static void CreateEventId(string method, string url, string userId)
         {
-            // The library is chosen by operating-system bitness.
-            if (Environment.Is64BitOperatingSystem)
+            // The library is chosen by process bitness.
+            if (Environment.Is64BitProcess)
             {
                 DySDK64.Init(APPKEY);
                 DySDK64.FreeEventId(DySDK64.NewEventId(method, url, userId));
