@@ -104,9 +104,9 @@ namespace ZENRIREN.Tests
 
                 Assert.True(first.IsSuccess, first.Message);
                 Assert.Equal(2, first.Data.total);
-                Assert.Equal("6901", first.Data.shop_order_list.Single().order_id);
+                Assert.Equal("6902", first.Data.shop_order_list.Single().order_id);
                 Assert.Equal(RoomId, first.Data.shop_order_list.Single().sku_order_list.First().room_id);
-                Assert.Equal("6902", second.Data.shop_order_list.Single().order_id);
+                Assert.Equal("6901", second.Data.shop_order_list.Single().order_id);
                 Assert.Equal("138****5678", detail.post_tel);
                 Assert.Equal("13812345678", plain.Data.Single().decrypt_text);
                 Assert.Equal("张*", masked.Data.Single().decrypt_text);

@@ -61,8 +61,9 @@ namespace ZENRIREN.DoMain.Model.douyin
                 var os = new { order_status = OrderStatus };
                 jsonData["combine_status"] = new List<object> { os };
             }
-            // IsDesc goes out under the key order_asc, unchanged.
-            if (!string.IsNullOrWhiteSpace(IsDesc)) jsonData["order_asc"] = IsDesc;
+            // IsDesc goes out under the key order_asc, inverted.
+            bool isDesc;
+            if (!string.IsNullOrWhiteSpace(IsDesc)) jsonData["order_asc"] = bool.TryParse(IsDesc, out isDesc) ? (isDesc ? "false" : "true") : IsDesc == "1" ? "0" : IsDesc == "0" ? "1" : IsDesc;
             // order_by is set even when empty, but the check further down throws before anything
             // is returned in that case.
             jsonData["order_by"] = OrderBy;
