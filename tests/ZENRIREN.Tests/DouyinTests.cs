@@ -215,6 +215,7 @@ namespace ZENRIREN.Tests
                 var unpaid = _shops.DouyinLogisticsAddSinglePack(Token, "15", "中通快递", "zhongtong",
                     new Trade { TradeNo = "6903", DlyBillNo = "ZT5", Orders = new ObservableCollection<Order> { new Order { OrderNo = "690301", DealCount = 1 } } });
                 var memo = _trades.DouyinAddOrderRemark("6903", "加急", true, 1, Shop());
+                var unstarred = _trades.DouyinAddOrderRemark("6902", "备注", false, 1, Shop());
 
                 Assert.True(stocked.IsSuccess, stocked.Message);
                 Assert.True(shipped.IsSuccess, shipped.Message);
@@ -231,6 +232,8 @@ namespace ZENRIREN.Tests
                 Assert.Equal(new[] { "ZT3", "ZT4" }, Detail("6902").logistics_info.Select(l => l.tracking_no));
                 Assert.Equal("加急", Detail("6903").seller_words);
                 Assert.Equal(5, Detail("6903").seller_remark_stars);
+                Assert.True(unstarred.IsSuccess, unstarred.Message);
+                Assert.Equal(0, Detail("6902").seller_remark_stars);
             }
         }
 

@@ -20,7 +20,7 @@ namespace ZENRIREN.DoMain.Model.douyin
         public string Remark { get; set; }
 
         /// <summary>
-        /// GetParamJson ignores this value and always sends "true".
+        /// GetParamJson sends this value in lower case, or "true" when it is not set.
         /// </summary>
         public string IsAddstar { get; set; }
 
@@ -36,9 +36,9 @@ namespace ZENRIREN.DoMain.Model.douyin
             SortedDictionary<string, object> tsd = new SortedDictionary<string, object>();
             tsd["order_id"] = TradeNo;
             tsd["remark"] = Remark;
-            // This is the string "true", not a JSON boolean, and it is sent whatever IsAddstar
-            // holds.
-            tsd["is_add_star"] = "true";
+            // This is a lower-case string, not a JSON boolean, and it is "true" when IsAddstar
+            // is not set.
+            tsd["is_add_star"] = (IsAddstar ?? "true").ToLower();
             tsd["star"] = Star;
 
             string result = JsonConvert.SerializeObject(tsd);
