@@ -14,10 +14,9 @@ namespace ZENRIREN.DoMain.Model.Shop
     public class DeliveryRecordService : BaseService
     {
         /// <summary>
-        /// Static field: every new instance overwrites it, so all instances share the repository
-        /// passed in last.
+        /// Per instance, so each service keeps the repository it was constructed with.
         /// </summary>
-        static IDeliveryRecordRepository _deliveryRecordRepository;
+        IDeliveryRecordRepository _deliveryRecordRepository;
         /// <summary>
         /// One logger per declaring type, shared by all instances.
         /// </summary>

@@ -53,10 +53,9 @@ namespace ZENRIREN.DoMain.Model.Shop
     public class LogisticsService : BaseService
     {
         /// <summary>
-        /// The repository field is static, so creating a new LogisticsService replaces the
-        /// repository used by every existing instance.
+        /// Each LogisticsService keeps the repository it was constructed with.
         /// </summary>
-        private static ILogisticsRepository _logisticsRepository;
+        private ILogisticsRepository _logisticsRepository;
         private static readonly log4net.ILog Logger = log4net.LogManager.GetLogger(System.Reflection.MethodBase.GetCurrentMethod().DeclaringType);
 
         public LogisticsService(ILogisticsRepository logisticsRepository)

@@ -16,7 +16,7 @@ namespace ZENRIREN.DoMain.Model.Shop
     {
         #region 仓储引用
 
-        private static IPrintRecordRepository _printRecordRepository;
+        private IPrintRecordRepository _printRecordRepository;
 
         #endregion
 
