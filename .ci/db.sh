@@ -1,12 +1,12 @@
 #!/usr/bin/env bash
 # Starts the MariaDB that the program's given connection values name: 127.0.0.1:3308, user root with the
-# password written in 008's UpdateHelper.cs, database ppserver (created empty, then given the base schema).
+# password written in ZENRIREN.UpdateDB's UpdateHelper.cs, database ppserver (created empty, then given the base schema).
 # Safe to run again: a server already answering on the port is left as it is.
 # ZR_DB_DIR (default /var/tmp/zenriren-mariadb) holds the data files.
 set -euo pipefail
 here=$(cd "$(dirname "$0")/.." && pwd)
 dir=${ZR_DB_DIR:-/var/tmp/zenriren-mariadb}
-pw=$(grep -o 'Pwd=[^;]*' "$here/008_ZENRIRENUpdateDB/src/UpdateHelper.cs" | head -1 | cut -d= -f2)
+pw=$(grep -o 'Pwd=[^;]*' "$here/ZENRIREN.UpdateDB/src/UpdateHelper.cs" | head -1 | cut -d= -f2)
 sock="$dir/mysqld.sock"
 if ! mariadb-admin --socket="$sock" -uroot -p"$pw" ping >/dev/null 2>&1; then
   if [ ! -d "$dir/data/mysql" ]; then
@@ -30,6 +30,6 @@ FLUSH PRIVILEGES;
 SQL
 fi
 mariadb --socket="$sock" -uroot -p"$pw" -e "CREATE DATABASE IF NOT EXISTS ppserver DEFAULT CHARACTER SET utf8"
-schema="$here/008_ZENRIRENUpdateDB/sql/base_schema.sql"
+schema="$here/ZENRIREN.UpdateDB/sql/base_schema.sql"
 [ -f "$schema" ] && mariadb --socket="$sock" -uroot -p"$pw" ppserver < "$schema"
 echo "MariaDB on 127.0.0.1:3308 with database ppserver"

@@ -1,6 +1,6 @@
 #!/usr/bin/env bash
 # Builds the native security stand-in (security_standin.c) with the machine's C compiler into
-# stubs/native/bin/libsecurity_standin.so, which 003's csproj copies beside ZENRIREN.Utility.dll.
+# stubs/native/bin/libsecurity_standin.so, which ZENRIREN.Utility's csproj copies beside ZENRIREN.Utility.dll.
 set -euo pipefail
 cd "$(dirname "$0")"
 mkdir -p bin

@@ -30,7 +30,7 @@ namespace ZENRIREN.Tests
 
             Assert.DoesNotContain(" ERROR ", RunProgram());
 
-            var source = File.ReadAllText(FindUp("008_ZENRIRENUpdateDB/src/UpdateHelper.cs"));
+            var source = File.ReadAllText(FindUp("ZENRIREN.UpdateDB/src/UpdateHelper.cs"));
             foreach (Match m in Regex.Matches(source, @"CREATE TABLE (?:IF NOT EXISTS )?`(\w+)`"))
                 Assert.True(Count("TABLES", m.Groups[1].Value, null) == 1, "missing table " + m.Groups[1].Value);
             foreach (Match m in Regex.Matches(source, @"ALTER TABLE `(\w+)` ADD COLUMN `(\w+)`|AddColumnIfMissing\(""(\w+)"", ""(\w+)""", RegexOptions.IgnoreCase))

@@ -1,5 +1,5 @@
 // Stand-in for JD's TDE data-encryption client (Jd.ACES.TDEClient), written from the project's calls; not the
-// vendor's code. The vendored pieces of that SDK in 007 (Jd.ACES.Common) sit in an assembly this one can't
+// vendor's code. The vendored pieces of that SDK in ZENRIREN.DoMain.Model (Jd.ACES.Common) sit in an assembly this one can't
 // reference, so nothing of them is repeated or used here.
 using System;
 using System.Collections.Concurrent;
