@@ -17,7 +17,7 @@ using ZENRIREN.Utility.Config;
 namespace ZENRIREN.Tests
 {
     /// <summary>
-    /// Issue 10's jobs (desktop account, licence, YunQi/matrix, system utilities, notices and ads,
+    /// Account and system jobs (desktop account, licence, YunQi/matrix, system utilities, notices and ads,
     /// telemetry logs) through the program's services, against the platforms' stand-in started with
     /// a data folder written here. The native identifier (UserIdHelper.Ati) goes with the PDD and YL
     /// calls, whose tests use it. No password-change call exists in the code, so that job has no

@@ -14,7 +14,7 @@ using ZENRIREN.Utility.Config;
 namespace ZENRIREN.Tests
 {
     /// <summary>
-    /// Cainiao (issue 13): cloud-print waybills through the TOP gateway, the LINK TMS and LPC messages, and
+    /// Cainiao: cloud-print waybills through the TOP gateway, the LINK TMS and LPC messages, and
     /// GuoGuo door-to-door pickup, through ShopService as the program joins it, against the stand-in server;
     /// the waybill numbers are saved on trades of ppserver, the other jobs' results are read as the caller
     /// gets them.

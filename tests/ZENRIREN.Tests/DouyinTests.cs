@@ -13,7 +13,7 @@ using ZENRIREN.Utility.Config;
 namespace ZENRIREN.Tests
 {
     /// <summary>
-    /// Douyin (issue 16): trades, decrypt, refunds and notices, waybills saved on the trade, shipping, memos,
+    /// Douyin: trades, decrypt, refunds and notices, waybills saved on the trade, shipping, memos,
     /// goods and regions through TradeService, ShopService, GoodsService and DyRegionService against the
     /// stand-in's Douyin handlers (the open platform and the vendor's Douyin relay).
     /// </summary>

@@ -16,7 +16,7 @@ using ZENRIREN.Utility.Config;
 namespace ZENRIREN.Tests
 {
     /// <summary>
-    /// JD (issue 15): trades with their TDE-decrypted consignees, phone lists, the TDE keys, LDOP waybills,
+    /// JD: trades with their TDE-decrypted consignees, phone lists, the TDE keys, LDOP waybills,
     /// SOP shipping, remarks, address changes, wares and areas through TradeService, ShopService, GoodsService
     /// and JdAreasService against the stand-in's JD gateway ("/jd/routerjson", "/jd/tde").
     /// </summary>

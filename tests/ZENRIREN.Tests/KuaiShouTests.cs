@@ -12,7 +12,7 @@ using ZENRIREN.Utility.Config;
 namespace ZENRIREN.Tests
 {
     /// <summary>
-    /// Kuaishou (issue 17): trades, decrypt, waybills saved on the trade, templates (standard, custom and the
+    /// Kuaishou: trades, decrypt, waybills saved on the trade, templates (standard, custom and the
     /// custom-template service), shipping and items, through TradeService and ShopService against the
     /// stand-in's Kuaishou handlers.
     /// </summary>

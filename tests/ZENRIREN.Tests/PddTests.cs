@@ -17,7 +17,7 @@ using ZENRIREN.Utility.Config;
 namespace ZENRIREN.Tests
 {
     /// <summary>
-    /// Pinduoduo (issue 14): trades, fulfilments, privacy, waybills, shipping, memos, addresses, goods and
+    /// Pinduoduo: trades, fulfilments, privacy, waybills, shipping, memos, addresses, goods and
     /// regions through TradeService, ShopService, GoodsService and PddRegionService against the stand-in's PDD
     /// handlers (the cloud proxy, the open platform router and the vendor's pdd/* calls).
     /// </summary>

@@ -19,8 +19,8 @@ using ZENRIREN.Utility.Config;
 namespace ZENRIREN.Tests
 {
     /// <summary>
-    /// SF Express waybills, logistics tracking and KuaiDiNiao, and the ShopEx SMS account, sending and gift
-    /// (issue 19), through ShopService, KuaiDiNiaoHelper and AccountService against the stand-in.
+    /// SF Express waybills, logistics tracking and KuaiDiNiao, and the ShopEx SMS account, sending and gift,
+    /// through ShopService, KuaiDiNiaoHelper and AccountService against the stand-in.
     /// </summary>
     [Collection("ppserver")]
     public class SFSmsTests

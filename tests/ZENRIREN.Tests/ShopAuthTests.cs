@@ -14,7 +14,7 @@ using ZENRIREN.Utility.Config;
 namespace ZENRIREN.Tests
 {
     /// <summary>
-    /// Shop authorisation and sessions (issue 11): a code exchanged for a session, the session's check
+    /// Shop authorisation and sessions: a code exchanged for a session, the session's check
     /// (BaseShop.IsOnline, through TdlApiServices), its refresh, the subscription version, and the shops'
     /// profiles and addresses, through ShopService against the stand-in's vendor and platform handlers.
     /// A shop is filled from its SellerSession as the program's shop list does.

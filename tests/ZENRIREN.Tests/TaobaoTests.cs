@@ -13,7 +13,7 @@ using ZENRIREN.Utility.Config;
 namespace ZENRIREN.Tests
 {
     /// <summary>
-    /// Taobao and Tmall (issue 12): trades, privacy, shipping, reshipping, memos, goods and regions, through
+    /// Taobao and Tmall: trades, privacy, shipping, reshipping, memos, goods and regions, through
     /// TradeService, ShopService, GoodsService and RegionService as the program joins them, against the TOP
     /// gateway and the vendor's taotrade/taorefund relay of the stand-in server; each reads the typed result
     /// the service hands back.

@@ -9,7 +9,7 @@ using ZENRIREN.Utility.Config;
 namespace ZENRIREN.Tests
 {
     /// <summary>
-    /// The local trade store (issue 9): trades with their order lines in ppserver, taken from the container
+    /// The local trade store: trades with their order lines in ppserver, taken from the container
     /// that BootStrapper fills, and ShopService's save steps over it. Each test uses a shop id of its own.
     /// </summary>
     [Collection("ppserver")]

@@ -16,7 +16,7 @@ using ZENRIREN.Utility.Config;
 namespace ZENRIREN.Tests
 {
     /// <summary>
-    /// Youzan, 1688, 1688-C2M, matrix (ECShop), FXW, YL and YunMall shops (issue 18): trades, decrypt, shipping,
+    /// Youzan, 1688, 1688-C2M, matrix (ECShop), FXW, YL and YunMall shops: trades, decrypt, shipping,
     /// memos and goods through TradeService, ShopService and GoodsService against the stand-in's handlers for the
     /// vendor's calls and the YunMall platform.
     /// </summary>

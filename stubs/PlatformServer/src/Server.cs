@@ -10,10 +10,10 @@ using System.Threading;
 namespace PlatformServer
 {
     /// <summary>
-    /// Stand-in for the platforms' servers that the program calls (shared/PLAN.md, "The
-    /// platforms' servers"): one HttpListener on 127.0.0.1 that hands each call to the handler of
-    /// the server whose path prefix it starts with. The handlers work on one Store, seeded from a
-    /// data folder; calls are served one at a time, so the store needs no locking of its own.
+    /// Stand-in for the platforms' servers that the program calls: one HttpListener on 127.0.0.1
+    /// that hands each call to the handler of the server whose path prefix it starts with. The
+    /// handlers work on one Store, seeded from a data folder; calls are served one at a time, so the
+    /// store needs no locking of its own.
     /// Tests start it in-process on the fixed port that their settings name; a port of 0 picks a free one.
     /// </summary>
     public class Server : IDisposable
