@@ -60,7 +60,7 @@ namespace ZENRIREN.DoMain.Controls
                 };
             }
             // Every template application starts in the state matching IsPlay without a transition.
-            VisualStateManager.GoToState(this as FrameworkElement, IsPlay ? "Run" : "Stop", false);
+            VisualStateManager.GoToState(this, IsPlay ? "Run" : "Stop", false);
         }
 
         /// <summary>
@@ -68,7 +68,7 @@ namespace ZENRIREN.DoMain.Controls
         /// </summary>
         private void ChangeVisualState(bool tranform)
         {
-            VisualStateManager.GoToState(this as FrameworkElement, tranform ? "Run" : "Stop", tranform);
+            VisualStateManager.GoToState(this, tranform ? "Run" : "Stop", tranform);
         }
 
         static PlayButton()

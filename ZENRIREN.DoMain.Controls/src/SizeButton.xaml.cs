@@ -29,7 +29,7 @@ namespace ZENRIREN.DoMain.Controls
         private void ChangeVisualState(bool userTransitions)
         {
             // IsMax true selects the "Normal" state, and false selects "Max".
-            VisualStateManager.GoToState(this as FrameworkElement, IsMax ? "Normal" : "Max", userTransitions);
+            VisualStateManager.GoToState(this, IsMax ? "Normal" : "Max", userTransitions);
         }
 
         static SizeButton()
