@@ -22,7 +22,7 @@ namespace ZENRIREN.DoMain.Controls
         public bool IsMax
         {
             get { return (bool)GetValue(IsMaxProperty); }
-            set { SetValue(IsMaxProperty, value); ChangeVisualState(true); }
+            set { SetValue(IsMaxProperty, value); }
         }
 
 
