@@ -75,8 +75,9 @@ namespace ZENRIREN.Utility
 
             var zipSqlPath = string.Format(@"{0}\taodali.sql", backUpPath);
             // Output goes through a shell redirect (>), so this needs a command interpreter.
-            // Started in MySqlExePath, where mysqldump.exe lives.
-            var arg = string.Format("mysqldump.exe  --opt -uroot -h{0} --default-character-set=utf8 -P{1} -p{2} ppserver >{3}", Server, Port, Password, zipSqlPath);
+            // Started in MySqlExePath, where mysqldump.exe lives. The password reaches mysqldump
+            // through the interpreter's MYSQL_PWD variable, not on its command line.
+            var arg = string.Format("set \"MYSQL_PWD={2}\" & mysqldump.exe  --opt -uroot -h{0} --default-character-set=utf8 -P{1} ppserver >{3}", Server, Port, Password, zipSqlPath);
 
             string output;
 
