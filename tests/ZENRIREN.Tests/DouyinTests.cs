@@ -253,6 +253,8 @@ namespace ZENRIREN.Tests
                 Assert.Equal("上海市", provinces.Data.data.Single().province);
                 Assert.Equal(310100L, city.code);
                 Assert.Equal("浦东新区", city.sub_districts.Single().name);
+                var filtered = new DouyinProductListRequest { Status = "online_selling", ProductType = "normal", Page = 1, Size = 10 }.GetParamJson();
+                Assert.Equal("{\"page\":1,\"product_type\":\"normal\",\"size\":10,\"status\":\"online_selling\"}", filtered);
             }
         }
     }

@@ -37,16 +37,18 @@ namespace ZENRIREN.DoMain.Model.douyin
         public int Size { get; set; }
 
         /// <summary>
-        /// Only page and size are sent. Status and ProductType are not in this JSON, so setting
-        /// them has no effect on the query.
+        /// Page and size are always sent; Status and ProductType only when they are set.
         /// </summary>
         public string GetParamJson()
         {
-            return JsonConvert.SerializeObject(new SortedDictionary<string, object>
+            var jsonData = new SortedDictionary<string, object>
             {
                 {"page",this.Page},
                 {"size",this.Size }
-            });
+            };
+            if (!string.IsNullOrWhiteSpace(Status)) jsonData["status"] = Status;
+            if (!string.IsNullOrWhiteSpace(ProductType)) jsonData["product_type"] = ProductType;
+            return JsonConvert.SerializeObject(jsonData);
         }
 
     }
