@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using Xunit;
 using ZENRIREN.DoMain.Model;
@@ -77,6 +78,8 @@ namespace ZENRIREN.Tests
             Assert.Equal(new[] { "T9-S1" }, _trades.GetTradesForFilter(filter));
             Assert.Equal(1, _trades.GetTradeCount(filter));
             Assert.Equal(10.5, _trades.GetTradesForPrice(filter));
+            var day = new DateTime(2024, 5, 1); // the trades were created at 9:00 on the report's last day
+            Assert.Equal(21.0, _trades.GeTradesForReport(new List<string> { _shop.ToString() }, day, day).Single().Price);
         }
 
         [Fact]
@@ -148,6 +151,7 @@ namespace ZENRIREN.Tests
             Assert.Equal(TradeStatus.TradeFinished, archived.TradeStatus);
             Assert.Equal(1, _history.GetTradeCount(" where ShopId=" + _shop));
             Assert.True(_history.Exists(trade.TradeId));
+            Assert.Equal("2024-05-01", _history.GeTradesForReport(new List<string> { _shop.ToString() }, trade.CreatedTime.Date, trade.CreatedTime.Date).Single().CreateTime);
         }
 
         // --- the branches the searches rest on ---

@@ -199,7 +199,7 @@ namespace ZENRIREN.DoMain.Repository.Shop
             var datalist = new List<ReportModel>();
             if (string.IsNullOrWhiteSpace(shopstr))
                 return datalist;
-            var commandText = string.Format(" SELECT   date_format(CreatedTime, '%Y-%m-%d' ) as `Create`,SUM(SellerRecvRefund) Price FROM historytrade where CreatedTime BETWEEN '{0}' and '{1}' and shopid in ({2}) GROUP BY date_format(CreatedTime, '%Y-%m-%d' ) ", sDate.ToString("yyyy-MM-dd"), eDate.ToString("yyyy-MM-dd"), ToIdList(shopstr));
+            var commandText = string.Format(" SELECT   date_format(CreatedTime, '%Y-%m-%d' ) as `Create`,SUM(SellerRecvRefund) Price FROM historytrade where CreatedTime BETWEEN '{0}' and '{1} 23:59:59' and shopid in ({2}) GROUP BY date_format(CreatedTime, '%Y-%m-%d' ) ", sDate.ToString("yyyy-MM-dd"), eDate.ToString("yyyy-MM-dd"), ToIdList(shopstr));
             var reader = DBHelperFactory.DbHelper.ExcuteReader(commandText, CommandType.Text);
             while (reader.Read())
             {

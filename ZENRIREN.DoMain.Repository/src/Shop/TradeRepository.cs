@@ -217,7 +217,7 @@ namespace ZENRIREN.DoMain.Repository.Shop
                 return reports;
             }
             var parameters = new List<MySqlParameter>();
-            string sql = string.Format(" SELECT   date_format(CreatedTime, '%Y-%m-%d' ) as `Create`,SUM(SellerRecvRefund) Price FROM trade where CreatedTime BETWEEN '{0}' and '{1}' and shopid in ({2}) GROUP BY date_format(CreatedTime, '%Y-%m-%d' ) ",
+            string sql = string.Format(" SELECT   date_format(CreatedTime, '%Y-%m-%d' ) as `Create`,SUM(SellerRecvRefund) Price FROM trade where CreatedTime BETWEEN '{0}' and '{1} 23:59:59' and shopid in ({2}) GROUP BY date_format(CreatedTime, '%Y-%m-%d' ) ",
                                        sDate.ToString("yyyy-MM-dd"), eDate.ToString("yyyy-MM-dd"), BuildIdParameters(shopidStr, "ShopId", parameters));
             var reader = DBHelperFactory.DbHelper.ExcuteReader(sql, CommandType.Text, parameters.ToArray());
             while (reader.Read())
