@@ -1,4 +1,5 @@
 using System;
+using System.ComponentModel;
 using System.Reflection;
 
 namespace ZENRIREN.Utility
@@ -6,9 +7,10 @@ namespace ZENRIREN.Utility
     public static class TypeValue
     {
         /// <summary>
-        /// Parses the text of value into Int32, DateTime, Double or Int64 properties. Any other
-        /// property type gets value.ToString(). A null info, model or value, or text that fails to
-        /// parse, leaves the property unchanged.
+        /// Parses the text of value into Int32, DateTime, Double or Int64 properties. A string
+        /// property gets value.ToString(); any other type is converted from that text by its type
+        /// converter. A null info, model or value, or text that fails to parse, leaves the property
+        /// unchanged.
         /// </summary>
         public static void SetValue(PropertyInfo info, object model, object value = null)
         {
@@ -18,7 +20,7 @@ namespace ZENRIREN.Utility
             }
 
 
-            // Matches on the short type name only, so nullable types fall to the last branch.
+            // Matches on the short type name only, so nullable types fall to the converter branch.
             // Parsing follows the current culture.
             if (info.PropertyType.Name.Equals("Int32"))
             {
@@ -56,9 +58,19 @@ namespace ZENRIREN.Utility
                     return;
                 }
             }
-            else
+            else if (info.PropertyType.IsAssignableFrom(typeof(string)))
             {
                 info.SetValue(model, value.ToString(), null);
+            }
+            else
+            {
+                try
+                {
+                    info.SetValue(model, TypeDescriptor.GetConverter(info.PropertyType).ConvertFromString(value.ToString()), null);
+                }
+                catch (Exception)
+                {
+                }
             }
         }
     }
