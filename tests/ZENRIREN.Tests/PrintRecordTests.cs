@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using System.Threading;
 using Xunit;
 using ZENRIREN.DoMain.Model;
 using ZENRIREN.DoMain.Model.Enum;
@@ -28,8 +27,7 @@ namespace ZENRIREN.Tests
         void Print(string tradeNo, string dlyBillNo, MdType type, int shopId, DateTime printTime)
         {
             var added = _service.AddPrintRecord(new PrintRecord { TradeNo = tradeNo, DlyBillNo = dlyBillNo, PrintType = type.ToString(), ShopId = shopId, PrintTime = printTime, CpCode = "YTO", Printer = "P1", TemplateName = "圆通" });
-            Assert.True(added.IsSuccess && added.Data, added.Message);
-            Thread.Sleep(2); // the record id is the print's millisecond
+            Assert.True(added.IsSuccess && added.Data, added.Message); // prints back to back, often within one millisecond
         }
 
         [Fact]
@@ -37,6 +35,7 @@ namespace ZENRIREN.Tests
         {
             var time = new DateTime(2003, 3, 3, 10, 20, 30);
             Print("PR-1", "YT001", MdType.电子面单, 3, time);
+            for (int i = 0; i < 20; i++) Print("PR-2", "YT002", MdType.电子面单, 3, time); // each gets an id of its own
 
             var stored = _service.GetPrintRecords("PR-1").Data.Single();
             Assert.Equal(new object[] { "YT001", "电子面单", 3, time, "YTO", "未知", false },

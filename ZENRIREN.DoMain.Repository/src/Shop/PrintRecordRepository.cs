@@ -20,6 +20,11 @@ namespace ZENRIREN.DoMain.Repository.Shop
 
         private readonly static object LockObj = new object();
 
+        /// <summary>
+        /// The last id handed out by Add in this process; guarded by LockObj.
+        /// </summary>
+        private static long lastId;
+
         #endregion
 
         #region 实现IPrintRecordRepository接口
@@ -276,7 +281,8 @@ namespace ZENRIREN.DoMain.Repository.Shop
         {
             lock (LockObj)
             {
-                long id = long.Parse(TimeService.ServerTime.ToString("yyyyMMddHHmmssfff"));
+                long id = Math.Max(long.Parse(TimeService.ServerTime.ToString("yyyyMMddHHmmssfff")), lastId + 1);
+                lastId = id;
                 DbParameter[] arParams =
 			{
 				new MySqlParameter("@Id",MySqlDbType.Int64){Value=id},
